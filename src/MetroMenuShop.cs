@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using P31RestKit;
+
+/// <summary>
+/// Page that sells more of one loot item: one button per shop config for that item, each showing
+/// the item's current price beside the config's price, plus a back button.
+/// </summary>
+public class MetroMenuShop : MetroMenuPage
+{
+	private bool _pauseOnFocus;
+	private MetroLabel _messageLabel;
+	private Action _onSuccess = null;
+	private Action _onFailure = null;
+
+	/// <summary>
+	/// Returns the page so it can be pushed straight onto the menu stack. onFailure runs on back
+	/// and when the player declines an unaffordable purchase; onSuccess runs only after the rewards
+	/// popup closes.
+	/// </summary>
+	public MetroMenuPage Setup(Price price, Action onSuccess, Action onFailure, bool pauseOnFocus = false)
+	{
+		this._pauseOnFocus = pauseOnFocus;
+		this._onSuccess = onSuccess;
+		this._onFailure = onFailure;
+		MetroLayout metroLayout = MetroLayout.Create("center", Direction.vertical);
+		this.Add(metroLayout);
+		MetroLayout metroLayout2 = MetroLayout.Create(Direction.vertical).SetMass(9f);
+		metroLayout.Add(metroLayout2);
+		MetroLabel metroLabel = MetroLabel.Create("PURCHASE MORE".Localize() + " " + price.LootItem.ID, null);
+		metroLabel.SetFont(MetroSkin.FontVerySmall);
+		metroLayout2.Add(metroLabel);
+		MetroWidget metroWidget = MetroLayout.Create(Direction.vertical).SetMass(2f);
+		metroLayout2.Add(metroWidget);
+		MetroLayout metroLayout3 = MetroLayout.Create(Direction.horizontal);
+		metroWidget.Add(metroLayout3);
+		this._messageLabel = MetroLabel.Create(string.Empty, null);
+		this._messageLabel.SetMass(3f);
+		// An item with no shop configs gets an empty button row and only the back button.
+		List<ShopConfig> configs = Database.ShopDB.GetConfigs(price.LootItem.ID);
+		using (List<ShopConfig>.Enumerator enumerator = configs.GetEnumerator())
+		{
+			while (enumerator.MoveNext())
+			{
+				// Copied into a local declared inside the loop so each click handler captures its
+				// own config.
+				ShopConfig scCopy = enumerator.Current;
+				MetroButton metroButton = MetroButton.Create();
+				metroLayout3.Add(metroButton);
+				MetroLayout metroLayout4 = MetroLayout.Create(Direction.vertical);
+				metroButton.Add(metroLayout4);
+				MetroIcon metroIcon = MetroIcon.Create(scCopy.Icon, 1f);
+				metroIcon.SetMass(2f);
+				metroLayout4.Add(metroIcon);
+				MetroWidgetPrice metroWidgetPrice = MetroWidgetPrice.Create(price, true, 1f);
+				metroLayout4.Add(metroWidgetPrice);
+				metroLayout4.Add(MetroSpacer.Create(0.5f));
+				MetroWidgetPrice metroWidgetPrice2 = MetroWidgetPrice.Create(scCopy.Price, true, 1f);
+				metroLayout4.Add(metroWidgetPrice2);
+				metroButton.OnButtonClicked += delegate
+				{
+					if (AutoSingleton<LootManager>.Instance.CanAfford(scCopy.Price))
+					{
+						// Rewards are handed out only from the expense callback, so nothing is
+						// redeemed if the expense does not complete.
+						AutoSingleton<LootManager>.Instance.Expense(scCopy.Price, delegate
+						{
+							this.PurchaseSuccessful(scCopy.Rewards);
+						}, null, true);
+					}
+					else
+					{
+						// When the player cannot afford it, the shared handler may still complete
+						// the purchase, and then rewards go through the same path.
+						MetroSkin.HandleCantAfford(scCopy.Price, delegate
+						{
+							this.PurchaseSuccessful(scCopy.Rewards);
+						}, onFailure, false);
+					}
+				};
+			}
+		}
+		MetroLayout metroLayout5 = MetroLayout.Create(Direction.horizontal);
+		metroLayout2.Add(metroLayout5);
+		MetroButton metroButton2 = MetroButton.Create("BACK", null);
+		metroButton2.OnButtonClicked += delegate
+		{
+			AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.slideUp);
+			// Undoes the pause taken in OnFocus before the caller's failure callback runs.
+			if (this._pauseOnFocus)
+			{
+				AutoSingleton<PauseManager>.Instance.Resume();
+			}
+			if (this._onFailure != null)
+			{
+				this._onFailure();
+			}
+		};
+		metroLayout5.Add(metroButton2);
+		return this;
+	}
+
+	public override void OnFocus()
+	{
+		// Pausing happens on every focus, so each return to this page pauses again.
+		if (this._pauseOnFocus)
+		{
+			AutoSingleton<PauseManager>.Instance.Pause();
+		}
+		base.OnFocus();
+	}
+
+	private void PurchaseSuccessful(RewardGroup rg)
+	{
+		// The same list is redeemed and then shown, so the popup lists exactly what was granted.
+		List<Reward> rewards = rg.GetRewards();
+		rewards.ForEach(delegate(Reward r)
+		{
+			r.Redeem();
+		});
+		// This page is popped before the rewards popup is pushed, so closing the popup does not
+		// land back on the shop.
+		AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.slideUp);
+		MetroPopupRewards page = MetroMenuPage.Create<MetroPopupRewards>().Setup("txt_popupRewardsPurchaseTitle", "txt_popupRewardsPurchaseDescr", rewards, this._onSuccess, null);
+		AutoSingleton<MetroMenuStack>.Instance.Push(page, MetroAnimation.popup);
+	}
+}

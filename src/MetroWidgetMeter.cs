@@ -1,0 +1,130 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Icon and bar sit between two spacers in a horizontal row. The meter slides between y = OffsetY
+/// (shown) and OffsetY - 8 (hidden).
+/// </summary>
+public class MetroWidgetMeter : MetroWidget
+{
+	const float BASE_SCREEN_RATIO = 1.5f;
+
+	public bool IsShown { get; private set; }
+
+	MetroIcon _icon;
+	public float OffsetY = 0;
+	Transform _transform;
+
+	MetroWidgetMeterBar _bar;
+
+	public static MetroWidgetMeter Create(string iconName, MetroSlice9Texture slice9,
+		float iconScale = 1, float offsetX = 0, float barPaddingX = 0, float barPaddingY = 3)
+	{
+		MetroWidgetMeter widgetMeter = new UnityEngine.GameObject(typeof(MetroWidgetMeter).ToString())
+		{
+			transform = {position = UnityEngine.Vector3.zero}
+		}.AddComponent<MetroWidgetMeter>().Setup(iconName, slice9, iconScale, offsetX, barPaddingX, barPaddingY);
+
+		return widgetMeter;
+	}
+
+	private MetroWidgetMeter Setup(string iconName, MetroSlice9Texture slice9,
+		float iconScale = 1, float offsetX = 0, float barPaddingX = 0, float barPaddingY = 3)
+	{
+		_transform = transform;
+		IsShown = true;
+		MetroLayout layout1 = MetroLayout.Create(Direction.horizontal);
+		Add(layout1);
+
+		layout1.Add(MetroSpacer.Create());
+
+		MetroLayout layout2 = MetroLayout.Create(Direction.horizontal);
+		layout2.SetMass(4);
+
+		layout1.Add(layout2);
+
+		float screenFactor = (float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height;
+
+		if (!string.IsNullOrEmpty(iconName))
+		{
+			_icon = MetroIcon.Create(iconName, iconScale);
+			layout2.Add(_icon);
+
+			//adjust for different screen sizes
+			var adjustToScreen = screenFactor / BASE_SCREEN_RATIO;
+
+			// Shifts the icon by its width scaled by how far the aspect ratio is from 3:2. For
+			// example, 16:9 gives about 1.185, so an icon 2 wide moves about 0.37 further. At 3:2
+			// the shift is zero.
+			float offset = offsetX + (adjustToScreen - 1) * _icon.GetComponentInChildren<UnityEngine.MeshRenderer>().bounds.size.x;
+			_icon.SetOffset(new UnityEngine.Vector3(offset, 0, -3));
+		}
+		else
+		{
+			layout2.Add(MetroSpacer.Create());
+		}
+
+		_bar = MetroWidgetMeterBar.Create(slice9, barPaddingX, barPaddingY);
+		_bar.SetMass(4);
+		layout2.Add(_bar);
+
+		layout1.Add(MetroSpacer.Create());
+
+		return this;
+	}
+
+	public override void LayoutChilds()
+	{
+		base.LayoutChilds();
+
+		//if there is no icon we can not adjust
+		if (_icon != null)
+		{
+			// For example, an icon 3 wide in a zone 2 high gives (3 - 2) / 2 + 0.25 = 0.75.
+			OffsetY = (_icon.GetComponentInChildren<UnityEngine.MeshRenderer>().bounds.size.x - _zone.height) / 2.0f + 0.25f;
+		}
+		// Adds OffsetY to the current y, so each layout pass moves the meter up again.
+		_transform.localPosition = new UnityEngine.Vector3(_transform.localPosition.x, _transform.localPosition.y + OffsetY, _transform.localPosition.z);
+	}
+
+	public void SetValue01(float val)
+	{
+		_bar.SetValue01(val);
+	}
+
+	public void Show()
+	{
+		// Ends any running slide so two coroutines never write y at once.
+		StopAllCoroutines();
+		StartCoroutine(BerpYFromTo(_transform.localPosition.y, OffsetY));
+		IsShown = true;
+	}
+
+	public void Hide(bool immediate)
+	{
+		if (immediate)
+		{
+			_transform.localPosition = new UnityEngine.Vector3(_transform.localPosition.x, -8 + OffsetY, _transform.localPosition.z);
+		}
+		else
+		{
+			StopAllCoroutines();
+			StartCoroutine(BerpYFromTo(_transform.localPosition.y, -8 + OffsetY));
+		}
+
+		IsShown = false;
+	}
+
+	private IEnumerator BerpYFromTo(float from, float to)
+	{
+		// Half-second slide. Hermite eases the time before Berp interpolates.
+		Duration delay = new Duration(0.5f);
+
+		while (!delay.IsDone())
+		{
+			float x = Mathfx.Hermite(0, 1, delay.Value01());
+			_transform.localPosition = new UnityEngine.Vector3(_transform.localPosition.x, Mathfx.Berp(from, to, x), _transform.localPosition.z);
+			yield return null;
+		}
+	}
+}

@@ -1,0 +1,89 @@
+using System.Collections;
+using System.Collections.Generic;
+
+public class RewardGroup
+{
+	public enum RewardsType
+	{
+		invalid = -1,
+		fix = 0,
+		random = 1
+	}
+
+	private List<Reward> _fixedRewards;
+	private List<WeightedList<Reward>> _randomRewards;
+
+	public RewardGroup()
+	{
+		_fixedRewards = new List<Reward>();
+		_randomRewards = new List<WeightedList<Reward>>();
+	}
+
+	public void AddFixRewards(List<Reward> rewards)
+	{
+		_fixedRewards.AddRange(rewards);
+	}
+
+	public void AddWeightedRewards(WeightedList<Reward> rewards)
+	{
+		_randomRewards.Add(rewards);
+	}
+
+	/// <summary>
+	/// Every fixed reward is included, plus one pick from each weighted list; the picks are random,
+	/// so two calls can differ.
+	/// </summary>
+	public List<Reward> GetRewards()
+	{ 
+		List<Reward> result = new List<Reward>();
+		result.AddRange(_fixedRewards);
+
+		foreach(WeightedList<Reward> weightedList in _randomRewards)
+		{
+			result.Add(weightedList.Pick());
+		}
+
+		return result;
+	}
+
+	public ArrayList ToJsonData()
+	{
+		ArrayList rewards = new ArrayList();
+		if (_fixedRewards != null && _fixedRewards.Count > 0)
+		{
+			Hashtable fixedRewards = new Hashtable();
+			fixedRewards["Type"] = RewardsType.fix.ToString();
+			ArrayList fixes = new ArrayList();
+
+			foreach (Reward _reward in _fixedRewards)
+			{
+				fixes.Add(_reward.ToJson());
+			}
+			fixedRewards["Rewards"] = fixes;
+			rewards.Add(fixedRewards);
+		}
+
+		// All random lists are merged into one "random" entry, so several random groups reload as
+		// a single group that gives one pick.
+		if (_randomRewards != null && _randomRewards.Count > 0)
+		{
+			Hashtable randomRewards = new Hashtable();
+			randomRewards["Type"] = RewardsType.random.ToString();
+
+			ArrayList randomRewardList = new ArrayList();
+			foreach (WeightedList<Reward> _randomList in _randomRewards)
+			{
+				List<WeightedList<Reward>.ListElement<Reward>> _list = _randomList.GetList();
+				foreach(WeightedList<Reward>.ListElement<Reward> item in _list)
+				{
+					randomRewardList.Add(item.obj.ToJson());
+				}
+			}
+
+			randomRewards["Rewards"] = randomRewardList;
+			rewards.Add(randomRewards);
+		}
+
+		return rewards;
+	}
+}
