@@ -1,0 +1,34 @@
+// The start: plays the engine player's part. It builds what the first scene holds, runs the
+// frame loop and reads the player's commands, one a line, from standard input.
+using System;
+using System.Globalization;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main()
+	{
+		new GameObject("GameBoot").AddComponent<GameBoot>();
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 2);
+			string argument = words.Length > 1 ? words[1].Trim() : string.Empty;
+			switch (words[0])
+			{
+				case "":
+					break;
+				case "wait":
+					PlayerLoop.Run(float.Parse(argument, CultureInfo.InvariantCulture));
+					break;
+				case "quit":
+					return;
+				default:
+					Console.WriteLine("Unknown command: " + words[0]);
+					break;
+			}
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// A manager that makes its own GameObject the first time Instance is read. Instance is set before
+/// OnAwake runs, so code that OnAwake calls can already reach it.
+/// </summary>
+public class AutoSingleton<T> : MonoBehaviour where T : AutoSingleton<T>
+{
+	private static T _instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				new GameObject(typeof(T).Name).AddComponent<T>();
+			}
+			return _instance;
+		}
+	}
+
+	private void Awake()
+	{
+		_instance = (T)this;
+		OnAwake();
+	}
+
+	protected virtual void OnAwake()
+	{
+	}
+
+	/// <summary>
+	/// Reading Instance is what creates the manager; this only names the intent at the call site.
+	/// </summary>
+	public void Create()
+	{
+	}
+}

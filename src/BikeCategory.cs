@@ -1,0 +1,8 @@
+public enum BikeCategory
+{
+	invalid = -1,
+	motocross,
+	scooter,
+	speed,
+	touring
+}

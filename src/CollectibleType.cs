@@ -1,0 +1,8 @@
+public enum CollectibleType
+{
+	invalid = -1,
+	star,
+	gas,
+	pinataStar,
+	pinataGas
+}

@@ -1,0 +1,24 @@
+using System.Collections;
+
+/// <summary>
+/// What something costs: an amount of one loot item.
+/// </summary>
+public class Price
+{
+	public LootItem LootItem { get; private set; }
+	public int Amount { get; private set; }
+
+	public Price(LootItem lootItem, int amount)
+	{
+		LootItem = lootItem;
+		Amount = amount;
+	}
+
+	/// <summary>
+	/// Reads {"LootItemID": "buck", "Amount": 100}.
+	/// </summary>
+	public static Price FromJsonData(Hashtable data)
+	{
+		return new Price(LootItemFactory.Create(JsonUtil.ExtractString(data, "LootItemID", string.Empty, true)), JsonUtil.ExtractInt(data, "Amount", 0, true));
+	}
+}

@@ -1,0 +1,5 @@
+public enum RewardType
+{
+	invalid = -1,
+	lootItemReward
+}

@@ -1,0 +1,7 @@
+public struct ShopConfig
+{
+	public string LootItemID;
+	public string Icon;
+	public Price Price;
+	public RewardGroup Rewards;
+}

@@ -1,0 +1,32 @@
+using System;
+
+public static class SystemEvents
+{
+	public static event Action KeyValuesDatabaseCreationEvent;
+	public static event Action<DatabaseContent> DatabaseContentLoadedEvent;
+	public static event Action<string> DatabaseLoadedEvent;
+
+	public static void OnKeyValuesDatabaseCreation()
+	{
+		if (KeyValuesDatabaseCreationEvent != null)
+		{
+			KeyValuesDatabaseCreationEvent();
+		}
+	}
+
+	public static void OnDatabaseContentLoadedEvent(DatabaseContent databaseContent)
+	{
+		if (DatabaseContentLoadedEvent != null)
+		{
+			DatabaseContentLoadedEvent(databaseContent);
+		}
+	}
+
+	public static void OnDatabaseLoadedEvent(string configId)
+	{
+		if (DatabaseLoadedEvent != null)
+		{
+			DatabaseLoadedEvent(configId);
+		}
+	}
+}

@@ -1,0 +1,60 @@
+// Engine stand-in: UnityEngine.Object, the base of everything the scene holds.
+namespace UnityEngine
+{
+	public class Object
+	{
+		public string name { get; set; }
+
+		internal bool IsDestroyed { get; set; }
+
+		public static void Destroy(Object obj)
+		{
+			GameObject go = obj as GameObject;
+			if (go != null)
+			{
+				go.DestroyNow();
+			}
+			else if (obj is Component)
+			{
+				((Component)obj).gameObject.RemoveComponent((Component)obj);
+			}
+		}
+
+		// There is only one scene, so nothing is ever unloaded.
+		public static void DontDestroyOnLoad(Object target)
+		{
+		}
+
+		// As in Unity, a destroyed object compares equal to null.
+		public static bool operator ==(Object a, Object b)
+		{
+			bool aNull = (object)a == null || a.IsDestroyed;
+			bool bNull = (object)b == null || b.IsDestroyed;
+			if (aNull || bNull)
+			{
+				return aNull && bNull;
+			}
+			return ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public static implicit operator bool(Object obj)
+		{
+			return obj != null;
+		}
+
+		public override bool Equals(object other)
+		{
+			return ReferenceEquals(this, other);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
+	}
+}

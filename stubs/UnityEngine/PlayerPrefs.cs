@@ -1,0 +1,46 @@
+// Engine stand-in: UnityEngine.PlayerPrefs, kept in PlayerPrefs.json in the working folder so
+// that they survive a restart.
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public static class PlayerPrefs
+	{
+		private const string FileName = "PlayerPrefs.json";
+
+		private static Dictionary<string, string> _prefs;
+
+		private static Dictionary<string, string> Prefs
+		{
+			get
+			{
+				if (_prefs == null)
+				{
+					_prefs = File.Exists(FileName)
+						? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FileName))
+						: new Dictionary<string, string>();
+				}
+				return _prefs;
+			}
+		}
+
+		public static string GetString(string key, string defaultValue)
+		{
+			string value;
+			return Prefs.TryGetValue(key, out value) ? value : defaultValue;
+		}
+
+		public static void SetString(string key, string value)
+		{
+			Prefs[key] = value;
+			File.WriteAllText(FileName, JsonSerializer.Serialize(Prefs));
+		}
+
+		internal static void Reload()
+		{
+			_prefs = null;
+		}
+	}
+}

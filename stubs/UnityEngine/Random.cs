@@ -1,0 +1,14 @@
+// Engine stand-in: UnityEngine.Random, one seedable generator for the whole game.
+namespace UnityEngine
+{
+	public static class Random
+	{
+		private static readonly System.Random _random = new System.Random();
+
+		// The upper bound is excluded, as in Unity's int overload.
+		public static int Range(int min, int max)
+		{
+			return max <= min ? min : _random.Next(min, max);
+		}
+	}
+}

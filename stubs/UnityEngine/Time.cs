@@ -1,0 +1,12 @@
+// Engine stand-in: UnityEngine.Time, kept by the player loop.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float time { get; internal set; }
+
+		public static float deltaTime { get; internal set; }
+
+		public static float fixedDeltaTime = 0.02f;
+	}
+}
