@@ -36,4 +36,9 @@ public class AutoSingleton<T> : MonoBehaviour where T : AutoSingleton<T>
 	public void Create()
 	{
 	}
+
+	public void Destroy()
+	{
+		Object.Destroy(gameObject);
+	}
 }

@@ -2,12 +2,17 @@ using UnityEngine;
 
 /// <summary>
 /// What the first scene holds: it creates the managers that live for the whole game, Database
-/// first, as every table registers with it.
+/// first, as every table registers with it and the others read the tables.
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
 	private void Awake()
 	{
 		AutoSingleton<Database>.Instance.Create();
+		AutoSingleton<PersistenceManager>.Instance.Create();
+		AutoSingleton<LootManager>.Instance.Create();
+		AutoSingleton<GameStatsManager>.Instance.Create();
+		AutoSingleton<MissionManager>.Instance.Create();
+		AutoSingleton<BikesManager>.Instance.Create();
 	}
 }

@@ -20,6 +20,12 @@ public static class JsonUtil
 		return value is double || value is int ? Convert.ToInt32(value) : def;
 	}
 
+	public static float ExtractFloat(Hashtable data, string key, float def = 0f, bool logIfMissing = false)
+	{
+		object value = Extract(data, key, logIfMissing);
+		return value is double || value is float || value is int ? Convert.ToSingle(value) : def;
+	}
+
 	public static Hashtable ExtractHashtable(Hashtable data, string key, Hashtable def = null, bool logIfMissing = false)
 	{
 		Hashtable value = Extract(data, key, logIfMissing) as Hashtable;

@@ -5,6 +5,7 @@ public static class SystemEvents
 	public static event Action KeyValuesDatabaseCreationEvent;
 	public static event Action<DatabaseContent> DatabaseContentLoadedEvent;
 	public static event Action<string> DatabaseLoadedEvent;
+	public static event Action AppResetEvent;
 
 	public static void OnKeyValuesDatabaseCreation()
 	{

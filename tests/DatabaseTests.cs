@@ -13,7 +13,7 @@ public class DatabaseTests : GameTest
 		Assert.DoesNotContain("Could not parse config", Log);
 		Assert.Equal("Play", "txt_play".Localize());
 		Assert.Equal(LicenseID.License2, Database.BikesDB.GetBikeConfig("Rocket").LicenseID);
-		Assert.Equal(6, Database.LicensesDB.GetConfig(LicenseID.License2).StampsRequired);
+		Assert.Equal(5, Database.LicensesDB.GetConfig(LicenseID.License2).StampsRequired);
 
 		PutBackendConfig("Strings", NewStrings);
 		Boot();

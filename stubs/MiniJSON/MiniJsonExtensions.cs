@@ -2,6 +2,7 @@
 // on to System.Text.Json and gives objects as Hashtable, arrays as ArrayList and numbers as
 // double, as MiniJSON does; text that is not JSON gives null.
 using System.Collections;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 public static class MiniJsonExtensions
@@ -18,7 +19,7 @@ public static class MiniJsonExtensions
 
 	public static string toJson(this Hashtable obj)
 	{
-		return JsonSerializer.Serialize(obj);
+		return JsonSerializer.Serialize(obj, new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
 	}
 
 	private static object Parse(string json)

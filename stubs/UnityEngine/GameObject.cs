@@ -18,6 +18,20 @@ namespace UnityEngine
 			PlayerLoop.Register(this);
 		}
 
+		private GameObject(string name, bool isAsset)
+		{
+			this.name = name;
+			IsAsset = isAsset;
+		}
+
+		// A prefab as Resources.Load gives it: not in the scene, so its behaviours get no messages.
+		internal static GameObject CreateAsset(string name)
+		{
+			return new GameObject(name, true);
+		}
+
+		internal bool IsAsset { get; private set; }
+
 		public GameObject gameObject
 		{
 			get { return this; }
@@ -31,17 +45,35 @@ namespace UnityEngine
 		// Awake and OnEnable run at once, as in Unity; Start waits for the next frame.
 		public T AddComponent<T>() where T : Component
 		{
-			T component = (T)Activator.CreateInstance(typeof(T), true);
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type type)
+		{
+			Component component = (Component)Activator.CreateInstance(type, true);
 			component.gameObject = this;
 			_components.Add(component);
 			MonoBehaviour behaviour = component as MonoBehaviour;
-			if (behaviour != null)
+			if (behaviour != null && !IsAsset)
 			{
 				behaviour.SendMessageIfFound("Awake");
 				behaviour.SendMessageIfFound("OnEnable");
 				PlayerLoop.AwaitStart(behaviour);
 			}
 			return component;
+		}
+
+		public T GetComponent<T>() where T : class
+		{
+			foreach (Component component in _components)
+			{
+				T found = component as T;
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
 		}
 
 		internal void RemoveComponent(Component component)

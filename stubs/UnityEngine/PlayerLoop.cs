@@ -56,7 +56,7 @@ namespace UnityEngine
 			Send("LateUpdate");
 		}
 
-		// A new start of the player: every object is gone and PlayerPrefs are read again from disk.
+		// A new start of the player: every object is gone, PlayerPrefs and assets are read again.
 		public static void Reset()
 		{
 			foreach (GameObject go in _objects.ToArray())
@@ -68,6 +68,7 @@ namespace UnityEngine
 			_fixedTimeOwed = 0f;
 			Time.time = 0f;
 			PlayerPrefs.Reload();
+			Resources.UnloadAll();
 		}
 
 		private static void Send(string message)

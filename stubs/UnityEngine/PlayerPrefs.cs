@@ -2,6 +2,7 @@
 // that they survive a restart.
 using System.Collections.Generic;
 using System.IO;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -35,7 +36,12 @@ namespace UnityEngine
 		public static void SetString(string key, string value)
 		{
 			Prefs[key] = value;
-			File.WriteAllText(FileName, JsonSerializer.Serialize(Prefs));
+			File.WriteAllText(FileName, JsonSerializer.Serialize(Prefs, new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, WriteIndented = true }));
+		}
+
+		// Every change is written at once, so there is nothing left to save.
+		public static void Save()
+		{
 		}
 
 		internal static void Reload()

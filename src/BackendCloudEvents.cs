@@ -1,0 +1,6 @@
+using System;
+
+public static class BackendCloudEvents
+{
+	public static event Action GameLoadedFromCloudEvent;
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the current run's statistics and the overall ones, which are saved.
+/// </summary>
+public class GameStatsManager : AutoSingleton<GameStatsManager>
+{
+	private const string SaveKey = "GameStats";
+
+	public GameStats CurrentRun { get; private set; }
+	public GameStats Overall { get; private set; }
+
+	protected override void OnAwake()
+	{
+		Object.DontDestroyOnLoad(gameObject);
+
+		CurrentRun = new GameStats();
+		Overall = GameStats.FromJsonData(Preference.GetString(SaveKey, "{}").hashtableFromJson() ?? new System.Collections.Hashtable());
+
+		base.OnAwake();
+	}
+
+	/// <summary>
+	/// A new run starts with no statistics; missions register with it after this.
+	/// </summary>
+	public void OnGameStarted(Bike bike)
+	{
+		CurrentRun = new GameStats();
+	}
+
+	/// <summary>
+	/// Adds the run into the overall statistics and saves them.
+	/// </summary>
+	public void EndGame(Bike bike)
+	{
+		Overall.Add(CurrentRun);
+		Preference.SetString(SaveKey, Overall.ToJsonData().toJson());
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's saved progress, kept in PlayerPrefs.
+/// </summary>
+public static class Preference
+{
+	public static string GetString(string key, string defaultValue)
+	{
+		return PlayerPrefs.GetString(key, defaultValue);
+	}
+
+	public static void SetString(string key, string value)
+	{
+		PlayerPrefs.SetString(key, value);
+	}
+
+	public static void Save()
+	{
+		PlayerPrefs.Save();
+	}
+}
