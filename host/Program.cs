@@ -23,6 +23,20 @@ public static class Program
 				case "wait":
 					PlayerLoop.Run(float.Parse(argument, CultureInfo.InvariantCulture));
 					break;
+				case "screen":
+					Console.Write(MenuScreen.Print());
+					break;
+				case "click":
+					if (!MenuScreen.Click(argument))
+					{
+						Console.WriteLine("No button shows " + argument);
+					}
+					PlayerLoop.Frame(PlayerLoop.FrameTime);
+					break;
+				case "key":
+					Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), argument));
+					PlayerLoop.Frame(PlayerLoop.FrameTime);
+					break;
 				case "quit":
 					return;
 				default:

@@ -120,6 +120,19 @@ public class GameStats
 		return max;
 	}
 
+	/// <summary>
+	/// Over every bike: the sum of a type that adds up, the best of any other.
+	/// </summary>
+	public int GetOverall(BikeStats.Type type)
+	{
+		int overall = 0;
+		foreach (BikeStats stats in _bikes.Values)
+		{
+			overall = Array.IndexOf(BikeStats.Summed, type) >= 0 ? overall + stats.Get(type) : Math.Max(overall, stats.Get(type));
+		}
+		return overall;
+	}
+
 	public void Add(GameStats run)
 	{
 		foreach (KeyValuePair<string, BikeStats> bike in run._bikes)

@@ -54,6 +54,14 @@ public abstract class Mission
 		get { return _config.Objective; }
 	}
 
+	/// <summary>
+	/// The localized description with the objective in it.
+	/// </summary>
+	public string Description
+	{
+		get { return string.Format(_config.Description.Localize(), Objective); }
+	}
+
 	public abstract void RegisterEvents(Bike bike);
 	public abstract void UnRegisterEvents();
 

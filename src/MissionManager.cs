@@ -37,6 +37,25 @@ public class MissionManager : AutoSingleton<MissionManager>
 	}
 
 	/// <summary>
+	/// How far the stamps have gone from the current licence toward the next: 1 at the last.
+	/// </summary>
+	public static float GetLicenseProgress(int stamps)
+	{
+		LicenseConfig current = Database.LicensesDB.GetConfig(GetLicenseID(stamps));
+		LicenseConfig next = Database.LicensesDB.GetConfig(current.LicenseID + 1);
+		if (next.LicenseID == LicenseID.Invalid)
+		{
+			return 1f;
+		}
+		return (stamps - current.StampsRequired) / (float)(next.StampsRequired - current.StampsRequired);
+	}
+
+	public static string GetLicenseIconName(LicenseID license)
+	{
+		return "MenuSprite/icon" + license;
+	}
+
+	/// <summary>
 	/// Every this many stamps, the player gets the missions reward.
 	/// </summary>
 	public static int GetStampProgressCeiling()
@@ -120,6 +139,19 @@ public class MissionManager : AutoSingleton<MissionManager>
 				bike.CurrentMissions.Add(mission);
 			}
 		}
+	}
+
+	public int GetCompletedMissionCount(Bike bike)
+	{
+		return bike.CompletedMissionIDs.Count;
+	}
+
+	/// <summary>
+	/// True when none of the bike's missions is left to do.
+	/// </summary>
+	public bool AreAllMissionsCompleted(Bike bike)
+	{
+		return bike.CurrentMissions.TrueForAll(m => m.Completed);
 	}
 
 	/// <summary>

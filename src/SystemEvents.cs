@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 public static class SystemEvents
 {
@@ -6,6 +7,7 @@ public static class SystemEvents
 	public static event Action<DatabaseContent> DatabaseContentLoadedEvent;
 	public static event Action<string> DatabaseLoadedEvent;
 	public static event Action AppResetEvent;
+	public static event Action<KeyCode> KeyPressedEvent;
 
 	public static void OnKeyValuesDatabaseCreation()
 	{
@@ -28,6 +30,14 @@ public static class SystemEvents
 		if (DatabaseLoadedEvent != null)
 		{
 			DatabaseLoadedEvent(configId);
+		}
+	}
+
+	public static void OnKeyPressedEvent(KeyCode key)
+	{
+		if (KeyPressedEvent != null)
+		{
+			KeyPressedEvent(key);
 		}
 	}
 }

@@ -12,9 +12,8 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name)
+		public GameObject(string name) : this(name, false)
 		{
-			this.name = name;
 			PlayerLoop.Register(this);
 		}
 
@@ -22,6 +21,23 @@ namespace UnityEngine
 		{
 			this.name = name;
 			IsAsset = isAsset;
+			transform = new Transform();
+			transform.gameObject = this;
+			_components.Add(transform);
+		}
+
+		public Transform transform { get; private set; }
+
+		public bool activeSelf { get; private set; } = true;
+
+		public bool activeInHierarchy
+		{
+			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
+
+		public void SetActive(bool value)
+		{
+			activeSelf = value;
 		}
 
 		// A prefab as Resources.Load gives it: not in the scene, so its behaviours get no messages.
@@ -76,6 +92,34 @@ namespace UnityEngine
 			return null;
 		}
 
+		public T GetComponentInChildren<T>() where T : class
+		{
+			T found = GetComponent<T>();
+			foreach (Transform child in transform.Children)
+			{
+				if (found == null)
+				{
+					found = child.gameObject.GetComponentInChildren<T>();
+				}
+			}
+			return found;
+		}
+
+		internal void CollectInChildren<T>(List<T> found) where T : class
+		{
+			foreach (Component component in _components)
+			{
+				if (component is T)
+				{
+					found.Add(component as T);
+				}
+			}
+			foreach (Transform child in transform.Children)
+			{
+				child.gameObject.CollectInChildren(found);
+			}
+		}
+
 		internal void RemoveComponent(Component component)
 		{
 			if (_components.Remove(component))
@@ -90,6 +134,11 @@ namespace UnityEngine
 			{
 				return;
 			}
+			foreach (Transform child in transform.Children.ToArray())
+			{
+				child.gameObject.DestroyNow();
+			}
+			transform.parent = null;
 			foreach (Component component in _components.ToArray())
 			{
 				Shutdown(component);

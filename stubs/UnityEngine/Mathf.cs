@@ -1,4 +1,6 @@
 // Engine stand-in: UnityEngine.Mathf.
+using System;
+
 namespace UnityEngine
 {
 	public static class Mathf
@@ -8,9 +10,19 @@ namespace UnityEngine
 			return a > b ? a : b;
 		}
 
+		public static float Abs(float value)
+		{
+			return Math.Abs(value);
+		}
+
 		public static float Clamp01(float value)
 		{
 			return value < 0f ? 0f : (value > 1f ? 1f : value);
+		}
+
+		public static float Lerp(float a, float b, float t)
+		{
+			return a + (b - a) * Clamp01(t);
 		}
 	}
 }

@@ -1,15 +1,29 @@
 // Engine stand-in: UnityEngine.MonoBehaviour. Its messages (Awake, Start, Update, ...) are found
 // by name, as Unity does.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
-	public class MonoBehaviour : Component
+	public class MonoBehaviour : Behaviour
 	{
 		private static readonly Dictionary<string, MethodInfo> _messages = new Dictionary<string, MethodInfo>();
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			Coroutine coroutine = new Coroutine(this, routine);
+			coroutine.Step();
+			PlayerLoop.AddCoroutine(coroutine);
+			return coroutine;
+		}
+
+		public void StopAllCoroutines()
+		{
+			PlayerLoop.StopCoroutines(this);
+		}
 
 		internal void SendMessageIfFound(string message, params object[] args)
 		{

@@ -10,11 +10,25 @@ namespace UnityEngine
 
 		private static readonly List<GameObject> _objects = new List<GameObject>();
 		private static readonly List<MonoBehaviour> _awaitingStart = new List<MonoBehaviour>();
+		private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 		private static float _fixedTimeOwed;
 
 		internal static void Register(GameObject go)
 		{
 			_objects.Add(go);
+		}
+
+		internal static void AddCoroutine(Coroutine coroutine)
+		{
+			_coroutines.Add(coroutine);
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			foreach (Coroutine coroutine in _coroutines.FindAll(c => c.Owner == owner))
+			{
+				coroutine.IsDone = true;
+			}
 		}
 
 		internal static void AwaitStart(MonoBehaviour behaviour)
@@ -33,6 +47,7 @@ namespace UnityEngine
 		public static void Frame(float deltaTime)
 		{
 			_objects.RemoveAll(go => go.IsDestroyed);
+			Input.NextFrame();
 
 			MonoBehaviour[] starting = _awaitingStart.ToArray();
 			_awaitingStart.Clear();
@@ -53,6 +68,16 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Send("Update");
+			// A coroutine of an object that is gone or inactive stops, as in Unity.
+			foreach (Coroutine coroutine in _coroutines.ToArray())
+			{
+				if (coroutine.Owner == null || !coroutine.Owner.gameObject.activeInHierarchy)
+				{
+					coroutine.IsDone = true;
+				}
+				coroutine.Step();
+			}
+			_coroutines.RemoveAll(c => c.IsDone);
 			Send("LateUpdate");
 		}
 
@@ -65,6 +90,7 @@ namespace UnityEngine
 			}
 			_objects.Clear();
 			_awaitingStart.Clear();
+			_coroutines.Clear();
 			_fixedTimeOwed = 0f;
 			Time.time = 0f;
 			PlayerPrefs.Reload();
@@ -78,7 +104,7 @@ namespace UnityEngine
 				foreach (Component component in go.Components.ToArray())
 				{
 					MonoBehaviour behaviour = component as MonoBehaviour;
-					if (behaviour != null && !go.IsDestroyed && !behaviour.IsDestroyed)
+					if (behaviour != null && behaviour.enabled && !behaviour.IsDestroyed && go.activeInHierarchy)
 					{
 						behaviour.SendMessageIfFound(message);
 					}

@@ -1,0 +1,101 @@
+// What the player sees of the menu, as text, and the button they touch.
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+public static class MenuScreen
+{
+	// The page on top of the menu stack: each active widget in tree order, labels with their text,
+	// buttons marked.
+	public static string Print()
+	{
+		MetroMenuPage page = AutoSingleton<MetroMenuStack>.Instance.Peek();
+		if (page == null)
+		{
+			return "(no page)\n";
+		}
+		StringBuilder text = new StringBuilder();
+		Print(page.transform, 0, text);
+		return text.ToString();
+	}
+
+	// Clicks the active button whose label shows text, or whose string key is text.
+	public static bool Click(string text)
+	{
+		MetroMenuPage page = AutoSingleton<MetroMenuStack>.Instance.Peek();
+		List<MetroButton> buttons = new List<MetroButton>();
+		if (page != null)
+		{
+			Collect(page, buttons);
+		}
+		MetroButton button = buttons.Find(b => Labels(b).Exists(l => l.Text == text || l._text == text));
+		if (button == null)
+		{
+			return false;
+		}
+		button.Click();
+		return true;
+	}
+
+	// Widgets in the order of the scene's tree; objects that are no widget are passed through.
+	private static void Print(Transform transform, int depth, StringBuilder text)
+	{
+		MetroWidget widget = transform.GetComponent<MetroWidget>();
+		if (widget != null)
+		{
+			Print(widget, depth, text);
+			depth++;
+		}
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			if (transform.GetChild(i).gameObject.activeSelf)
+			{
+				Print(transform.GetChild(i), depth, text);
+			}
+		}
+	}
+
+	private static void Print(MetroWidget widget, int depth, StringBuilder text)
+	{
+		text.Append(' ', 2 * depth);
+		text.Append(widget is MetroButton ? "[" + widget.GetType().Name + "]" : widget.GetType().Name);
+		if (widget is MetroLabel)
+		{
+			text.Append(" \"" + ((MetroLabel)widget).Text + "\"");
+		}
+		if (widget is MetroIcon)
+		{
+			text.Append(" <" + ((MetroIcon)widget).SpriteName + ">");
+		}
+		text.Append('\n');
+	}
+
+	private static void Collect(MetroWidget widget, List<MetroButton> buttons)
+	{
+		if (widget is MetroButton)
+		{
+			buttons.Add((MetroButton)widget);
+		}
+		foreach (MetroWidget child in widget.GetChilds())
+		{
+			if (child.IsActive)
+			{
+				Collect(child, buttons);
+			}
+		}
+	}
+
+	private static List<MetroLabel> Labels(MetroWidget widget)
+	{
+		List<MetroLabel> labels = new List<MetroLabel>();
+		if (widget is MetroLabel)
+		{
+			labels.Add((MetroLabel)widget);
+		}
+		foreach (MetroWidget child in widget.GetChilds())
+		{
+			labels.AddRange(Labels(child));
+		}
+		return labels;
+	}
+}

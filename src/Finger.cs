@@ -1,0 +1,6 @@
+/// <summary>
+/// A finger on the screen, which InputManager hands to the widgets of the page on top.
+/// </summary>
+public class Finger
+{
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Watches the keys it is asked to and raises SystemEvents.KeyPressedEvent when one goes down.
+/// </summary>
+public class InputManager : AutoSingleton<InputManager>
+{
+	private List<KeyCode> _watchedKeys = new List<KeyCode>();
+
+	public void RegisterKeyToWatch(KeyCode key)
+	{
+		if (!_watchedKeys.Contains(key))
+		{
+			_watchedKeys.Add(key);
+		}
+	}
+
+	private void Update()
+	{
+		foreach (KeyCode key in _watchedKeys.ToArray())
+		{
+			if (Input.GetKeyDown(key))
+			{
+				SystemEvents.OnKeyPressedEvent(key);
+			}
+		}
+	}
+}

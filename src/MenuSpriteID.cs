@@ -1,0 +1,15 @@
+/// <summary>
+/// Sprite paths under the MenuSprite folder.
+/// </summary>
+public class MenuSpriteID
+{
+	public static string BUTTONLEFT = "MenuSprite/buttonLeft";
+
+	public static string BUTTONRIGHT = "MenuSprite/buttonRight";
+
+	public static string ICONCHECKMARK = "MenuSprite/iconCheckmark";
+
+	public static string ICONSINGLEPLAYER = "MenuSprite/iconSinglePlayer";
+
+	public static string LEVELMETERICON = "MenuSprite/levelMeterIcon";
+}

@@ -1,0 +1,8 @@
+public enum MetroAlign
+{
+	Center,
+	Left,
+	Right,
+	Top,
+	Bottom
+}

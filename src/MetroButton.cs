@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A widget that does something when clicked. A special key clicks it too, while its page is the
+/// one on top of the menu stack.
+/// </summary>
+public class MetroButton : MetroWidget
+{
+	public event Action OnButtonClicked;
+
+	private List<KeyCode> _specialKeys = new List<KeyCode>();
+
+	public MetroLabel Label { get; private set; }
+
+	public bool IsKeyNavigatorAccessible { get; set; }
+
+	public static MetroButton Create()
+	{
+		return new GameObject(typeof(MetroButton).ToString()).AddComponent<MetroButton>();
+	}
+
+	public static MetroButton Create(string text)
+	{
+		MetroButton button = Create();
+		button.Label = MetroLabel.Create(text);
+		button.Add(button.Label);
+		return button;
+	}
+
+	protected override void OnAwake()
+	{
+		IsKeyNavigatorAccessible = true;
+		SystemEvents.KeyPressedEvent += OnKeyPressed;
+		base.OnAwake();
+	}
+
+	protected override void Cleanup()
+	{
+		SystemEvents.KeyPressedEvent -= OnKeyPressed;
+		base.Cleanup();
+	}
+
+	public void AddSpecialKey(KeyCode key)
+	{
+		_specialKeys.Add(key);
+		AutoSingleton<InputManager>.Instance.RegisterKeyToWatch(key);
+	}
+
+	/// <summary>
+	/// What a touch released on the button does.
+	/// </summary>
+	public virtual void Click()
+	{
+		if (OnButtonClicked != null)
+		{
+			OnButtonClicked();
+		}
+	}
+
+	private void OnKeyPressed(KeyCode key)
+	{
+		if (key != KeyCode.None && _specialKeys.Contains(key) && IsActive && GetPage() == AutoSingleton<MetroMenuStack>.Instance.Peek())
+		{
+			Click();
+		}
+	}
+
+	private MetroMenuPage GetPage()
+	{
+		MetroWidget widget = this;
+		while (widget != null && !(widget is MetroMenuPage))
+		{
+			widget = widget.Parent;
+		}
+		return widget as MetroMenuPage;
+	}
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+
+/// <summary>
+/// A line of text: the localized string of its key, or the text itself when it is no key.
+/// </summary>
+public class MetroLabel : MetroWidget
+{
+	/// <summary>
+	/// What the label was given, before localization.
+	/// </summary>
+	public string _text;
+
+	private Font _font;
+	private bool _outline;
+	private Transform _textTransform;
+
+	public float AlignmentOffset { get; set; }
+
+	public string Text
+	{
+		get { return _text.Localize(); }
+	}
+
+	public static MetroLabel Create(string text, Font font = null)
+	{
+		MetroLabel label = new GameObject(typeof(MetroLabel).ToString()).AddComponent<MetroLabel>();
+		label._textTransform = new GameObject("Text").transform;
+		label._textTransform.gameObject.AddComponent<MeshRenderer>();
+		label._textTransform.parent = label.transform;
+		label.SetText(text, font);
+		return label;
+	}
+
+	public void SetText(string text, Font font = null)
+	{
+		_text = text;
+		if (font != null)
+		{
+			_font = font;
+		}
+	}
+
+	public MetroWidget SetFont(Font font)
+	{
+		_font = font;
+		return this;
+	}
+
+	public void AddOutline()
+	{
+		_outline = true;
+	}
+
+	/// <summary>
+	/// The text sits at the left or right edge of the zone, or at its centre, moved in by
+	/// AlignmentOffset.
+	/// </summary>
+	public override void LayoutChilds()
+	{
+		float x = AlignmentOffset;
+		if (_alignment == MetroAlign.Left)
+		{
+			x = _childsZone.x + AlignmentOffset;
+		}
+		else if (_alignment == MetroAlign.Right)
+		{
+			x = _childsZone.x + _childsZone.width - AlignmentOffset;
+		}
+		_textTransform.localPosition = new Vector3(x, 0f, -0.1f);
+		base.LayoutChilds();
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// A page of the menu stack. It fills its view, the whole screen unless it says otherwise, and is
+/// told when it comes on top of the stack (OnFocus) and when another page covers it (OnBlur).
+/// </summary>
+public class MetroMenuPage : MetroWidget
+{
+	public static T Create<T>() where T : MetroMenuPage
+	{
+		return new GameObject(typeof(T).ToString()).AddComponent<T>();
+	}
+
+	public virtual void OnFocus()
+	{
+	}
+
+	public virtual void OnBlur()
+	{
+	}
+
+	/// <summary>
+	/// Lays the page out in its view.
+	/// </summary>
+	public void LayoutInView()
+	{
+		Rect view = ViewRect();
+		transform.localPosition = view.center;
+		Layout(new Rect(-view.width / 2f, -view.height / 2f, view.width, view.height));
+	}
+
+	/// <summary>
+	/// The part of the screen the page covers, in GUI units with the origin at the screen's centre.
+	/// </summary>
+	protected virtual Rect ViewRect()
+	{
+		return new Rect(-Camera.HalfScreenWidth, -Camera.HalfScreenHeight, Camera.ScreenWidth, Camera.ScreenHeight);
+	}
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// How a widget looks; the skin's art is not shipped, so a style is known by its name.
+/// </summary>
+public class MetroStyle
+{
+	public static readonly MetroStyle Default = new MetroStyle("Default");
+	public static readonly MetroStyle Highlight = new MetroStyle("Highlight");
+	public static readonly MetroStyle Transparent = new MetroStyle("Transparent");
+	public static readonly MetroStyle DefaultWithBackground = new MetroStyle("DefaultWithBackground");
+	public static readonly MetroStyle DefaultFramed = new MetroStyle("DefaultFramed");
+	public static readonly MetroStyle PopupMsg = new MetroStyle("PopupMsg");
+	public static readonly MetroStyle UnderlinedCenteredTitle = new MetroStyle("UnderlinedCenteredTitle");
+
+	public string Name { get; private set; }
+	private MetroStyle(string name)
+	{
+		Name = name;
+	}
+}

@@ -1,0 +1,9 @@
+// Engine stand-in: UnityEngine.KeyCode, the keys the game names.
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0,
+		Escape = 27
+	}
+}

@@ -1,0 +1,7 @@
+// Engine stand-in: UnityEngine.MeshRenderer.
+namespace UnityEngine
+{
+	public class MeshRenderer : Renderer
+	{
+	}
+}

@@ -1,0 +1,24 @@
+// Engine stand-in: UnityEngine.Rect.
+namespace UnityEngine
+{
+	public struct Rect
+	{
+		public float x;
+		public float y;
+		public float width;
+		public float height;
+
+		public Rect(float x, float y, float width, float height)
+		{
+			this.x = x;
+			this.y = y;
+			this.width = width;
+			this.height = height;
+		}
+
+		public Vector3 center
+		{
+			get { return new Vector3(x + width / 2f, y + height / 2f); }
+		}
+	}
+}
