@@ -32,14 +32,17 @@ public class MetroButton : MetroWidget
 	protected override void OnAwake()
 	{
 		IsKeyNavigatorAccessible = true;
-		SystemEvents.KeyPressedEvent += OnKeyPressed;
 		base.OnAwake();
 	}
 
-	protected override void Cleanup()
+	private void OnEnable()
+	{
+		SystemEvents.KeyPressedEvent += OnKeyPressed;
+	}
+
+	private void OnDisable()
 	{
 		SystemEvents.KeyPressedEvent -= OnKeyPressed;
-		base.Cleanup();
 	}
 
 	public void AddSpecialKey(KeyCode key)

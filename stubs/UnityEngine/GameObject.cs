@@ -95,12 +95,9 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : class
 		{
 			T found = GetComponent<T>();
-			foreach (Transform child in transform.Children)
+			for (int i = 0; found == null && i < transform.Children.Count; i++)
 			{
-				if (found == null)
-				{
-					found = child.gameObject.GetComponentInChildren<T>();
-				}
+				found = transform.Children[i].gameObject.GetComponentInChildren<T>();
 			}
 			return found;
 		}
