@@ -19,6 +19,7 @@ public class Price
 	/// </summary>
 	public static Price FromJsonData(Hashtable data)
 	{
-		return new Price(LootItemFactory.Create(JsonUtil.ExtractString(data, "LootItemID", string.Empty, true)), JsonUtil.ExtractInt(data, "Amount", 0, true));
+		Inventory inventory = new Inventory(data);
+		return new Price(inventory.LootItem, inventory.Amount);
 	}
 }

@@ -20,10 +20,5 @@ namespace UnityEngine
 		{
 			get { return new Color(1f, 0f, 0f); }
 		}
-
-		public static Color white
-		{
-			get { return new Color(1f, 1f, 1f); }
-		}
 	}
 }

@@ -41,11 +41,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool HasMessage(string message)
-		{
-			return FindMessage(GetType(), message, 0) != null;
-		}
-
 		private static MethodInfo FindMessage(Type type, string message, int argCount)
 		{
 			string key = type.FullName + "." + message + "/" + argCount;

@@ -1,6 +1,4 @@
 // Engine stand-in: UnityEngine.Vector3.
-using System;
-
 namespace UnityEngine
 {
 	public struct Vector3
@@ -28,11 +26,6 @@ namespace UnityEngine
 		public static Vector3 one
 		{
 			get { return new Vector3(1f, 1f, 1f); }
-		}
-
-		public float magnitude
-		{
-			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
 		}
 
 		public static Vector3 Scale(Vector3 a, Vector3 b)
