@@ -20,6 +20,11 @@ public class AutoSingleton<T> : MonoBehaviour where T : AutoSingleton<T>
 		}
 	}
 
+	public static bool IsCreated()
+	{
+		return _instance != null;
+	}
+
 	private void Awake()
 	{
 		_instance = (T)this;

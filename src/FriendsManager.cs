@@ -141,15 +141,15 @@ public class FriendsManager : AutoSingleton<FriendsManager> {
 	}
 
 	/// <summary>
-	/// With none, results from every registered provider are merged into one list; providers with
+	/// With all, results from every registered provider are merged into one list; providers with
 	/// no friend list yet contribute nothing. A specific unregistered platform returns null.
 	/// </summary>
 	public List<User> FriendsWithApp(SocialPlatform platform)
 	{
-		if(platform == SocialPlatform.none)
+		if(platform == SocialPlatform.all)
 		{
 			List<User> friends = new List<User>();
-			foreach(SocialPlatform t in Enum.GetValues(typeof(CollectibleType)))
+			foreach(SocialPlatform t in Enum.GetValues(typeof(SocialPlatform)))
 			{
 				if(_providers.ContainsKey(t))
 				{

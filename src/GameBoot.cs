@@ -14,5 +14,6 @@ public class GameBoot : MonoBehaviour
 		AutoSingleton<GameStatsManager>.Instance.Create();
 		AutoSingleton<MissionManager>.Instance.Create();
 		AutoSingleton<BikesManager>.Instance.Create();
+		AutoSingleton<FriendsManager>.Instance.Create();
 	}
 }

@@ -15,7 +15,7 @@ public static class Preference
 		PlayerPrefs.SetString(key, value);
 	}
 
-	public static void Save()
+	public static void Save(bool toCloud = true)
 	{
 		PlayerPrefs.Save();
 	}

@@ -32,13 +32,14 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// A new start of the game: nothing in memory survives, the backend included; PlayerPrefs and
-	/// the backend's files do.
+	/// A new start of the game: nothing in memory survives, the backend and the Facebook session
+	/// included; PlayerPrefs and the stand-ins' files do.
 	/// </summary>
 	protected void Boot()
 	{
 		PlayerLoop.Reset();
 		BackendServer.Restart();
+		FacebookClient.Logout();
 		_log = new StringWriter();
 		Console.SetOut(_log);
 		new GameObject("GameBoot").AddComponent<GameBoot>();

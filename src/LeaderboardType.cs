@@ -1,0 +1,6 @@
+public enum LeaderboardType
+{
+	best1kTime,
+	best2kTime,
+	best5kTime
+}

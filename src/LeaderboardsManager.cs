@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The backend's leaderboard scores of the player and their friends, by leaderboard.
+/// </summary>
+public class LeaderboardsManager : AutoSingleton<LeaderboardsManager>
+{
+	private Dictionary<LeaderboardType, List<LeaderboardScore>> _backendScores = new Dictionary<LeaderboardType, List<LeaderboardScore>>();
+
+	public List<LeaderboardScore> GetBackendScores(LeaderboardType leaderboardType)
+	{
+		List<LeaderboardScore> scores;
+		return _backendScores.TryGetValue(leaderboardType, out scores) ? scores : null;
+	}
+
+	public void ClearBackendScores()
+	{
+		_backendScores.Clear();
+	}
+}

@@ -1,0 +1,8 @@
+public enum SocialPlatform
+{
+	none,
+	all,
+	facebook,
+	gameCenter,
+	googlePlay
+}
