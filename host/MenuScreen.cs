@@ -78,7 +78,7 @@ public static class MenuScreen
 		}
 		foreach (MetroWidget child in widget.GetChilds())
 		{
-			if (child.IsActive)
+			if (child.IsActive())
 			{
 				Collect(child, buttons);
 			}

@@ -3,4 +3,5 @@
 /// </summary>
 public class Finger
 {
+	public FakeTouch Touch { get; set; }
 }

@@ -17,6 +17,11 @@ public class GameSoundManager : PrefabSingleton<GameSoundManager>
 		_audio.PlayOneShot(Resources.Load("Sounds/xpGain") as AudioClip);
 	}
 
+	public void PlayButtonSound()
+	{
+		_audio.PlayOneShot(Resources.Load("Sounds/button") as AudioClip);
+	}
+
 	public void PlayLevelUpSound()
 	{
 		_audio.PlayOneShot(Resources.Load("Sounds/levelUp") as AudioClip);

@@ -37,6 +37,7 @@ public class LootManager : AutoSingleton<LootManager>
 	{
 		_amounts[inventory.LootItem.ID] = Get(inventory.LootItem).Amount + inventory.Amount;
 		Save();
+		GameEvents.OnInventoryChanged(Get(inventory.LootItem));
 	}
 
 	public bool CanAfford(Price price)
@@ -65,6 +66,7 @@ public class LootManager : AutoSingleton<LootManager>
 		{
 			Save();
 		}
+		GameEvents.OnInventoryChanged(Get(price.LootItem));
 		if (onSuccess != null)
 		{
 			onSuccess();

@@ -21,10 +21,10 @@ public class MetroButton : MetroWidget
 		return new GameObject(typeof(MetroButton).ToString()).AddComponent<MetroButton>();
 	}
 
-	public static MetroButton Create(string text)
+	public static MetroButton Create(string text, Font font = null)
 	{
 		MetroButton button = Create();
-		button.Label = MetroLabel.Create(text);
+		button.Label = MetroLabel.Create(text, font);
 		button.Add(button.Label);
 		return button;
 	}
@@ -54,8 +54,12 @@ public class MetroButton : MetroWidget
 	/// <summary>
 	/// What a touch released on the button does.
 	/// </summary>
-	public virtual void Click()
+	public virtual void Click(bool playSound = true)
 	{
+		if (playSound)
+		{
+			PrefabSingleton<GameSoundManager>.Instance.PlayButtonSound();
+		}
 		if (OnButtonClicked != null)
 		{
 			OnButtonClicked();
@@ -64,7 +68,7 @@ public class MetroButton : MetroWidget
 
 	private void OnKeyPressed(KeyCode key)
 	{
-		if (key != KeyCode.None && _specialKeys.Contains(key) && IsActive && GetPage() == AutoSingleton<MetroMenuStack>.Instance.Peek())
+		if (key != KeyCode.None && _specialKeys.Contains(key) && IsActive() && GetPage() == AutoSingleton<MetroMenuStack>.Instance.Peek())
 		{
 			Click();
 		}

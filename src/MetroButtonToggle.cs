@@ -40,9 +40,9 @@ public class MetroButtonToggle : MetroButton
 		Reflow();
 	}
 
-	public override void Click()
+	public override void Click(bool playSound = true)
 	{
 		Toggle(!_on);
-		base.Click();
+		base.Click(playSound);
 	}
 }

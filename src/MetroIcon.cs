@@ -7,6 +7,8 @@ public class MetroIcon : MetroWidget
 {
 	public string SpriteName { get; private set; }
 
+	private Transform _sprite;
+
 	public static MetroIcon Create(string spriteName, float scale = 1f)
 	{
 		return Setup(new GameObject(typeof(MetroIcon).ToString()).AddComponent<MetroIcon>(), spriteName, scale);
@@ -20,10 +22,27 @@ public class MetroIcon : MetroWidget
 	protected static T Setup<T>(T icon, string spriteName, float scale) where T : MetroIcon
 	{
 		icon.SpriteName = spriteName;
-		Transform sprite = new GameObject(spriteName).transform;
-		sprite.gameObject.AddComponent<MeshRenderer>();
-		sprite.parent = icon.transform;
-		sprite.localScale = new Vector3(scale, scale, 1f);
+		icon._sprite = new GameObject(spriteName).transform;
+		icon._sprite.gameObject.AddComponent<MeshRenderer>();
+		icon._sprite.parent = icon.transform;
+		icon.SetScale(scale);
 		return icon;
+	}
+
+	public void SetScale(float scale)
+	{
+		_sprite.localScale = new Vector3(scale, scale, 1f);
+	}
+
+	public override MetroIcon SetOffset(Vector3 offset)
+	{
+		base.SetOffset(offset);
+		return this;
+	}
+
+	public override void LayoutChilds()
+	{
+		_sprite.localPosition = new Vector3(AlignedX(), 0f, 0f);
+		base.LayoutChilds();
 	}
 }

@@ -14,8 +14,6 @@ public class MetroLabel : MetroWidget
 	private bool _outline;
 	private Transform _textTransform;
 
-	public float AlignmentOffset { get; set; }
-
 	public string Text
 	{
 		get { return _text.Localize(); }
@@ -51,22 +49,26 @@ public class MetroLabel : MetroWidget
 		_outline = true;
 	}
 
+	public void SetScale(float scale)
+	{
+		_textTransform.localScale = new Vector3(scale, scale, 1f);
+	}
+
 	/// <summary>
-	/// The text sits at the left or right edge of the zone, or at its centre, moved in by
-	/// AlignmentOffset.
+	/// A style with a font of its own sets the label's.
 	/// </summary>
+	public override void ApplyStyle()
+	{
+		if (_style.Font != null)
+		{
+			_font = _style.Font;
+		}
+		base.ApplyStyle();
+	}
+
 	public override void LayoutChilds()
 	{
-		float x = AlignmentOffset;
-		if (_alignment == MetroAlign.Left)
-		{
-			x = _childsZone.x + AlignmentOffset;
-		}
-		else if (_alignment == MetroAlign.Right)
-		{
-			x = _childsZone.x + _childsZone.width - AlignmentOffset;
-		}
-		_textTransform.localPosition = new Vector3(x, 0f, -0.1f);
+		_textTransform.localPosition = new Vector3(AlignedX(), 0f, -0.1f);
 		base.LayoutChilds();
 	}
 }

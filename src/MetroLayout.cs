@@ -21,6 +21,17 @@ public class MetroLayout : MetroWidget
 		return layout;
 	}
 
+	public override MetroLayout SetMass(float mass)
+	{
+		base.SetMass(mass);
+		return this;
+	}
+
+	public void Refresh()
+	{
+		Reflow();
+	}
+
 	public override void LayoutChilds()
 	{
 		float totalMass = 0f;

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -5,13 +6,34 @@ using UnityEngine;
 /// </summary>
 public static class MetroSkin
 {
+	public static readonly Font FontVerySmall = new Font("FontVerySmall");
 	public static readonly Font FontSmall = new Font("FontSmall");
 	public static readonly Font FontVeryBig = new Font("FontVeryBig");
 
+	public static readonly MetroSlice9Texture Slice9MenuFrame = new MetroSlice9Texture("MenuSprite/slice9MenuFrame", 0.2f);
+	public static readonly MetroSlice9Texture Slice9CoinCatcher = new MetroSlice9Texture("MenuSprite/slice9CoinCatcher", 0.2f);
 	public static readonly MetroSlice9Texture Slice9ListGray = new MetroSlice9Texture("MenuSprite/slice9ListGray", 0.2f);
 	public static readonly MetroSlice9Texture Slice9Separator = new MetroSlice9Texture("MenuSprite/slice9Separator", 0.05f);
 	public static readonly MetroSlice9Texture Slice9StatsMeterBody = new MetroSlice9Texture("MenuSprite/slice9StatsMeterBody", 0.2f);
 	public static readonly MetroSlice9Texture Slice9StatsMeterFill = new MetroSlice9Texture("MenuSprite/slice9StatsMeterFill", 0.2f);
 	public static readonly MetroSlice9Texture Slice9StatsMeterFillBoost = new MetroSlice9Texture("MenuSprite/slice9StatsMeterFillBoost", 0.2f);
 	public static readonly MetroSlice9Texture Slice9StatsMeterFillNegative = new MetroSlice9Texture("MenuSprite/slice9StatsMeterFillNegative", 0.2f);
+
+	/// <summary>
+	/// What a purchase that falls short does: it opens the page that sells the missing item, the
+	/// app store's packs where the IAP table has some, else the shop's exchanges.
+	/// </summary>
+	public static void HandleCantAfford(Price price, Action onSuccess, Action onFailure, bool pauseOnFocus)
+	{
+		MetroMenuPage page;
+		if (AutoSingleton<IAPManager>.Instance.GetPurchases(price.LootItem.ID).Count > 0)
+		{
+			page = MetroMenuPage.Create<MetroMenuIAP>().Setup(price, onSuccess, onFailure, pauseOnFocus);
+		}
+		else
+		{
+			page = MetroMenuPage.Create<MetroMenuShop>().Setup(price, onSuccess, onFailure, pauseOnFocus);
+		}
+		AutoSingleton<MetroMenuStack>.Instance.Push(page, MetroAnimation.slideDown);
+	}
 }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// How a widget looks; the skin's art is not shipped, so a style is known by its name.
 /// </summary>
@@ -10,10 +12,16 @@ public class MetroStyle
 	public static readonly MetroStyle DefaultFramed = new MetroStyle("DefaultFramed");
 	public static readonly MetroStyle PopupMsg = new MetroStyle("PopupMsg");
 	public static readonly MetroStyle UnderlinedCenteredTitle = new MetroStyle("UnderlinedCenteredTitle");
+	public static readonly MetroStyle Facebook = new MetroStyle("Facebook");
+	public static readonly MetroStyle Inventory = new MetroStyle("Inventory");
+	public static readonly MetroStyle SmallInventory = new MetroStyle("SmallInventory", MetroSkin.FontSmall);
 
 	public string Name { get; private set; }
-	private MetroStyle(string name)
+	public Font Font { get; private set; }
+
+	private MetroStyle(string name, Font font = null)
 	{
 		Name = name;
+		Font = font;
 	}
 }

@@ -23,14 +23,19 @@ public class MetroWidget : MonoBehaviour
 
 	public MetroWidget Parent { get; private set; }
 
+	/// <summary>
+	/// How far a left or right aligned widget's content sits in from the edge of its zone.
+	/// </summary>
+	public float AlignmentOffset { get; set; }
+
 	public float Mass
 	{
 		get { return _mass; }
 	}
 
-	public bool IsActive
+	public bool IsActive()
 	{
-		get { return gameObject.activeInHierarchy; }
+		return gameObject.activeInHierarchy;
 	}
 
 	/// <summary>
@@ -138,7 +143,7 @@ public class MetroWidget : MonoBehaviour
 		return _childs;
 	}
 
-	public MetroWidget SetMass(float mass)
+	public virtual MetroWidget SetMass(float mass)
 	{
 		_mass = mass;
 		return this;
@@ -151,7 +156,7 @@ public class MetroWidget : MonoBehaviour
 		return this;
 	}
 
-	public MetroWidget SetOffset(Vector3 offset)
+	public virtual MetroWidget SetOffset(Vector3 offset)
 	{
 		_offset = offset;
 		return this;
@@ -207,6 +212,34 @@ public class MetroWidget : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Where content aligned as the widget is sits along x: at the left or right edge of the
+	/// zone, moved in by AlignmentOffset, or at its centre.
+	/// </summary>
+	protected float AlignedX()
+	{
+		if (_alignment == MetroAlign.Left)
+		{
+			return _childsZone.x + AlignmentOffset;
+		}
+		if (_alignment == MetroAlign.Right)
+		{
+			return _childsZone.x + _childsZone.width - AlignmentOffset;
+		}
+		return AlignmentOffset;
+	}
+
+	/// <summary>
+	/// Makes the widget and its children look as their styles say.
+	/// </summary>
+	public virtual void ApplyStyle()
+	{
+		foreach (MetroWidget child in _childs)
+		{
+			child.ApplyStyle();
+		}
+	}
+
+	/// <summary>
 	/// Lays the children out again in the zone the widget has.
 	/// </summary>
 	public void Reflow()
@@ -232,13 +265,31 @@ public class MetroWidget : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Where the touch is in the UI's world: the GUI camera shows ScreenHeight units over the
+	/// screen's pixel height, centred on the camera.
+	/// </summary>
+	protected Vector3 TouchPositionInWorldSpace(FakeTouch touch)
+	{
+		float unitsPerPixel = Camera.ScreenHeight / Screen.height;
+		Vector3 center = Camera.transform.position;
+		return new Vector3(center.x + (touch.position.x - Screen.width / 2f) * unitsPerPixel, center.y + (touch.position.y - Screen.height / 2f) * unitsPerPixel, 0f);
+	}
+
+	protected virtual bool TouchIsInZone(FakeTouch touch)
+	{
+		Vector3 t = TouchPositionInWorldSpace(touch);
+		Vector3 pos = transform.position;
+		return Mathf.Abs(t.x - pos.x) < _zone.width / 2f && Mathf.Abs(t.y - pos.y) < _zone.height / 2f;
+	}
+
+	/// <summary>
 	/// A finger on the screen reaches every active child.
 	/// </summary>
 	protected virtual void HandleFinger(Finger finger)
 	{
 		foreach (MetroWidget child in _childs.ToArray())
 		{
-			if (child.IsActive)
+			if (child.IsActive())
 			{
 				child.HandleFinger(finger);
 			}

@@ -10,7 +10,7 @@ public class MetroWidgetPlayerPicture
 		{
 			string userID = user != null ? user._id : string.Empty;
 			// Game Center users get their picture from GAMECENTER, everyone else from FACEBOOK.
-			icon = PictureManager.GetPicture(userID, (user._isGameCenterUser) ? SocialPlatform.GAMECENTER : SocialPlatform.FACEBOOK, size, pictureSize);
+			icon = PictureManager.GetPicture(userID, (user._isGameCenterUser) ? SocialPlatform.gameCenter : SocialPlatform.facebook, size, pictureSize);
 		}
 		// Example: big at pictureSize 6.8 gives 2.2, and small at 2.75 gives 0.9. Scale grows
 		// linearly with pictureSize.

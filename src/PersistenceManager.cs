@@ -28,6 +28,12 @@ public class PersistenceManager : AutoSingleton<PersistenceManager>
 		set { Set("RemovedLocations", value); }
 	}
 
+	public bool FacebookLikeRewardCollected
+	{
+		get { return _settings["FacebookLikeRewardCollected"] is bool && (bool)_settings["FacebookLikeRewardCollected"]; }
+		set { Set("FacebookLikeRewardCollected", value); }
+	}
+
 	private void Set(string key, object value)
 	{
 		_settings[key] = value;

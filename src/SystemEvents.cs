@@ -8,6 +8,7 @@ public static class SystemEvents
 	public static event Action<string> DatabaseLoadedEvent;
 	public static event Action AppResetEvent;
 	public static event Action<KeyCode> KeyPressedEvent;
+	public static event Action<IAP> PurchaseSuccessful;
 
 	public static void OnKeyValuesDatabaseCreation()
 	{
@@ -30,6 +31,14 @@ public static class SystemEvents
 		if (DatabaseLoadedEvent != null)
 		{
 			DatabaseLoadedEvent(configId);
+		}
+	}
+
+	public static void OnPurchaseSuccessful(IAP iap)
+	{
+		if (PurchaseSuccessful != null)
+		{
+			PurchaseSuccessful(iap);
 		}
 	}
 

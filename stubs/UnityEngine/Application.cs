@@ -1,9 +1,16 @@
 // Engine stand-in: UnityEngine.Application. The scene name is the one the game's loading code
-// last asked for.
+// last asked for; a URL to open is printed, as the browser is not there.
+using System;
+
 namespace UnityEngine
 {
 	public static class Application
 	{
 		public static string loadedLevelName { get; set; } = string.Empty;
+
+		public static void OpenURL(string url)
+		{
+			Console.WriteLine("Open URL: " + url);
+		}
 	}
 }

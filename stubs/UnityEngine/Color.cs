@@ -20,5 +20,10 @@ namespace UnityEngine
 		{
 			get { return new Color(1f, 0f, 0f); }
 		}
+
+		public static Color yellow
+		{
+			get { return new Color(1f, 0.92f, 0.016f); }
+		}
 	}
 }

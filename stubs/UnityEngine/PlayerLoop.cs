@@ -59,6 +59,7 @@ namespace UnityEngine
 				}
 			}
 
+			deltaTime *= Time.timeScale;
 			Time.deltaTime = Time.fixedDeltaTime;
 			for (_fixedTimeOwed += deltaTime; _fixedTimeOwed >= Time.fixedDeltaTime; _fixedTimeOwed -= Time.fixedDeltaTime)
 			{
@@ -93,6 +94,7 @@ namespace UnityEngine
 			_coroutines.Clear();
 			_fixedTimeOwed = 0f;
 			Time.time = 0f;
+			Time.timeScale = 1f;
 			PlayerPrefs.Reload();
 			Resources.UnloadAll();
 		}

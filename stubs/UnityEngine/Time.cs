@@ -8,5 +8,8 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 
 		public static float fixedDeltaTime = 0.02f;
+
+		// Game time runs at this rate of the frames' time; 0 stops it.
+		public static float timeScale = 1f;
 	}
 }

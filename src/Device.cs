@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// What the game needs to know of the device it runs on.
+/// </summary>
+public static class Device
+{
+	/// <summary>
+	/// Tablets have squarer screens than phones (4:3 against 3:2 and longer).
+	/// </summary>
+	public static bool IsTablet()
+	{
+		return (float)Screen.width / Screen.height < 1.45f;
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Asks PlayHaven for the offers that the game shows at some of its moments.
+/// </summary>
+public class GamePlayHavenManager : AutoSingleton<GamePlayHavenManager>
+{
+	public void OnDeclineIAP()
+	{
+		PlayHaven.RequestContent("iap_declined");
+	}
+}

@@ -1,0 +1,5 @@
+public enum PictureSize
+{
+	small,
+	big
+}
