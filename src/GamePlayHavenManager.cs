@@ -5,6 +5,6 @@ public class GamePlayHavenManager : AutoSingleton<GamePlayHavenManager>
 {
 	public void OnDeclineIAP()
 	{
-		PlayHaven.RequestContent("iap_declined");
+		PlayHaven.PlayHavenManager.instance.ContentRequest("iap_declined", PlayHaven.PlayHavenManager.instance.defaultShowsOverlayImmediately);
 	}
 }

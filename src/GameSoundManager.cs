@@ -10,6 +10,12 @@ public class GameSoundManager : PrefabSingleton<GameSoundManager>
 	private void Awake()
 	{
 		_audio = gameObject.AddComponent<AudioSource>();
+		RefreshVolume();
+	}
+
+	public void RefreshVolume()
+	{
+		_audio.volume = AutoSingleton<PersistenceManager>.Instance.SoundsVolume;
 	}
 
 	public void PlayXPGainSound(int level)

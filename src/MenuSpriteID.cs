@@ -22,4 +22,34 @@ public class MenuSpriteID
 	public static string ICONGUEST = "MenuSprite/iconGuest";
 
 	public static string AVATARFRAME = "MenuSprite/avatarFrame";
+
+	public static string ICONSOUNDSON = "MenuSprite/iconSoundsOn";
+
+	public static string ICONSOUNDSOFF = "MenuSprite/iconSoundsOff";
+
+	public static string ICONMUSICON = "MenuSprite/iconMusicOn";
+
+	public static string ICONMUSICOFF = "MenuSprite/iconMusicOff";
+
+	public static string ICONNOTIFICATIONSON = "MenuSprite/iconNotificationsOn";
+
+	public static string ICONNOTIFICATIONSOFF = "MenuSprite/iconNotificationsOff";
+
+	public static string ICONINVERTEDMODE = "MenuSprite/iconInvertedMode";
+
+	public static string ICONLOCATIONPLAYLIST = "MenuSprite/iconLocationPlaylist";
+
+	public static string ICONFEEDBACK = "MenuSprite/iconFeedback";
+
+	public static string ICONSTATS = "MenuSprite/iconStats";
+
+	public static string ICONTUTORIAL = "MenuSprite/iconTutorial";
+
+	public static string ICONCLOUDON = "MenuSprite/iconCloudOn";
+
+	public static string ICONENGLISH = "MenuSprite/iconEnglish";
+
+	public static string ICONFRENCH = "MenuSprite/iconFrench";
+
+	public static string ICONCREDITS = "MenuSprite/iconCredits";
 }

@@ -12,9 +12,14 @@ public class MetroButton : MetroWidget
 
 	private List<KeyCode> _specialKeys = new List<KeyCode>();
 
-	public MetroLabel Label { get; private set; }
+	public MetroLabel Label { get; set; }
 
 	public bool IsKeyNavigatorAccessible { get; set; }
+
+	/// <summary>
+	/// The button that key navigation starts on.
+	/// </summary>
+	public bool IsDefaultNavigatorKey { get; set; }
 
 	public static MetroButton Create()
 	{

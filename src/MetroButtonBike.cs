@@ -15,6 +15,14 @@ public class MetroButtonBike : MetroButton
 		return button;
 	}
 
+	/// <summary>
+	/// A selected bike's button is highlighted; the others are see-through.
+	/// </summary>
+	public void Select(bool selected)
+	{
+		SetStyle(selected ? MetroStyle.Highlight : MetroStyle.Transparent);
+	}
+
 	public Bike GetBike()
 	{
 		return _bike;

@@ -10,11 +10,18 @@ public class MetroButtonToggle : MetroButton
 	private bool _on;
 	private Func<bool, MetroWidget> _onToggle;
 	private MetroWidget _content;
+	private MetroStyle _styleOn;
+	private MetroStyle _styleOff;
 
-	public static MetroButtonToggle Create(bool on, Func<bool, MetroWidget> onToggle)
+	/// <summary>
+	/// With styles, the button wears styleOn or styleOff as its state says.
+	/// </summary>
+	public static MetroButtonToggle Create(bool on, Func<bool, MetroWidget> onToggle, MetroStyle styleOn = null, MetroStyle styleOff = null)
 	{
 		MetroButtonToggle button = new GameObject(typeof(MetroButtonToggle).ToString()).AddComponent<MetroButtonToggle>();
 		button._onToggle = onToggle;
+		button._styleOn = styleOn;
+		button._styleOff = styleOff;
 		button.Toggle(on);
 		return button;
 	}
@@ -27,6 +34,11 @@ public class MetroButtonToggle : MetroButton
 	public void Toggle(bool on)
 	{
 		_on = on;
+		MetroStyle style = on ? _styleOn : _styleOff;
+		if (style != null)
+		{
+			SetStyle(style);
+		}
 		MetroWidget content = _onToggle(on);
 		if (_content == null)
 		{

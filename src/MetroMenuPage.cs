@@ -11,6 +11,14 @@ public class MetroMenuPage : MetroWidget
 		return new GameObject(typeof(T).ToString()).AddComponent<T>();
 	}
 
+	/// <summary>
+	/// A page that builds its widgets in OnStart lays them out when it calls this at the end.
+	/// </summary>
+	protected override void OnStart()
+	{
+		LayoutInView();
+	}
+
 	public virtual void OnFocus()
 	{
 	}

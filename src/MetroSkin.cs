@@ -20,6 +20,52 @@ public static class MetroSkin
 	public static readonly MetroSlice9Texture Slice9StatsMeterFillNegative = new MetroSlice9Texture("MenuSprite/slice9StatsMeterFillNegative", 0.2f);
 
 	/// <summary>
+	/// The main menu's background picture, behind the widgets of the page it is put on.
+	/// </summary>
+	public static MetroQuad GetMainMenuBackground(Transform parent)
+	{
+		return MetroQuad.Create(parent, "MenuSprite/mainMenuBackground");
+	}
+
+	/// <summary>
+	/// An icon over its label; a negative scale mirrors the icon.
+	/// </summary>
+	public static MetroLayout CreateSquareButtonLayout(string text, string icon, float iconScale, MetroStyle labelStyle)
+	{
+		MetroLayout layout = MetroLayout.Create(Direction.vertical);
+		layout.Add(MetroIcon.Create(icon, iconScale).SetMass(2f));
+		MetroLabel label = MetroLabel.Create(text);
+		if (labelStyle != null)
+		{
+			label.SetStyle(labelStyle);
+			label.ApplyStyle();
+		}
+		layout.Add(label);
+		return layout;
+	}
+
+	/// <summary>
+	/// A button with an icon and a label: the icon over the label when square, else on its left.
+	/// </summary>
+	public static MetroButton CreateMenuButton(string text, string icon, float iconScale, bool square = false)
+	{
+		MetroButton button = MetroButton.Create();
+		if (square)
+		{
+			button.Add(CreateSquareButtonLayout(text, icon, iconScale, MetroStyle.SquareButtonLabel));
+		}
+		else
+		{
+			MetroLayout layout = MetroLayout.Create(Direction.horizontal);
+			layout.Add(MetroIcon.Create(icon, iconScale));
+			layout.Add(MetroLabel.Create(text).SetMass(3f));
+			button.Add(layout);
+		}
+		button.Label = button.GetComponentInChildren<MetroLabel>();
+		return button;
+	}
+
+	/// <summary>
 	/// What a purchase that falls short does: it opens the page that sells the missing item, the
 	/// app store's packs where the IAP table has some, else the shop's exchanges.
 	/// </summary>

@@ -13,6 +13,9 @@ public class MetroStyle
 	public static readonly MetroStyle PopupMsg = new MetroStyle("PopupMsg");
 	public static readonly MetroStyle UnderlinedCenteredTitle = new MetroStyle("UnderlinedCenteredTitle");
 	public static readonly MetroStyle Facebook = new MetroStyle("Facebook");
+	public static readonly MetroStyle Locked = new MetroStyle("Locked");
+	public static readonly MetroStyle SquareButtonLabel = new MetroStyle("SquareButtonLabel", MetroSkin.FontSmall);
+	public static readonly MetroStyle WhiteSquareButtonLabel = new MetroStyle("WhiteSquareButtonLabel", MetroSkin.FontSmall);
 	public static readonly MetroStyle Inventory = new MetroStyle("Inventory");
 	public static readonly MetroStyle SmallInventory = new MetroStyle("SmallInventory", MetroSkin.FontSmall);
 

@@ -28,10 +28,48 @@ public class PersistenceManager : AutoSingleton<PersistenceManager>
 		set { Set("RemovedLocations", value); }
 	}
 
+	/// <summary>
+	/// 1 for on, 0 for off.
+	/// </summary>
+	public int SoundsVolume
+	{
+		get { return JsonUtil.ExtractInt(_settings, "SoundsVolume", 1); }
+		set { Set("SoundsVolume", value); }
+	}
+
+	public int MusicVolume
+	{
+		get { return JsonUtil.ExtractInt(_settings, "MusicVolume", 1); }
+		set { Set("MusicVolume", value); }
+	}
+
+	public bool UseNotifications
+	{
+		get { return GetBool("UseNotifications", true); }
+		set { Set("UseNotifications", value); }
+	}
+
+	public bool UseInvertedControl
+	{
+		get { return GetBool("UseInvertedControl", false); }
+		set { Set("UseInvertedControl", value); }
+	}
+
+	public Language Language
+	{
+		get { return EnumUtil.Parse<Language>(JsonUtil.ExtractString(_settings, "Language", "english"), Language.english); }
+		set { Set("Language", value.ToString()); }
+	}
+
 	public bool FacebookLikeRewardCollected
 	{
-		get { return _settings["FacebookLikeRewardCollected"] is bool && (bool)_settings["FacebookLikeRewardCollected"]; }
+		get { return GetBool("FacebookLikeRewardCollected", false); }
 		set { Set("FacebookLikeRewardCollected", value); }
+	}
+
+	private bool GetBool(string key, bool defaultValue)
+	{
+		return _settings[key] is bool ? (bool)_settings[key] : defaultValue;
 	}
 
 	private void Set(string key, object value)

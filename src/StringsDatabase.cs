@@ -3,6 +3,7 @@ using System.Collections.Generic;
 public class StringsDatabase : BackedDatabase
 {
 	private Dictionary<string, string> _strings;
+	private Dictionary<string, string> _frenchStrings;
 
 	public StringsDatabase()
 	{}
@@ -15,6 +16,7 @@ public class StringsDatabase : BackedDatabase
 	protected override void ParseConfig(string config)
 	{
 		_strings = new Dictionary<string, string>();
+		_frenchStrings = new Dictionary<string, string>();
 
 		var database = new CSVData(config, '\t');
 		for (var i = 0; i < database.Count; ++i)
@@ -27,12 +29,20 @@ public class StringsDatabase : BackedDatabase
 
 			// A later row with the same key replaces the earlier one.
 			_strings[key] = database.GetString(i, "EN");
+			_frenchStrings[key] = database.GetString(i, "FR");
 		}
 	}
 
+	/// <summary>
+	/// The text in the player's language; a key without French text falls back to English.
+	/// </summary>
 	public string GetString(string key)
 	{
 		string text;
+		if (AutoSingleton<PersistenceManager>.Instance.Language == Language.french && _frenchStrings.TryGetValue(key, out text) && text != string.Empty)
+		{
+			return text;
+		}
 		if (_strings != null && _strings.TryGetValue(key, out text))
 		{
 			return text;

@@ -3,6 +3,8 @@ namespace UnityEngine
 {
 	public class AudioSource : Behaviour
 	{
+		public float volume = 1f;
+
 		public void PlayOneShot(AudioClip clip)
 		{
 		}

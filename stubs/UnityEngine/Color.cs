@@ -21,6 +21,16 @@ namespace UnityEngine
 			get { return new Color(1f, 0f, 0f); }
 		}
 
+		public static Color black
+		{
+			get { return new Color(0f, 0f, 0f); }
+		}
+
+		public static Color gray
+		{
+			get { return new Color(0.5f, 0.5f, 0.5f); }
+		}
+
 		public static Color yellow
 		{
 			get { return new Color(1f, 0.92f, 0.016f); }

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// A list that scrolls along its direction. Each child is a visibleCount-th of the zone long, and
+/// the list is moved so that the focused child is in view.
+/// </summary>
+public class MetroSlider : MetroWidget
+{
+	private Direction _direction;
+	private float _visibleCount;
+	private int _first;
+
+	public static MetroSlider Create(Direction direction, float visibleCount)
+	{
+		MetroSlider slider = new GameObject(typeof(MetroSlider).ToString()).AddComponent<MetroSlider>();
+		slider._direction = direction;
+		slider._visibleCount = visibleCount;
+		return slider;
+	}
+
+	public void Focus(MetroWidget child)
+	{
+		int index = _childs.IndexOf(child);
+		if (index < _first)
+		{
+			_first = index;
+		}
+		else if (index >= _first + (int)_visibleCount)
+		{
+			_first = index - (int)_visibleCount + 1;
+		}
+		LayoutChilds();
+	}
+
+	public override void LayoutChilds()
+	{
+		bool horizontal = _direction == Direction.horizontal;
+		float step = (horizontal ? _childsZone.width : _childsZone.height) / _visibleCount;
+		for (int i = 0; i < _childs.Count; i++)
+		{
+			float along = (i - _first) * step;
+			Rect slot = horizontal
+				? new Rect(_childsZone.x + along, _childsZone.y, step, _childsZone.height)
+				: new Rect(_childsZone.x, _childsZone.y + _childsZone.height - along - step, _childsZone.width, step);
+			LayoutChild(_childs[i], slot);
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the game's music at the volume the player chose.
+/// </summary>
+public class MusicManager : PrefabSingleton<MusicManager>
+{
+	private AudioSource _audio;
+
+	private void Awake()
+	{
+		_audio = gameObject.AddComponent<AudioSource>();
+		RefreshVolume();
+	}
+
+	public void RefreshVolume()
+	{
+		_audio.volume = AutoSingleton<PersistenceManager>.Instance.MusicVolume;
+	}
+}
