@@ -12,4 +12,12 @@ public static class Device
 	{
 		return (float)Screen.width / Screen.height < 1.45f;
 	}
+
+	/// <summary>
+	/// Always true: the backend runs in the game's own process.
+	/// </summary>
+	public static bool CheckInternetConnection()
+	{
+		return true;
+	}
 }

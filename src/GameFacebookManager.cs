@@ -57,6 +57,15 @@ public class GameFacebookManager : AutoSingleton<GameFacebookManager>
 		}
 	}
 
+	/// <summary>
+	/// The name of a user whose info was loaded; empty for anyone else.
+	/// </summary>
+	public string PlayerAlias(string id)
+	{
+		User user;
+		return _users.TryGetValue(id, out user) ? user._alias : string.Empty;
+	}
+
 	public void RetrieveUser(string id)
 	{
 		FacebookFriend info = FacebookClient.GetUser(id);

@@ -20,6 +20,24 @@ public class GameStatsManager : AutoSingleton<GameStatsManager>
 		base.OnAwake();
 	}
 
+	private void OnEnable()
+	{
+		BackendCloudEvents.GameLoadedFromCloudEvent += OnGameLoadedFromCloud;
+	}
+
+	private void OnDisable()
+	{
+		BackendCloudEvents.GameLoadedFromCloudEvent -= OnGameLoadedFromCloud;
+	}
+
+	/// <summary>
+	/// A cloud load replaced the saved statistics; the next Instance reads it again.
+	/// </summary>
+	private void OnGameLoadedFromCloud()
+	{
+		Destroy();
+	}
+
 	/// <summary>
 	/// A new run starts with no statistics; missions register with it after this.
 	/// </summary>

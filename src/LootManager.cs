@@ -8,6 +8,21 @@ using UnityEngine;
 /// </summary>
 public class LootManager : AutoSingleton<LootManager>
 {
+	/// <summary>
+	/// A saved "LootInventory" object ({lootItemID: amount}) read as the loot it holds.
+	/// </summary>
+	public class LootInventory : Dictionary<LootItem, Inventory>
+	{
+		public LootInventory(Hashtable data)
+		{
+			foreach (DictionaryEntry entry in data)
+			{
+				LootItem lootItem = LootItemFactory.Create((string)entry.Key);
+				this[lootItem] = new Inventory(lootItem, Convert.ToInt32(entry.Value));
+			}
+		}
+	}
+
 	private const string SaveKey = "LootManager";
 
 	private Dictionary<string, int> _amounts;
@@ -24,6 +39,24 @@ public class LootManager : AutoSingleton<LootManager>
 		}
 
 		base.OnAwake();
+	}
+
+	private void OnEnable()
+	{
+		BackendCloudEvents.GameLoadedFromCloudEvent += OnGameLoadedFromCloud;
+	}
+
+	private void OnDisable()
+	{
+		BackendCloudEvents.GameLoadedFromCloudEvent -= OnGameLoadedFromCloud;
+	}
+
+	/// <summary>
+	/// A cloud load replaced the saved loot; the next Instance reads it again.
+	/// </summary>
+	private void OnGameLoadedFromCloud()
+	{
+		Destroy();
 	}
 
 	public Inventory Get(LootItem lootItem)

@@ -19,6 +19,24 @@ public class PersistenceManager : AutoSingleton<PersistenceManager>
 		base.OnAwake();
 	}
 
+	private void OnEnable()
+	{
+		BackendCloudEvents.GameLoadedFromCloudEvent += OnGameLoadedFromCloud;
+	}
+
+	private void OnDisable()
+	{
+		BackendCloudEvents.GameLoadedFromCloudEvent -= OnGameLoadedFromCloud;
+	}
+
+	/// <summary>
+	/// A cloud load replaced the saved settings; the next Instance reads it again.
+	/// </summary>
+	private void OnGameLoadedFromCloud()
+	{
+		Destroy();
+	}
+
 	/// <summary>
 	/// The location IDs the player took out of the random pick.
 	/// </summary>

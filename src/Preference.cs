@@ -18,5 +18,9 @@ public static class Preference
 	public static void Save(bool toCloud = true)
 	{
 		PlayerPrefs.Save();
+		if (toCloud)
+		{
+			AutoSingleton<BackendCloudManager>.Instance.Save();
+		}
 	}
 }

@@ -32,7 +32,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// A new start of the game: nothing in memory survives, the backend and the Facebook session
+	/// A new start of the game: nothing in memory survives, the backend and the sign-in sessions
 	/// included; PlayerPrefs and the stand-ins' files do.
 	/// </summary>
 	protected void Boot()
@@ -40,6 +40,7 @@ public abstract class GameTest : IDisposable
 		PlayerLoop.Reset();
 		BackendServer.Restart();
 		FacebookClient.Logout();
+		PlayGameServices.signOut();
 		_log = new StringWriter();
 		Console.SetOut(_log);
 		new GameObject("GameBoot").AddComponent<GameBoot>();

@@ -6,7 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
-public class BackendServer
+public partial class BackendServer
 {
 	private const string ConfigsFolder = "backend/configs";
 

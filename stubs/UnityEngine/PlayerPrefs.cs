@@ -36,6 +36,24 @@ namespace UnityEngine
 		public static void SetString(string key, string value)
 		{
 			Prefs[key] = value;
+			Write();
+		}
+
+		// Not Unity's: every key at once, as one JSON object of strings, for the game's cloud save.
+		public static string GetAllJson()
+		{
+			return JsonSerializer.Serialize(Prefs);
+		}
+
+		// Not Unity's: the keys of the JSON object replace all the keys.
+		public static void SetAllJson(string json)
+		{
+			_prefs = JsonSerializer.Deserialize<Dictionary<string, string>>(json);
+			Write();
+		}
+
+		private static void Write()
+		{
 			File.WriteAllText(FileName, JsonSerializer.Serialize(Prefs, new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, WriteIndented = true }));
 		}
 

@@ -1,0 +1,120 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class CloudTests : GameTest
+{
+	private static BackendCloudProfileIdentityManager Profiles
+	{
+		get { return AutoSingleton<BackendCloudProfileIdentityManager>.Instance; }
+	}
+
+	private static string CurrentRid
+	{
+		get { return AutoSingleton<BackendCredentialsManager>.Instance.GetCurrentCredentials().Rid; }
+	}
+
+	/// <summary>
+	/// A start with the device logged in to the backend, as the start does.
+	/// </summary>
+	private void BootOnline()
+	{
+		Boot();
+		AutoSingleton<BackendManager>.Instance.Create();
+	}
+
+	/// <summary>
+	/// Another device of the player, signed in to Facebook, saved this progress to its profile.
+	/// </summary>
+	private static string PutOtherDevice(int xp, int bucks)
+	{
+		Hashtable login = new Hashtable();
+		login["FacebookId"] = FacebookClient.LocalUserId;
+		Hashtable data = new Hashtable();
+		data["XP"] = xp;
+		data["LootManager"] = "{\"LootInventory\":{\"buck\":" + bucks + "}}";
+		Hashtable save = BackendServer.Instance.RegisterProfile(login.toJson()).hashtableFromJson();
+		save["Data"] = data;
+		BackendServer.Instance.SaveProfile(save.toJson());
+		return (string)save["Rid"];
+	}
+
+	private static List<string> RetrievedRids()
+	{
+		Assert.True(Profiles.RetrieveCurrentProfileIdentities(true));
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		return Profiles.ProfileIdentities.ConvertAll(p => p.Identity.Rid());
+	}
+
+	[Fact]
+	public void SwitchingToAnotherProfileLoadsItsProgressAndKeepsTheOneLeft()
+	{
+		BootOnline();
+		string own = CurrentRid;
+		string other = PutOtherDevice(150, 77);
+		AutoSingleton<LevelsManager>.Instance.RegisterXP(40);
+		AutoSingleton<SocialManager>.Instance.AuthenticateGooglePlay();
+		AutoSingleton<GameFacebookManager>.Instance.Login(() => { });
+		Assert.Equal(new[] { own, other }, RetrievedRids());
+
+		int loads = 0;
+		Action onLoad = () => loads++;
+		BackendCloudEvents.GameLoadedFromCloudEvent += onLoad;
+		AutoSingleton<BackendCloudManager>.Instance.SwitchIdentity(Profiles.ProfileIdentities[1].Identity, Profiles.ProfileIdentities.GetRange(0, 1));
+		BackendCloudEvents.GameLoadedFromCloudEvent -= onLoad;
+
+		Assert.Equal(1, loads);
+		Assert.Equal(other, CurrentRid);
+		Assert.Equal(2, AutoSingleton<LevelsManager>.Instance.Current.Value);
+		Assert.Equal(77, LootManager.Instance.Get(LootItemFactory.Create("buck")).Amount);
+
+		// The profile left, still linked to Google Play, kept the progress made on this device.
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		Assert.Equal(new[] { other, own }, Profiles.ProfileIdentities.ConvertAll(p => p.Identity.Rid()));
+		Assert.Equal(40, JsonUtil.ExtractInt(Profiles.ProfileIdentities[1].ProfileData.PrivateData, "XP"));
+	}
+
+	[Fact]
+	public void TransferLinksMovesTheSignedInIdsToTheProfileInUse()
+	{
+		BootOnline();
+		string other = PutOtherDevice(150, 77);
+		AutoSingleton<GameFacebookManager>.Instance.Login(() => { });
+		Assert.Equal(2, RetrievedRids().Count);
+
+		int completed = 0;
+		Action onCompleted = () => completed++;
+		BackendCloudProfileIdentityManager.TransferLinksCompletedEvent += onCompleted;
+		Profiles.TransferLinks(other);
+		BackendCloudProfileIdentityManager.TransferLinksCompletedEvent -= onCompleted;
+
+		Assert.Equal(1, completed);
+		Assert.Equal(new[] { CurrentRid }, RetrievedRids());
+		Assert.Equal(FacebookClient.LocalUserId, Profiles.ProfileIdentities[0].Identity.FacebookId);
+	}
+
+	[Fact]
+	public void ASignInLinksAFreeIdAndTheListIsFetchedAgainOnlyOnChangeOrError()
+	{
+		BootOnline();
+		Assert.True(RetrievedRids().Count == 1 && Profiles.ProfileIdentities[0].Identity.IsAnonymous());
+		Assert.False(Profiles.RetrieveCurrentProfileIdentities(false));
+
+		AutoSingleton<SocialManager>.Instance.AuthenticateGooglePlay();
+		Assert.True(Profiles.RetrieveCurrentProfileIdentities(false));
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		Assert.Equal(PlayGameServices.LocalPlayerId, Profiles.ProfileIdentities[0].Identity.GoogleId);
+
+		// The backend lost its profiles: the fetch fails and the list stays as it was.
+		BackendServer.Restart();
+		List<ProfileIdentity> failed = null;
+		Action<List<ProfileIdentity>> onError = profiles => failed = profiles;
+		BackendCloudProfileIdentityManager.ProfileIdentityRetrieveErrorEvent += onError;
+		Assert.True(Profiles.RetrieveCurrentProfileIdentities(true));
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		BackendCloudProfileIdentityManager.ProfileIdentityRetrieveErrorEvent -= onError;
+		Assert.Single(failed);
+	}
+}
