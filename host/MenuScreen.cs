@@ -10,18 +10,30 @@ public static class MenuScreen
 	public static string Print()
 	{
 		MetroMenuPage page = AutoSingleton<MetroMenuStack>.Instance.Peek();
+		StringBuilder text = new StringBuilder();
 		if (page == null)
 		{
-			return "(no page)\n";
+			text.Append("(no page)\n");
 		}
-		StringBuilder text = new StringBuilder();
-		Print(page.transform, 0, text);
+		else
+		{
+			Print(page.transform, 0, text);
+		}
+		if (DeviceAlert.Buttons != null)
+		{
+			text.Append("Alert \"" + DeviceAlert.Title + "\": \"" + DeviceAlert.Message + "\" [" + string.Join("] [", DeviceAlert.Buttons) + "]\n");
+		}
 		return text.ToString();
 	}
 
-	// Clicks the active button whose label shows text, or whose string key is text.
+	// Clicks the active button whose label shows text, or whose string key is text. An open
+	// device alert is in front of the page.
 	public static bool Click(string text)
 	{
+		if (DeviceAlert.Buttons != null)
+		{
+			return DeviceAlert.Press(text);
+		}
 		MetroMenuPage page = AutoSingleton<MetroMenuStack>.Instance.Peek();
 		List<MetroButton> buttons = new List<MetroButton>();
 		if (page != null)

@@ -15,5 +15,9 @@ public class GameBoot : MonoBehaviour
 		AutoSingleton<MissionManager>.Instance.Create();
 		AutoSingleton<BikesManager>.Instance.Create();
 		AutoSingleton<FriendsManager>.Instance.Create();
+		AutoSingleton<BackendCredentialsManager>.Instance.Create();
+		AutoSingleton<BackendManager>.Instance.Create();
+		AutoSingleton<BackendCloudManager>.Instance.Create();
+		AutoSingleton<BackendCloudProfileIdentityManager>.Instance.Create();
 	}
 }

@@ -52,4 +52,14 @@ public class MenuSpriteID
 	public static string ICONFRENCH = "MenuSprite/iconFrench";
 
 	public static string ICONCREDITS = "MenuSprite/iconCredits";
+
+	public static string ICONFACEBOOKSQUARE = "MenuSprite/iconFacebookSquare";
+
+	public static string ICONGAMECENTER = "MenuSprite/iconGameCenter";
+
+	public static string ICONGOOGLEPLUS = "MenuSprite/iconGooglePlus";
+
+	public static string ICONGOOGLEPLUSWHITE = "MenuSprite/iconGooglePlusWhite";
+
+	public static string ICONBUCKS = "MenuSprite/iconBucks";
 }

@@ -12,7 +12,7 @@ public class MetroMenuStack : AutoSingleton<MetroMenuStack>
 		return _pages.Count > 0 ? _pages[_pages.Count - 1] : null;
 	}
 
-	public void Push(MetroMenuPage page, MetroAnimation animation)
+	public void Push(MetroMenuPage page, MetroAnimation animation = MetroAnimation.none)
 	{
 		if (Peek() != null)
 		{

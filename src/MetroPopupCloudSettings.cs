@@ -503,7 +503,7 @@ public class MetroPopupCloudSettings : MetroPopupPage
         bool isGPGLoggedIn = AutoSingleton<SocialManager>.Instance.IsLoggedIn(SocialPlatform.googlePlay);
         MetroButton googleButton =
             MetroSkin.CreateMenuButton(
-            isGPGLoggedIn ? "txt_optionsFacebookLogout" : "txt_optionsFacebookLogin", 
+            isGPGLoggedIn ? "txt_optionsGoogleLogout" : "txt_optionsGoogleLogin", 
             MenuSpriteID.ICONGOOGLEPLUSWHITE, 1f, false);
         googleButton.SetStyle(MetroStyle.Locked);
         if (isGPGLoggedIn)

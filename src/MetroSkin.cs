@@ -6,6 +6,12 @@ using UnityEngine;
 /// </summary>
 public static class MetroSkin
 {
+	// The layers whose widgets only a viewport's own camera draws, clipped to the viewport.
+	public const int ClippedGUILayer1 = 8;
+	public const int ClippedGUILayer2 = 9;
+	public const int ClippedGUILayer3 = 10;
+	public const int ClippedGUILayer4 = 11;
+
 	public static readonly Font FontVerySmall = new Font("FontVerySmall");
 	public static readonly Font FontSmall = new Font("FontSmall");
 	public static readonly Font FontVeryBig = new Font("FontVeryBig");

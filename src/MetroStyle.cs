@@ -14,6 +14,7 @@ public class MetroStyle
 	public static readonly MetroStyle UnderlinedCenteredTitle = new MetroStyle("UnderlinedCenteredTitle");
 	public static readonly MetroStyle Facebook = new MetroStyle("Facebook");
 	public static readonly MetroStyle Locked = new MetroStyle("Locked");
+	public static readonly MetroStyle CloudOptions = new MetroStyle("CloudOptions");
 	public static readonly MetroStyle SquareButtonLabel = new MetroStyle("SquareButtonLabel", MetroSkin.FontSmall);
 	public static readonly MetroStyle WhiteSquareButtonLabel = new MetroStyle("WhiteSquareButtonLabel", MetroSkin.FontSmall);
 	public static readonly MetroStyle Inventory = new MetroStyle("Inventory");
@@ -22,7 +23,7 @@ public class MetroStyle
 	public string Name { get; private set; }
 	public Font Font { get; private set; }
 
-	private MetroStyle(string name, Font font = null)
+	protected MetroStyle(string name, Font font = null)
 	{
 		Name = name;
 		Font = font;

@@ -149,6 +149,11 @@ public class MetroWidget : MonoBehaviour
 		return this;
 	}
 
+	public MetroWidget SetPadding(float padding)
+	{
+		return SetPadding(padding, padding);
+	}
+
 	public MetroWidget SetPadding(float paddingX, float paddingY)
 	{
 		_paddingX = paddingX;

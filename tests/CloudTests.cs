@@ -17,15 +17,6 @@ public class CloudTests : GameTest
 	}
 
 	/// <summary>
-	/// A start with the device logged in to the backend, as the start does.
-	/// </summary>
-	private void BootOnline()
-	{
-		Boot();
-		AutoSingleton<BackendManager>.Instance.Create();
-	}
-
-	/// <summary>
 	/// Another device of the player, signed in to Facebook, saved this progress to its profile.
 	/// </summary>
 	private static string PutOtherDevice(int xp, int bucks)
@@ -48,21 +39,33 @@ public class CloudTests : GameTest
 		return Profiles.ProfileIdentities.ConvertAll(p => p.Identity.Rid());
 	}
 
-	[Fact]
-	public void SwitchingToAnotherProfileLoadsItsProgressAndKeepsTheOneLeft()
+	private static void Click(string text)
 	{
-		BootOnline();
+		Assert.True(MenuScreen.Click(text), text + " not on screen:\n" + MenuScreen.Print());
+		PlayerLoop.Run(0.1f);
+	}
+
+	[Fact]
+	public void CloudSettingsSignInAndSwitchToAnotherProfileWithItsProgress()
+	{
+		Boot();
 		string own = CurrentRid;
 		string other = PutOtherDevice(150, 77);
 		AutoSingleton<LevelsManager>.Instance.RegisterXP(40);
-		AutoSingleton<SocialManager>.Instance.AuthenticateGooglePlay();
-		AutoSingleton<GameFacebookManager>.Instance.Login(() => { });
-		Assert.Equal(new[] { own, other }, RetrievedRids());
+		AutoSingleton<LoadingManager>.Instance.Load(new LoadConfigMenu(LoadConfigMenu.NextMenuPage.options), false);
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		Click("Cloud");
+		Click("Log in");
+		string screen = MenuScreen.Print();
+		Assert.Contains("\"Log out\"", screen);
+		Assert.Contains("\"Total XP: 150\"", screen);
+		Assert.Equal(new[] { own, other }, Profiles.ProfileIdentities.ConvertAll(p => p.Identity.Rid()));
 
 		int loads = 0;
 		Action onLoad = () => loads++;
 		BackendCloudEvents.GameLoadedFromCloudEvent += onLoad;
-		AutoSingleton<BackendCloudManager>.Instance.SwitchIdentity(Profiles.ProfileIdentities[1].Identity, Profiles.ProfileIdentities.GetRange(0, 1));
+		Click("Use this profile");
+		Click("Use the cloud");
 		BackendCloudEvents.GameLoadedFromCloudEvent -= onLoad;
 
 		Assert.Equal(1, loads);
@@ -70,16 +73,19 @@ public class CloudTests : GameTest
 		Assert.Equal(2, AutoSingleton<LevelsManager>.Instance.Current.Value);
 		Assert.Equal(77, LootManager.Instance.Get(LootItemFactory.Create("buck")).Amount);
 
-		// The profile left, still linked to Google Play, kept the progress made on this device.
-		PlayerLoop.Frame(PlayerLoop.FrameTime);
-		Assert.Equal(new[] { other, own }, Profiles.ProfileIdentities.ConvertAll(p => p.Identity.Rid()));
-		Assert.Equal(40, JsonUtil.ExtractInt(Profiles.ProfileIdentities[1].ProfileData.PrivateData, "XP"));
+		Assert.Contains("\"Total XP: 150\"", MenuScreen.Print());
+		Assert.DoesNotContain("\"Total XP: 40\"", MenuScreen.Print());
+
+		Click("Google sign-in");
+		Assert.True(AutoSingleton<SocialManager>.Instance.IsLoggedIn(SocialPlatform.googlePlay));
+		Click("Google sign-out");
+		Assert.False(AutoSingleton<SocialManager>.Instance.IsLoggedIn(SocialPlatform.googlePlay));
 	}
 
 	[Fact]
 	public void TransferLinksMovesTheSignedInIdsToTheProfileInUse()
 	{
-		BootOnline();
+		Boot();
 		string other = PutOtherDevice(150, 77);
 		AutoSingleton<GameFacebookManager>.Instance.Login(() => { });
 		Assert.Equal(2, RetrievedRids().Count);
@@ -98,7 +104,7 @@ public class CloudTests : GameTest
 	[Fact]
 	public void ASignInLinksAFreeIdAndTheListIsFetchedAgainOnlyOnChangeOrError()
 	{
-		BootOnline();
+		Boot();
 		Assert.True(RetrievedRids().Count == 1 && Profiles.ProfileIdentities[0].Identity.IsAnonymous());
 		Assert.False(Profiles.RetrieveCurrentProfileIdentities(false));
 

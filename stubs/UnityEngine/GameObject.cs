@@ -8,6 +8,8 @@ namespace UnityEngine
 	{
 		private readonly List<Component> _components = new List<Component>();
 
+		public int layer;
+
 		public GameObject() : this("New Game Object")
 		{
 		}
