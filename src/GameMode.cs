@@ -1,0 +1,7 @@
+public enum GameMode
+{
+	single,
+	multiplayerFriend,
+	multiplayerRandom,
+	multiplayerRematch
+}
