@@ -43,6 +43,10 @@ public static class Program
 					Console.WriteLine("Unknown command: " + words[0]);
 					break;
 			}
+			if (Application.IsQuitting)
+			{
+				return;
+			}
 		}
 	}
 }

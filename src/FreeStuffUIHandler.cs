@@ -16,4 +16,9 @@ public static class FreeStuffUIHandler
 		button.OnButtonClicked += VideoAds.ShowVideo;
 		return button;
 	}
+
+	public static MetroButton GetFreeStuffPlayMenuButton()
+	{
+		return GetFreeStuffStoreButton();
+	}
 }

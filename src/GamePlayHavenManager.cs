@@ -3,6 +3,11 @@
 /// </summary>
 public class GamePlayHavenManager : AutoSingleton<GamePlayHavenManager>
 {
+	public void OnMainMenu()
+	{
+		PlayHaven.PlayHavenManager.instance.ContentRequest("main_menu", PlayHaven.PlayHavenManager.instance.defaultShowsOverlayImmediately);
+	}
+
 	public void OnDeclineIAP()
 	{
 		PlayHaven.PlayHavenManager.instance.ContentRequest("iap_declined", PlayHaven.PlayHavenManager.instance.defaultShowsOverlayImmediately);

@@ -21,6 +21,7 @@ public static class FacebookClient
 	public static void Login(Action<bool> onCompletion)
 	{
 		IsSessionOpen = true;
+		FacebookManager.OnSessionOpened();
 		onCompletion(true);
 	}
 

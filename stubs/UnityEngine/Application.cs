@@ -8,6 +8,14 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; set; } = string.Empty;
 
+		// Not Unity's: set once the game asked to quit, for the host to stop.
+		internal static bool IsQuitting { get; private set; }
+
+		public static void Quit()
+		{
+			IsQuitting = true;
+		}
+
 		public static void OpenURL(string url)
 		{
 			Console.WriteLine("Open URL: " + url);
