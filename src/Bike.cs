@@ -85,4 +85,21 @@ public class Bike
 
 		return bike;
 	}
+
+	/// <summary>
+	/// A new copy of the visual prefab in the scene, wearing the paint job.
+	/// </summary>
+	public GameObject VisualInstance
+	{
+		get { return ApplyPaintJob(Object.Instantiate(VisualPrefab, Vector3.zero, Quaternion.identity) as GameObject); }
+	}
+
+	/// <summary>
+	/// The paint job's art is not shipped: the visual takes the paint job's name.
+	/// </summary>
+	public GameObject ApplyPaintJob(GameObject visual)
+	{
+		visual.name = PaintJobConfig.Path;
+		return visual;
+	}
 }

@@ -19,5 +19,10 @@ public class GameBoot : MonoBehaviour
 		AutoSingleton<BackendManager>.Instance.Create();
 		AutoSingleton<BackendCloudManager>.Instance.Create();
 		AutoSingleton<BackendCloudProfileIdentityManager>.Instance.Create();
+		AutoSingleton<Preference>.Instance.Create();
+		AutoSingleton<SkinsManager>.Instance.Create();
+		AutoSingleton<IAPManager>.Instance.Create();
+		AutoSingleton<BlackMarketManager>.Instance.Create();
+		AutoSingleton<Rooflog>.Instance.Create();
 	}
 }

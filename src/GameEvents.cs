@@ -20,4 +20,23 @@ public static class GameEvents
 			FriendsInvitedEvent();
 		}
 	}
+
+	public static event Action<BikeConfig> BikePurchasedEvent;
+	public static event Action<PaintJobConfig> PaintJobPurchasedEvent;
+
+	public static void OnBikePurchased(BikeConfig bike)
+	{
+		if (BikePurchasedEvent != null)
+		{
+			BikePurchasedEvent(bike);
+		}
+	}
+
+	public static void OnPaintJobPurchased(PaintJobConfig paintJob)
+	{
+		if (PaintJobPurchasedEvent != null)
+		{
+			PaintJobPurchasedEvent(paintJob);
+		}
+	}
 }

@@ -36,4 +36,9 @@ public class IAP
 	{
 		return _config.Rewards.GetRewards();
 	}
+
+	public string LootItemID
+	{
+		get { return _config.LootItemID; }
+	}
 }

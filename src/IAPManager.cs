@@ -6,6 +6,8 @@ using System.Collections.Generic;
 /// </summary>
 public class IAPManager : AutoSingleton<IAPManager>
 {
+	private const string StarDoublerProductID = "stardoubler";
+
 	public List<IAP> GetPurchases(string lootItemID)
 	{
 		List<IAP> purchases = new List<IAP>();
@@ -29,5 +31,28 @@ public class IAPManager : AutoSingleton<IAPManager>
 				SystemEvents.OnPurchaseSuccessful(iap);
 			}
 		});
+	}
+
+	/// <summary>
+	/// The IAP table's star doubler, or null when the table does not sell it.
+	/// </summary>
+	public IAP GetStarDoublerUpgrade()
+	{
+		IAPConfig config = Database.IAPDB.GetConfigs().Find(c => c.ProductID == StarDoublerProductID);
+		return config.ProductID == null ? null : new IAP(config);
+	}
+
+	/// <summary>
+	/// On sale until the player owns it.
+	/// </summary>
+	public bool IsStarDoublerUpgradeAvailable()
+	{
+		IAP upgrade = GetStarDoublerUpgrade();
+		return upgrade != null && AutoSingleton<LootManager>.Instance.Get(LootItemFactory.Create(upgrade.LootItemID)).Amount == 0;
+	}
+
+	public void BuyStarDoublerUpgrade()
+	{
+		Buy(GetStarDoublerUpgrade());
 	}
 }

@@ -62,4 +62,18 @@ public class MenuSpriteID
 	public static string ICONGOOGLEPLUSWHITE = "MenuSprite/iconGooglePlusWhite";
 
 	public static string ICONBUCKS = "MenuSprite/iconBucks";
+
+	public static string ICONX2 = "MenuSprite/iconX2";
+
+	public static string ICONCUSTOMIZERIDER = "MenuSprite/iconCustomizeRider";
+
+	public static string ICONITEMPURCHASEDSMALL = "MenuSprite/iconItemPurchasedSmall";
+
+	public static string ICONLICENSEREQUIRED = "MenuSprite/iconLicenseRequired";
+
+	public static string ICONPLAY = "MenuSprite/iconPlay";
+
+	public static string ICONCHANGEBIKE = "MenuSprite/iconChangeBike";
+
+	public static string ICONLOCKED = "MenuSprite/iconLocked";
 }

@@ -14,9 +14,17 @@ public class MetroIcon : MetroWidget
 		return Setup(new GameObject(typeof(MetroIcon).ToString()).AddComponent<MetroIcon>(), spriteName, scale);
 	}
 
+	/// <summary>
+	/// An object of the scene, such as a bike with its rider, is shown as itself, under the icon.
+	/// </summary>
 	public static MetroIcon Create(GameObject prefab, float scale = 1f)
 	{
-		return Create(prefab.name, scale);
+		MetroIcon icon = Create(prefab.name, scale);
+		if (prefab.activeInHierarchy)
+		{
+			prefab.transform.parent = icon.transform;
+		}
+		return icon;
 	}
 
 	protected static T Setup<T>(T icon, string spriteName, float scale) where T : MetroIcon

@@ -71,4 +71,11 @@ public class MetroLabel : MetroWidget
 		_textTransform.localPosition = new Vector3(AlignedX(), 0f, -0.1f);
 		base.LayoutChilds();
 	}
+
+	private Color _outlineColor;
+
+	public void SetOutlineColor(Color color)
+	{
+		_outlineColor = color;
+	}
 }

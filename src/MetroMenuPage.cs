@@ -16,6 +16,7 @@ public class MetroMenuPage : MetroWidget
 	/// </summary>
 	protected override void OnStart()
 	{
+		_started = true;
 		LayoutInView();
 	}
 
@@ -28,10 +29,15 @@ public class MetroMenuPage : MetroWidget
 	}
 
 	/// <summary>
-	/// Lays the page out in its view.
+	/// Lays the page out in its view; a page not started yet is laid out when it starts, as it may
+	/// build its widgets then.
 	/// </summary>
 	public void LayoutInView()
 	{
+		if (!_started)
+		{
+			return;
+		}
 		Rect view = ViewRect();
 		transform.localPosition = view.center;
 		Layout(new Rect(-view.width / 2f, -view.height / 2f, view.width, view.height));
@@ -44,4 +50,8 @@ public class MetroMenuPage : MetroWidget
 	{
 		return new Rect(-Camera.HalfScreenWidth, -Camera.HalfScreenHeight, Camera.ScreenWidth, Camera.ScreenHeight);
 	}
+
+	protected MetroKeyNavigator _navigator = new MetroKeyNavigator();
+
+	private bool _started;
 }

@@ -157,6 +157,7 @@ public class MetroMenuSelectBike : MetroMenuPage
 		overallLayout.Add(topLayout);
 
 		_statusBar = MetroStatusBar.Create(AutoSingleton<LevelsManager>.Instance.Current, true, true);
+		_statusBar.LicenseWidget.OnLicenseUnlocked += OnLicenseUnlocked;
 		topLayout.Add(_statusBar);
 
 		// Middle section

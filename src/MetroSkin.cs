@@ -88,4 +88,16 @@ public static class MetroSkin
 		}
 		AutoSingleton<MetroMenuStack>.Instance.Push(page, MetroAnimation.slideDown);
 	}
+
+	public static readonly MetroSlice9Texture Slice9BackgroundGrid = new MetroSlice9Texture("MenuSprite/slice9BackgroundGrid", 0.2f);
+	public static readonly MetroSlice9Texture Slice9Solid = new MetroSlice9Texture("MenuSprite/slice9Solid", 0f);
+	public static readonly Color SemiTransparent = new Color(0f, 0f, 0f, 0.5f);
+	public static readonly Color DefaultButtonTextColor = new Color(0.2f, 0.2f, 0.2f);
+	public static readonly Font FontDefault = new Font("FontDefault");
+	public static readonly Font FontBig = new Font("FontBig");
+
+	/// <summary>
+	/// Seconds that a page's slide or pop takes.
+	/// </summary>
+	public const float MetroAnimationDuration = 0.3f;
 }

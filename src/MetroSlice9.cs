@@ -27,4 +27,11 @@ public class MetroSlice9 : MonoBehaviour
 	{
 		transform.localScale = new Vector3(width, height, 1f);
 	}
+
+	public Color Color { get; private set; }
+
+	public void SetColor(Color color)
+	{
+		Color = color;
+	}
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class MetroSlider : MetroWidget
 {
-	private Direction _direction;
-	private float _visibleCount;
+	protected Direction _direction;
+	protected float _visibleCount;
 	private int _first;
 
 	public static MetroSlider Create(Direction direction, float visibleCount)
@@ -44,5 +44,10 @@ public class MetroSlider : MetroWidget
 				: new Rect(_childsZone.x, _childsZone.y + _childsZone.height - along - step, _childsZone.width, step);
 			LayoutChild(_childs[i], slot);
 		}
+	}
+
+	public void Refresh()
+	{
+		Reflow();
 	}
 }

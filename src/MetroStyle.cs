@@ -28,4 +28,6 @@ public class MetroStyle
 		Name = name;
 		Font = font;
 	}
+
+	public static readonly MetroStyle CenteredTitle = new MetroStyle("CenteredTitle");
 }

@@ -300,4 +300,24 @@ public class MetroWidget : MonoBehaviour
 			}
 		}
 	}
+
+	public float ZoneWidth
+	{
+		get { return _zone.width; }
+	}
+
+	public float ZoneHeight
+	{
+		get { return _zone.height; }
+	}
+
+	/// <summary>
+	/// A plain background of one colour over the whole zone.
+	/// </summary>
+	public MetroWidget AddSolidBackground(Color color)
+	{
+		AddSlice9Background(MetroSkin.Slice9Solid, MetroSlice9.Slice9Content.full);
+		_background.SetColor(color);
+		return this;
+	}
 }

@@ -168,4 +168,16 @@ public class MissionManager : AutoSingleton<MissionManager>
 
 		return RewardFactory.FromArrayList(Database.KeyValuesDB.Get<string>(MISSIONS.COMPLETED_REWARD, "[]").arrayListFromJson()).GetRewards();
 	}
+
+	/// <summary>
+	/// Gives the stamps that the licence requires, when the player has fewer.
+	/// </summary>
+	public static void UnlockLicense(LicenseID license)
+	{
+		int stamps = Database.LicensesDB.GetConfig(license).StampsRequired;
+		if (stamps > GetStampCount())
+		{
+			Preference.SetString(StampsKey, stamps.ToString());
+		}
+	}
 }

@@ -17,4 +17,10 @@ public class MusicManager : PrefabSingleton<MusicManager>
 	{
 		_audio.volume = AutoSingleton<PersistenceManager>.Instance.MusicVolume;
 	}
+
+	public void PlayTitleMusic()
+	{
+		_audio.clip = Resources.Load("Music/title") as AudioClip;
+		_audio.Play();
+	}
 }

@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's saved progress, kept in PlayerPrefs.
+/// The player's saved progress, kept in PlayerPrefs. Its methods are static; the game also makes
+/// it as a manager.
 /// </summary>
-public static class Preference
+public class Preference : AutoSingleton<Preference>
 {
 	public static string GetString(string key, string defaultValue)
 	{

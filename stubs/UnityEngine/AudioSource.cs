@@ -5,6 +5,12 @@ namespace UnityEngine
 	{
 		public float volume = 1f;
 
+		public AudioClip clip;
+
+		public void Play()
+		{
+		}
+
 		public void PlayOneShot(AudioClip clip)
 		{
 		}

@@ -21,6 +21,11 @@ namespace UnityEngine
 			get { return new Color(1f, 0f, 0f); }
 		}
 
+		public static Color white
+		{
+			get { return new Color(1f, 1f, 1f); }
+		}
+
 		public static Color black
 		{
 			get { return new Color(0f, 0f, 0f); }

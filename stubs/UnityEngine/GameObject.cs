@@ -1,6 +1,7 @@
 // Engine stand-in: UnityEngine.GameObject, a named bag of components.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -34,7 +35,7 @@ namespace UnityEngine
 
 		public bool activeInHierarchy
 		{
-			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return activeSelf && !IsAsset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public void SetActive(bool value)
@@ -68,7 +69,20 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			return AddComponent(type, null);
+		}
+
+		// With a source, the new component gets the source's fields before Awake, as a copy does.
+		private Component AddComponent(Type type, Component source)
+		{
 			Component component = (Component)Activator.CreateInstance(type, true);
+			for (Type t = type; source != null && t != typeof(Component); t = t.BaseType)
+			{
+				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					field.SetValue(component, field.GetValue(source));
+				}
+			}
 			component.gameObject = this;
 			_components.Add(component);
 			MonoBehaviour behaviour = component as MonoBehaviour;
@@ -79,6 +93,28 @@ namespace UnityEngine
 				PlayerLoop.AwaitStart(behaviour);
 			}
 			return component;
+		}
+
+		internal GameObject Clone()
+		{
+			GameObject copy = new GameObject(name);
+			copy.layer = layer;
+			copy.activeSelf = activeSelf;
+			copy.transform.localPosition = transform.localPosition;
+			copy.transform.localRotation = transform.localRotation;
+			copy.transform.localScale = transform.localScale;
+			foreach (Component component in _components.FindAll(c => !(c is Transform)))
+			{
+				copy.AddComponent(component.GetType(), component);
+			}
+			foreach (Transform child in transform.Children)
+			{
+				Transform childCopy = child.gameObject.Clone().transform;
+				childCopy.parent = copy.transform;
+				childCopy.localPosition = child.localPosition;
+				childCopy.localRotation = child.localRotation;
+			}
+			return copy;
 		}
 
 		public T GetComponent<T>() where T : class

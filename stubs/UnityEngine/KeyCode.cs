@@ -4,6 +4,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None = 0,
+		Return = 13,
 		Escape = 27
 	}
 }

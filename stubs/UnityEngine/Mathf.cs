@@ -15,6 +15,12 @@ namespace UnityEngine
 			return Math.Abs(value);
 		}
 
+		// Halves go to the even number, as in Unity.
+		public static int RoundToInt(float value)
+		{
+			return (int)System.Math.Round(value);
+		}
+
 		public static float Clamp01(float value)
 		{
 			return value < 0f ? 0f : (value > 1f ? 1f : value);

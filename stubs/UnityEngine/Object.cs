@@ -20,6 +20,20 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// A copy of the object's GameObject, its children and components with their fields, put in
+		/// the scene at the given place. References between the copied objects are not remapped.
+		/// </summary>
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject copy = source.Clone();
+			copy.name = source.name + "(Clone)";
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
+			return original is GameObject ? copy : copy.Components.Find(c => c.GetType() == original.GetType());
+		}
+
 		// There is only one scene, so nothing is ever unloaded.
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -59,6 +59,7 @@ namespace UnityEngine
 				}
 			}
 
+			Time.realtimeSinceStartup += deltaTime;
 			deltaTime *= Time.timeScale;
 			Time.deltaTime = Time.fixedDeltaTime;
 			for (_fixedTimeOwed += deltaTime; _fixedTimeOwed >= Time.fixedDeltaTime; _fixedTimeOwed -= Time.fixedDeltaTime)
@@ -94,6 +95,7 @@ namespace UnityEngine
 			_coroutines.Clear();
 			_fixedTimeOwed = 0f;
 			Time.time = 0f;
+			Time.realtimeSinceStartup = 0f;
 			Time.timeScale = 1f;
 			PlayerPrefs.Reload();
 			Resources.UnloadAll();

@@ -10,5 +10,10 @@ namespace UnityEngine
 		{
 			return max <= min ? min : _random.Next(min, max);
 		}
+
+		public static float Range(float min, float max)
+		{
+			return min + (float)_random.NextDouble() * (max - min);
+		}
 	}
 }
