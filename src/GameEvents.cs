@@ -4,6 +4,7 @@ public static class GameEvents
 {
 	public static event Action FriendsInvitedEvent;
 	public static event Action<Inventory> InventoryChangedEvent;
+	public static event Action<bool> MatchupPushReceivedEvent;
 
 	public static void OnInventoryChanged(Inventory inventory)
 	{
@@ -18,6 +19,17 @@ public static class GameEvents
 		if (FriendsInvitedEvent != null)
 		{
 			FriendsInvitedEvent();
+		}
+	}
+
+	/// <summary>
+	/// A push about the player's matches came; atLaunch when it is what started the game.
+	/// </summary>
+	public static void OnMatchupPushReceived(bool atLaunch)
+	{
+		if (MatchupPushReceivedEvent != null)
+		{
+			MatchupPushReceivedEvent(atLaunch);
 		}
 	}
 }

@@ -15,6 +15,10 @@ public class LoadConfigGame : LoadConfig
 		Match = match;
 	}
 
+	public LoadConfigGame(MultiplayerMatch match) : this(match.Bike, match.GameMode, match)
+	{
+	}
+
 	public override string LevelName
 	{
 		get { return "Game"; }

@@ -62,4 +62,10 @@ public class MenuSpriteID
 	public static string ICONGOOGLEPLUSWHITE = "MenuSprite/iconGooglePlusWhite";
 
 	public static string ICONBUCKS = "MenuSprite/iconBucks";
+
+	public static string ICONFRIENDS = "MenuSprite/iconFriends";
+
+	public static string ICONRANDOMPLAYER = "MenuSprite/iconRandomPlayer";
+
+	public static string BUTTONSPLITTER = "MenuSprite/buttonSplitter";
 }

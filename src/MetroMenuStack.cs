@@ -26,7 +26,7 @@ public class MetroMenuStack : AutoSingleton<MetroMenuStack>
 	/// <summary>
 	/// Destroys the page on top; the one under it gets the focus.
 	/// </summary>
-	public void Pop(MetroAnimation animation)
+	public void Pop(MetroAnimation animation = MetroAnimation.none)
 	{
 		Remove();
 		if (Peek() != null)

@@ -88,4 +88,7 @@ public static class MetroSkin
 		}
 		AutoSingleton<MetroMenuStack>.Instance.Push(page, MetroAnimation.slideDown);
 	}
+
+	public static readonly MetroSlice9Texture Slice9BackgroundGrid = new MetroSlice9Texture("MenuSprite/slice9BackgroundGrid", 0.2f);
+	public static readonly MetroSlice9Texture Slice9SelectCarRightBackground = new MetroSlice9Texture("MenuSprite/slice9SelectCarRightBackground", 0.2f);
 }

@@ -1,14 +1,30 @@
+using System;
 using UnityEngine;
 
 /// <summary>
 /// A list that scrolls along its direction. Each child is a visibleCount-th of the zone long, and
-/// the list is moved so that the focused child is in view.
+/// the list is moved so that the focused child is in view, then on by PullOffset.
 /// </summary>
 public class MetroSlider : MetroWidget
 {
 	private Direction _direction;
 	private float _visibleCount;
 	private int _first;
+
+	/// <summary>
+	/// Raised when the player drags the list on past its start, to have it updated.
+	/// </summary>
+	public event Action OnPull;
+
+	public float PullOffset { get; set; }
+
+	/// <summary>
+	/// How long one child is along the list.
+	/// </summary>
+	public float ChildHeight
+	{
+		get { return (_direction == Direction.horizontal ? _childsZone.width : _childsZone.height) / _visibleCount; }
+	}
 
 	public static MetroSlider Create(Direction direction, float visibleCount)
 	{
@@ -35,14 +51,25 @@ public class MetroSlider : MetroWidget
 	public override void LayoutChilds()
 	{
 		bool horizontal = _direction == Direction.horizontal;
-		float step = (horizontal ? _childsZone.width : _childsZone.height) / _visibleCount;
+		float step = ChildHeight;
 		for (int i = 0; i < _childs.Count; i++)
 		{
-			float along = (i - _first) * step;
+			float along = (i - _first) * step - PullOffset;
 			Rect slot = horizontal
 				? new Rect(_childsZone.x + along, _childsZone.y, step, _childsZone.height)
 				: new Rect(_childsZone.x, _childsZone.y + _childsZone.height - along - step, _childsZone.width, step);
 			LayoutChild(_childs[i], slot);
+		}
+	}
+
+	/// <summary>
+	/// What a drag of the list past its start does when it is let go.
+	/// </summary>
+	public void Pull()
+	{
+		if (OnPull != null)
+		{
+			OnPull();
 		}
 	}
 }

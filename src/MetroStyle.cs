@@ -28,4 +28,8 @@ public class MetroStyle
 		Name = name;
 		Font = font;
 	}
+
+	public static readonly MetroStyle ListTitle = new MetroStyle("ListTitle");
+	public static readonly MetroStyle LeftSideTabButton = new MetroStyle("LeftSideTabButton");
+	public static readonly MetroStyle RightSideTabButton = new MetroStyle("RightSideTabButton");
 }

@@ -300,4 +300,9 @@ public class MetroWidget : MonoBehaviour
 			}
 		}
 	}
+
+	public float ZoneWidth
+	{
+		get { return _zone.width; }
+	}
 }

@@ -3,5 +3,16 @@ namespace P31RestKit
 {
 	public class HttpResponse
 	{
+		private readonly string _body;
+
+		public HttpResponse(string body)
+		{
+			_body = body;
+		}
+
+		public string GetStringBody()
+		{
+			return _body;
+		}
 	}
 }

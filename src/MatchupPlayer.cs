@@ -1,0 +1,26 @@
+using System.Collections;
+
+/// <summary>
+/// One side of a matchup: who plays it, on which bike, and their turn of the round.
+/// </summary>
+public class MatchupPlayer
+{
+	public string FacebookId { get; private set; }
+	public string GameCenterId { get; private set; }
+	public string Name { get; private set; }
+	public string BikeId { get; private set; }
+	public string PaintJobId { get; private set; }
+	public MatchupTurn Turn { get; private set; }
+
+	public static MatchupPlayer FromJsonData(Hashtable data)
+	{
+		MatchupPlayer player = new MatchupPlayer();
+		player.FacebookId = JsonUtil.ExtractString(data, "FacebookId");
+		player.GameCenterId = JsonUtil.ExtractString(data, "GameCenterId");
+		player.Name = JsonUtil.ExtractString(data, "Name", string.Empty);
+		player.BikeId = JsonUtil.ExtractString(data, "BikeId");
+		player.PaintJobId = JsonUtil.ExtractString(data, "PaintJobId");
+		player.Turn = MatchupTurn.FromJsonData(JsonUtil.ExtractHashtable(data, "Turn"));
+		return player;
+	}
+}

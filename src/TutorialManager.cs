@@ -1,0 +1,25 @@
+using System;
+
+/// <summary>
+/// Shows each tutorial once: a popup with its title and message (txt_tutorial_TYPE and
+/// txt_tutorial_TYPEMsg), remembered in the player's progress.
+/// </summary>
+public class TutorialManager : AutoSingleton<TutorialManager>
+{
+	/// <summary>
+	/// False, and onClose is not called, when the tutorial was shown before.
+	/// </summary>
+	public bool MaybeShowTutorial(TutorialType type, Action onClose)
+	{
+		string key = "tutorialShown_" + type;
+		if (Preference.GetString(key, string.Empty) == "1")
+		{
+			return false;
+		}
+		Preference.SetString(key, "1");
+		Preference.Save();
+		string title = "txt_tutorial_" + type;
+		AutoSingleton<MetroMenuStack>.Instance.Push(MetroMenuPage.Create<MetroPopupMessage>().Setup(title, title + "Msg", "txt_ok", onClose), MetroAnimation.popup);
+		return true;
+	}
+}

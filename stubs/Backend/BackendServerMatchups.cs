@@ -1,0 +1,327 @@
+// Stand-in for the game's backend server: the matches. A match has two sides, its creator's and
+// the opponent's: a friend known by Facebook id, a stand-in opponent, or nobody yet in a random
+// match. In each round both sides play one turn, in either order; the round is OVER once both
+// did, and a rematch starts the next. A request names the caller (Rid, FacebookId), the game's
+// Version and the match's Url; an answer that failed is {"Error": text}, with the Url of the
+// match in the way when there is one. Stand-in opponents join the caller's random matches when
+// the caller lists them, and play the turn last played on the server (its score and replay).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+public partial class BackendServer
+{
+	private const int MaxOpenMatches = 10;
+	private const string Pending = "PENDING";
+	private static readonly Version MinMatchupVersion = new Version(1, 0, 0);
+
+	private readonly List<Hashtable> _matches = new List<Hashtable>();
+	private readonly Dictionary<string, string> _replays = new Dictionary<string, string>();
+	private Hashtable _lastTurn;
+
+	// GET /matchups {..., "IncludeFinished"}: {"Matches", "LimitReached", "VersionCanCreateMatchup"}.
+	public string GetMatches(string request)
+	{
+		Hashtable data = request.hashtableFromJson();
+		if (Find(data, "Rid") == null)
+		{
+			return Error("unknown profile");
+		}
+		PlayStandIns(data);
+		ArrayList matches = new ArrayList();
+		foreach (Hashtable match in _matches)
+		{
+			int side = SideOf(match, data);
+			if (side >= 0 && (true.Equals(data["IncludeFinished"]) || (string)match["State"] == Pending))
+			{
+				matches.Add(View(match, side));
+			}
+		}
+		Hashtable answer = new Hashtable();
+		answer["Matches"] = matches;
+		answer["LimitReached"] = OpenMatches(data) >= MaxOpenMatches;
+		answer["VersionCanCreateMatchup"] = CanCreateMatchup(data);
+		return answer.toJson();
+	}
+
+	public string GetMatch(string request)
+	{
+		Hashtable data = request.hashtableFromJson();
+		Hashtable match = FindMatch(data);
+		return match == null ? Error("no such match") : View(match, SideOf(match, data)).toJson();
+	}
+
+	// POST /matchup {..., "BikeId", "PaintJobId", "Name"}, with "FriendId" and "FriendName" for a
+	// friend's match, else a random one: the new match, the caller's side first.
+	public string CreateMatch(string request)
+	{
+		Hashtable data = request.hashtableFromJson();
+		string error = CheckCanCreate(data);
+		if (error != null)
+		{
+			return Error(error);
+		}
+		string friendId = data["FriendId"] as string;
+		Hashtable existing = _matches.Find(m => friendId != null && SideOf(m, data) >= 0 && Opponent(m, data) != null && friendId == Opponent(m, data)["FacebookId"] as string);
+		if (existing != null)
+		{
+			return Conflict(existing);
+		}
+		Hashtable friend = null;
+		if (friendId != null)
+		{
+			friend = NewSide(null, friendId, data["FriendName"] as string);
+		}
+		Hashtable match = new Hashtable();
+		match["Url"] = "matchups/" + (_matches.Count + 1);
+		match["Random"] = friendId == null;
+		match["State"] = Pending;
+		match["Sides"] = new Hashtable[] { PlayerSide(data), friend };
+		_matches.Add(match);
+		return View(match, 0).toJson();
+	}
+
+	// POST /matchup/join {..., "Name"}: a place in another player's random
+	// match that waits for an opponent. The caller's own waiting one is in the way.
+	public string JoinRandomMatch(string request)
+	{
+		Hashtable data = request.hashtableFromJson();
+		string error = CheckCanCreate(data);
+		if (error != null)
+		{
+			return Error(error);
+		}
+		Hashtable own = _matches.Find(m => IsWaiting(m) && SideOf(m, data) == 0);
+		if (own != null)
+		{
+			return Conflict(own);
+		}
+		Hashtable match = _matches.Find(IsWaiting);
+		if (match == null)
+		{
+			return Error("no match to join");
+		}
+		Sides(match)[1] = PlayerSide(data);
+		return View(match, 1).toJson();
+	}
+
+	// POST /matchup/turn {..., "Url", "Score", "Replay"}: the caller's turn of the round. Its replay
+	// is kept for download at the turn's ReplayUrl.
+	public string PlayTurn(string request)
+	{
+		Hashtable data = request.hashtableFromJson();
+		Hashtable match = FindMatch(data);
+		if (match == null || (string)match["State"] != Pending || Played(Sides(match)[SideOf(match, data)]))
+		{
+			return Error("no turn to play");
+		}
+		string replayUrl = "replays/" + (_replays.Count + 1);
+		_replays[replayUrl] = data["Replay"] as string;
+		_lastTurn = new Hashtable();
+		_lastTurn["Played"] = true;
+		_lastTurn["Score"] = data["Score"];
+		_lastTurn["ReplayUrl"] = replayUrl;
+		Play(match, SideOf(match, data), _lastTurn);
+		return View(match, SideOf(match, data)).toJson();
+	}
+
+	// POST /matchup/rematch {..., "Url", "BikeId", "PaintJobId"}: the next round of a finished
+	// match, the caller on their new bike.
+	public string Rematch(string request)
+	{
+		Hashtable data = request.hashtableFromJson();
+		Hashtable match = FindMatch(data);
+		if (match == null || (string)match["State"] == Pending)
+		{
+			return Error("no finished match");
+		}
+		match["State"] = Pending;
+		foreach (Hashtable side in Sides(match))
+		{
+			side["Turn"] = new Hashtable();
+		}
+		Hashtable player = Sides(match)[SideOf(match, data)];
+		player["BikeId"] = data["BikeId"];
+		player["PaintJobId"] = data["PaintJobId"];
+		return View(match, SideOf(match, data)).toJson();
+	}
+
+	// POST /matchup/delete {..., "Url"}: a finished match leaves the caller's list; the opponent
+	// keeps it.
+	public string DeleteMatch(string request)
+	{
+		Hashtable data = request.hashtableFromJson();
+		Hashtable match = FindMatch(data);
+		if (match == null || (string)match["State"] == Pending)
+		{
+			return Error("no finished match");
+		}
+		Sides(match)[SideOf(match, data)]["Deleted"] = true;
+		return "{}";
+	}
+
+	// GET <ReplayUrl>: {"Replay": the replay as its player sent it}.
+	public string GetReplay(string request)
+	{
+		string replay;
+		if (!_replays.TryGetValue(request.hashtableFromJson()["Url"] as string ?? string.Empty, out replay))
+		{
+			return Error("no such replay");
+		}
+		Hashtable answer = new Hashtable();
+		answer["Replay"] = replay;
+		return answer.toJson();
+	}
+
+	private void PlayStandIns(Hashtable request)
+	{
+		for (int i = 0; i < _matches.Count && _lastTurn != null; i++)
+		{
+			Hashtable match = _matches[i];
+			if (!true.Equals(match["Random"]) || SideOf(match, request) < 0 || (string)match["State"] != Pending)
+			{
+				continue;
+			}
+			if (Sides(match)[1] == null)
+			{
+				Sides(match)[1] = NewSide(null, null, "Rider " + (i + 1));
+			}
+			Hashtable standIn = Sides(match)[1];
+			if (standIn["Rid"] == null && standIn["FacebookId"] == null && !Played(standIn))
+			{
+				Play(match, 1, _lastTurn);
+			}
+		}
+	}
+
+	private static void Play(Hashtable match, int side, Hashtable turn)
+	{
+		Sides(match)[side]["Turn"] = turn;
+		if (Played(Sides(match)[1 - side]))
+		{
+			match["State"] = "OVER";
+		}
+	}
+
+	private string CheckCanCreate(Hashtable request)
+	{
+		if (Find(request, "Rid") == null)
+		{
+			return "unknown profile";
+		}
+		if (!CanCreateMatchup(request))
+		{
+			return "game version too old";
+		}
+		return OpenMatches(request) >= MaxOpenMatches ? "too many open matches" : null;
+	}
+
+	private static bool CanCreateMatchup(Hashtable request)
+	{
+		Version version;
+		return Version.TryParse(request["Version"] as string, out version) && version >= MinMatchupVersion;
+	}
+
+	private int OpenMatches(Hashtable request)
+	{
+		return _matches.FindAll(m => SideOf(m, request) >= 0 && (string)m["State"] == Pending).Count;
+	}
+
+	// The caller's match named by the request's Url; null when there is none.
+	private Hashtable FindMatch(Hashtable request)
+	{
+		return _matches.Find(m => (string)m["Url"] == request["Url"] as string && SideOf(m, request) >= 0);
+	}
+
+	private static bool IsWaiting(Hashtable match)
+	{
+		return true.Equals(match["Random"]) && Sides(match)[1] == null;
+	}
+
+	private static Hashtable[] Sides(Hashtable match)
+	{
+		return (Hashtable[])match["Sides"];
+	}
+
+	private static Hashtable Opponent(Hashtable match, Hashtable request)
+	{
+		return Sides(match)[1 - SideOf(match, request)];
+	}
+
+	private static bool Played(Hashtable side)
+	{
+		return side != null && true.Equals(((Hashtable)side["Turn"])["Played"]);
+	}
+
+	// The caller's side in the match, 0 or 1, found by their profile or their Facebook id; -1 when
+	// they have none or deleted the match.
+	private static int SideOf(Hashtable match, Hashtable request)
+	{
+		for (int i = 0; i < 2; i++)
+		{
+			Hashtable side = Sides(match)[i];
+			if (side != null && !true.Equals(side["Deleted"]) && (SameId(side, request, "Rid") || SameId(side, request, "FacebookId")))
+			{
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	private static bool SameId(Hashtable side, Hashtable request, string key)
+	{
+		string id = side[key] as string;
+		return !string.IsNullOrEmpty(id) && id == request[key] as string;
+	}
+
+	private static Hashtable PlayerSide(Hashtable request)
+	{
+		Hashtable side = NewSide(request["Rid"] as string, request["FacebookId"] as string, request["Name"] as string);
+		side["BikeId"] = request["BikeId"];
+		side["PaintJobId"] = request["PaintJobId"];
+		return side;
+	}
+
+	private static Hashtable NewSide(string rid, string facebookId, string name)
+	{
+		Hashtable side = new Hashtable();
+		side["Rid"] = rid;
+		side["FacebookId"] = facebookId;
+		side["Name"] = name;
+		side["Turn"] = new Hashtable();
+		return side;
+	}
+
+	// The match as the side sees it: their own side as Player. The other players' profiles stay
+	// private.
+	private static Hashtable View(Hashtable match, int side)
+	{
+		Hashtable view = new Hashtable();
+		view["Url"] = match["Url"];
+		view["Random"] = match["Random"];
+		view["State"] = match["State"];
+		view["Player"] = PublicSide(Sides(match)[side]);
+		view["Opponent"] = PublicSide(Sides(match)[1 - side]);
+		return view;
+	}
+
+	private static Hashtable PublicSide(Hashtable side)
+	{
+		if (side == null)
+		{
+			return null;
+		}
+		Hashtable view = (Hashtable)side.Clone();
+		view.Remove("Rid");
+		view.Remove("Deleted");
+		return view;
+	}
+
+	private static string Conflict(Hashtable match)
+	{
+		Hashtable answer = new Hashtable();
+		answer["Error"] = "match already created";
+		answer["Url"] = match["Url"];
+		return answer.toJson();
+	}
+}
