@@ -32,7 +32,7 @@ public partial class BackendServer
 		foreach (Hashtable match in _matches)
 		{
 			int side = SideOf(match, data);
-			if (side >= 0 && (true.Equals(data["IncludeFinished"]) || (string)match["State"] == Pending))
+			if (side >= 0 && (true.Equals(data["IncludeFinished"]) || IsPending(match)))
 			{
 				matches.Add(View(match, side));
 			}
@@ -111,18 +111,19 @@ public partial class BackendServer
 	{
 		Hashtable data = request.hashtableFromJson();
 		Hashtable match = FindMatch(data);
-		if (match == null || (string)match["State"] != Pending || Played(Sides(match)[SideOf(match, data)]))
+		if (match == null || !IsPending(match) || Played(Sides(match)[SideOf(match, data)]))
 		{
 			return Error("no turn to play");
 		}
+		int side = SideOf(match, data);
 		string replayUrl = "replays/" + (_replays.Count + 1);
 		_replays[replayUrl] = data["Replay"] as string;
 		_lastTurn = new Hashtable();
 		_lastTurn["Played"] = true;
 		_lastTurn["Score"] = data["Score"];
 		_lastTurn["ReplayUrl"] = replayUrl;
-		Play(match, SideOf(match, data), _lastTurn);
-		return View(match, SideOf(match, data)).toJson();
+		Play(match, side, _lastTurn);
+		return View(match, side).toJson();
 	}
 
 	// POST /matchup/rematch {..., "Url", "BikeId", "PaintJobId"}: the next round of a finished
@@ -131,19 +132,19 @@ public partial class BackendServer
 	{
 		Hashtable data = request.hashtableFromJson();
 		Hashtable match = FindMatch(data);
-		if (match == null || (string)match["State"] == Pending)
+		if (match == null || IsPending(match))
 		{
 			return Error("no finished match");
 		}
 		match["State"] = Pending;
-		foreach (Hashtable side in Sides(match))
+		foreach (Hashtable each in Sides(match))
 		{
-			side["Turn"] = new Hashtable();
+			each["Turn"] = new Hashtable();
 		}
-		Hashtable player = Sides(match)[SideOf(match, data)];
-		player["BikeId"] = data["BikeId"];
-		player["PaintJobId"] = data["PaintJobId"];
-		return View(match, SideOf(match, data)).toJson();
+		int side = SideOf(match, data);
+		Sides(match)[side]["BikeId"] = data["BikeId"];
+		Sides(match)[side]["PaintJobId"] = data["PaintJobId"];
+		return View(match, side).toJson();
 	}
 
 	// POST /matchup/delete {..., "Url"}: a finished match leaves the caller's list; the opponent
@@ -152,7 +153,7 @@ public partial class BackendServer
 	{
 		Hashtable data = request.hashtableFromJson();
 		Hashtable match = FindMatch(data);
-		if (match == null || (string)match["State"] == Pending)
+		if (match == null || IsPending(match))
 		{
 			return Error("no finished match");
 		}
@@ -178,7 +179,7 @@ public partial class BackendServer
 		for (int i = 0; i < _matches.Count && _lastTurn != null; i++)
 		{
 			Hashtable match = _matches[i];
-			if (!true.Equals(match["Random"]) || SideOf(match, request) < 0 || (string)match["State"] != Pending)
+			if (!true.Equals(match["Random"]) || SideOf(match, request) < 0 || !IsPending(match))
 			{
 				continue;
 			}
@@ -224,13 +225,18 @@ public partial class BackendServer
 
 	private int OpenMatches(Hashtable request)
 	{
-		return _matches.FindAll(m => SideOf(m, request) >= 0 && (string)m["State"] == Pending).Count;
+		return _matches.FindAll(m => SideOf(m, request) >= 0 && IsPending(m)).Count;
 	}
 
 	// The caller's match named by the request's Url; null when there is none.
 	private Hashtable FindMatch(Hashtable request)
 	{
 		return _matches.Find(m => (string)m["Url"] == request["Url"] as string && SideOf(m, request) >= 0);
+	}
+
+	private static bool IsPending(Hashtable match)
+	{
+		return (string)match["State"] == Pending;
 	}
 
 	private static bool IsWaiting(Hashtable match)
