@@ -4,6 +4,9 @@ public static class GameEvents
 {
 	public static event Action FriendsInvitedEvent;
 	public static event Action<Inventory> InventoryChangedEvent;
+	public static event Action<bool> MatchupPushReceivedEvent;
+	public static event Action<BikeConfig> BikePurchasedEvent;
+	public static event Action<PaintJobConfig> PaintJobPurchasedEvent;
 
 	public static void OnInventoryChanged(Inventory inventory)
 	{
@@ -21,9 +24,6 @@ public static class GameEvents
 		}
 	}
 
-	public static event Action<BikeConfig> BikePurchasedEvent;
-	public static event Action<PaintJobConfig> PaintJobPurchasedEvent;
-
 	public static void OnBikePurchased(BikeConfig bike)
 	{
 		if (BikePurchasedEvent != null)
@@ -37,6 +37,17 @@ public static class GameEvents
 		if (PaintJobPurchasedEvent != null)
 		{
 			PaintJobPurchasedEvent(paintJob);
+		}
+	}
+
+	/// <summary>
+	/// A push about the player's matches came; atLaunch when it is what started the game.
+	/// </summary>
+	public static void OnMatchupPushReceived(bool atLaunch)
+	{
+		if (MatchupPushReceivedEvent != null)
+		{
+			MatchupPushReceivedEvent(atLaunch);
 		}
 	}
 }

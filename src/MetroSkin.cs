@@ -90,6 +90,7 @@ public static class MetroSkin
 	}
 
 	public static readonly MetroSlice9Texture Slice9BackgroundGrid = new MetroSlice9Texture("MenuSprite/slice9BackgroundGrid", 0.2f);
+<<<<<<< HEAD
 	public static readonly MetroSlice9Texture Slice9Solid = new MetroSlice9Texture("MenuSprite/slice9Solid", 0f);
 	public static readonly Color SemiTransparent = new Color(0f, 0f, 0f, 0.5f);
 	public static readonly Color DefaultButtonTextColor = new Color(0.2f, 0.2f, 0.2f);
@@ -100,4 +101,7 @@ public static class MetroSkin
 	/// Seconds that a page's slide or pop takes.
 	/// </summary>
 	public const float MetroAnimationDuration = 0.3f;
+=======
+	public static readonly MetroSlice9Texture Slice9SelectCarRightBackground = new MetroSlice9Texture("MenuSprite/slice9SelectCarRightBackground", 0.2f);
+>>>>>>> 0df5f6b
 }
