@@ -63,7 +63,6 @@ public class MenuSpriteID
 
 	public static string ICONBUCKS = "MenuSprite/iconBucks";
 
-<<<<<<< HEAD
 	public static string ICONX2 = "MenuSprite/iconX2";
 
 	public static string ICONCUSTOMIZERIDER = "MenuSprite/iconCustomizeRider";
@@ -77,11 +76,10 @@ public class MenuSpriteID
 	public static string ICONCHANGEBIKE = "MenuSprite/iconChangeBike";
 
 	public static string ICONLOCKED = "MenuSprite/iconLocked";
-=======
+
 	public static string ICONFRIENDS = "MenuSprite/iconFriends";
 
 	public static string ICONRANDOMPLAYER = "MenuSprite/iconRandomPlayer";
 
 	public static string BUTTONSPLITTER = "MenuSprite/buttonSplitter";
->>>>>>> 0df5f6b
 }

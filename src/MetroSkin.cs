@@ -25,6 +25,20 @@ public static class MetroSkin
 	public static readonly MetroSlice9Texture Slice9StatsMeterFillBoost = new MetroSlice9Texture("MenuSprite/slice9StatsMeterFillBoost", 0.2f);
 	public static readonly MetroSlice9Texture Slice9StatsMeterFillNegative = new MetroSlice9Texture("MenuSprite/slice9StatsMeterFillNegative", 0.2f);
 
+	public static readonly MetroSlice9Texture Slice9BackgroundGrid = new MetroSlice9Texture("MenuSprite/slice9BackgroundGrid", 0.2f);
+	public static readonly MetroSlice9Texture Slice9Solid = new MetroSlice9Texture("MenuSprite/slice9Solid", 0f);
+	public static readonly Color SemiTransparent = new Color(0f, 0f, 0f, 0.5f);
+	public static readonly Color DefaultButtonTextColor = new Color(0.2f, 0.2f, 0.2f);
+	public static readonly Font FontDefault = new Font("FontDefault");
+	public static readonly Font FontBig = new Font("FontBig");
+
+	/// <summary>
+	/// Seconds that a page's slide or pop takes.
+	/// </summary>
+	public const float MetroAnimationDuration = 0.3f;
+
+	public static readonly MetroSlice9Texture Slice9SelectCarRightBackground = new MetroSlice9Texture("MenuSprite/slice9SelectCarRightBackground", 0.2f);
+
 	/// <summary>
 	/// The main menu's background picture, behind the widgets of the page it is put on.
 	/// </summary>
@@ -88,20 +102,4 @@ public static class MetroSkin
 		}
 		AutoSingleton<MetroMenuStack>.Instance.Push(page, MetroAnimation.slideDown);
 	}
-
-	public static readonly MetroSlice9Texture Slice9BackgroundGrid = new MetroSlice9Texture("MenuSprite/slice9BackgroundGrid", 0.2f);
-<<<<<<< HEAD
-	public static readonly MetroSlice9Texture Slice9Solid = new MetroSlice9Texture("MenuSprite/slice9Solid", 0f);
-	public static readonly Color SemiTransparent = new Color(0f, 0f, 0f, 0.5f);
-	public static readonly Color DefaultButtonTextColor = new Color(0.2f, 0.2f, 0.2f);
-	public static readonly Font FontDefault = new Font("FontDefault");
-	public static readonly Font FontBig = new Font("FontBig");
-
-	/// <summary>
-	/// Seconds that a page's slide or pop takes.
-	/// </summary>
-	public const float MetroAnimationDuration = 0.3f;
-=======
-	public static readonly MetroSlice9Texture Slice9SelectCarRightBackground = new MetroSlice9Texture("MenuSprite/slice9SelectCarRightBackground", 0.2f);
->>>>>>> 0df5f6b
 }

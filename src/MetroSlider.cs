@@ -62,11 +62,11 @@ public class MetroSlider : MetroWidget
 		}
 	}
 
-<<<<<<< HEAD
 	public void Refresh()
 	{
 		Reflow();
-=======
+	}
+
 	/// <summary>
 	/// What a drag of the list past its start does when it is let go.
 	/// </summary>
@@ -76,6 +76,5 @@ public class MetroSlider : MetroWidget
 		{
 			OnPull();
 		}
->>>>>>> 0df5f6b
 	}
 }

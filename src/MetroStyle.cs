@@ -29,11 +29,8 @@ public class MetroStyle
 		Font = font;
 	}
 
-<<<<<<< HEAD
 	public static readonly MetroStyle CenteredTitle = new MetroStyle("CenteredTitle");
-=======
 	public static readonly MetroStyle ListTitle = new MetroStyle("ListTitle");
 	public static readonly MetroStyle LeftSideTabButton = new MetroStyle("LeftSideTabButton");
 	public static readonly MetroStyle RightSideTabButton = new MetroStyle("RightSideTabButton");
->>>>>>> 0df5f6b
 }
