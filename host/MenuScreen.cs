@@ -1,4 +1,5 @@
 // What the player sees of the menu, as text, and the button they touch.
+using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -26,8 +27,9 @@ public static class MenuScreen
 		return text.ToString();
 	}
 
-	// Clicks the active button whose label shows text, or whose string key is text. An open
-	// device alert is in front of the page.
+	// Clicks the active button whose label shows text, or whose string key is text, else the one
+	// whose icon is the sprite text; a button with no icon of its own goes by its widget's icons,
+	// as the inventory's "+" does. An open device alert is in front of the page.
 	public static bool Click(string text)
 	{
 		if (DeviceAlert.Buttons != null)
@@ -40,7 +42,8 @@ public static class MenuScreen
 		{
 			Collect(page, buttons);
 		}
-		MetroButton button = buttons.Find(b => Labels(b).Exists(l => l.Text == text || l._text == text));
+		MetroButton button = buttons.Find(b => Labels(b).Exists(l => l.Text == text || l._text == text))
+			?? buttons.Find(b => Array.Exists(Icons(b), i => i.SpriteName == text));
 		if (button == null)
 		{
 			return false;
@@ -95,6 +98,12 @@ public static class MenuScreen
 				Collect(child, buttons);
 			}
 		}
+	}
+
+	private static MetroIcon[] Icons(MetroButton button)
+	{
+		MetroIcon[] icons = button.GetComponentsInChildren<MetroIcon>();
+		return icons.Length > 0 || button.Parent == null ? icons : button.Parent.GetComponentsInChildren<MetroIcon>();
 	}
 
 	private static List<MetroLabel> Labels(MetroWidget widget)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// What the first scene holds: it creates the managers that live for the whole game, Database
-/// first, as every table registers with it and the others read the tables.
+/// first, as every table registers with it and the others read the tables, then opens the menu.
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
@@ -24,5 +24,6 @@ public class GameBoot : MonoBehaviour
 		AutoSingleton<IAPManager>.Instance.Create();
 		AutoSingleton<BlackMarketManager>.Instance.Create();
 		AutoSingleton<Rooflog>.Instance.Create();
+		AutoSingleton<LoadingManager>.Instance.Load(new LoadConfigMenu(LoadConfigMenu.NextMenuPage.mainMenu), false);
 	}
 }

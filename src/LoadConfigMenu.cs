@@ -1,11 +1,14 @@
 /// <summary>
-/// The menu scene, opened on the page the player goes to next.
+/// The menu scene: the main menu, with the page the player goes to next on top of it.
 /// </summary>
 public class LoadConfigMenu : LoadConfig
 {
 	public enum NextMenuPage
 	{
-		options
+		mainMenu,
+		options,
+		singlePlayerBikeSelection,
+		multiplayerLobby
 	}
 
 	private NextMenuPage _nextPage;
@@ -22,6 +25,21 @@ public class LoadConfigMenu : LoadConfig
 
 	public override void Load()
 	{
-		AutoSingleton<MetroMenuStack>.Instance.Push(MetroMenuPage.Create<MetroMenuOptions>(), MetroAnimation.fade);
+		MetroMenuStack stack = AutoSingleton<MetroMenuStack>.Instance;
+		stack.Push(MetroMenuPage.Create<MetroMenuMain>(), MetroAnimation.none);
+		switch (_nextPage)
+		{
+		case NextMenuPage.options:
+			stack.Push(MetroMenuPage.Create<MetroMenuOptions>(), MetroAnimation.fade);
+			break;
+		case NextMenuPage.singlePlayerBikeSelection:
+			MetroMenuSelectBike selectBike = MetroMenuPage.Create<MetroMenuSelectBike>();
+			selectBike.Setup(GameMode.single);
+			stack.Push(selectBike, MetroAnimation.fade);
+			break;
+		case NextMenuPage.multiplayerLobby:
+			stack.Push(MetroMenuPage.Create<MetroMenuLobby>().Setup(), MetroAnimation.fade);
+			break;
+		}
 	}
 }

@@ -75,11 +75,21 @@ public class MenuSpriteID
 
 	public static string ICONCHANGEBIKE = "MenuSprite/iconChangeBike";
 
-	public static string ICONLOCKED = "MenuSprite/iconLocked";
+	public static string ICONLOCK = "MenuSprite/iconLock";
 
 	public static string ICONFRIENDS = "MenuSprite/iconFriends";
 
 	public static string ICONRANDOMPLAYER = "MenuSprite/iconRandomPlayer";
 
 	public static string BUTTONSPLITTER = "MenuSprite/buttonSplitter";
+
+	public static string ICONMULTIPLAYER = "MenuSprite/iconMultiplayer";
+
+	public static string ICONMOREGAMES = "MenuSprite/iconMoreGames";
+
+	public static string BUTTONOPTIONS = "MenuSprite/buttonOptions";
+
+	public static string ICONGAMENOTICE = "MenuSprite/iconGameNotice";
+
+	public static string BUTTONBACK = "MenuSprite/buttonBack";
 }

@@ -73,7 +73,7 @@ public class MetroSliderBikes : MetroSlider
 		Bike bike = button.GetBike();
 		if (!AutoSingleton<BikesManager>.Instance.IsBikeUnlocked(bike))
 		{
-			_locks[button] = MetroIcon.Create(bike.BikeConfig.LicenseID <= _license ? MenuSpriteID.ICONLOCKED : MenuSpriteID.ICONLICENSEREQUIRED, 0.5f);
+			_locks[button] = MetroIcon.Create(bike.BikeConfig.LicenseID <= _license ? MenuSpriteID.ICONLOCK : MenuSpriteID.ICONLICENSEREQUIRED, 0.5f);
 			button.Add(_locks[button]);
 		}
 		button.Reflow();

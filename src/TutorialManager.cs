@@ -7,13 +7,15 @@ using System;
 public class TutorialManager : AutoSingleton<TutorialManager>
 {
 	/// <summary>
-	/// False, and onClose is not called, when the tutorial was shown before.
+	/// onClose runs once the popup is closed, or at once when the tutorial was shown before, which
+	/// returns false.
 	/// </summary>
 	public bool MaybeShowTutorial(TutorialType type, Action onClose)
 	{
 		string key = "tutorialShown_" + type;
 		if (Preference.GetString(key, string.Empty) == "1")
 		{
+			onClose();
 			return false;
 		}
 		Preference.SetString(key, "1");

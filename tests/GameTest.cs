@@ -37,6 +37,7 @@ public abstract class GameTest : IDisposable
 	/// </summary>
 	protected void Boot()
 	{
+		CloseMenu();
 		PlayerLoop.Reset();
 		BackendServer.Restart();
 		FacebookClient.Logout();
@@ -53,8 +54,20 @@ public abstract class GameTest : IDisposable
 		File.WriteAllText(Path.Combine("backend/configs", configId + ".txt"), content);
 	}
 
+	/// <summary>
+	/// Pages left open would still hear the static events in the next start.
+	/// </summary>
+	private static void CloseMenu()
+	{
+		while (AutoSingleton<MetroMenuStack>.IsCreated() && AutoSingleton<MetroMenuStack>.Instance.Peek() != null)
+		{
+			AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.none);
+		}
+	}
+
 	public void Dispose()
 	{
+		CloseMenu();
 		PlayerLoop.Reset();
 		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
 		Directory.SetCurrentDirectory(_previousFolder);

@@ -43,16 +43,9 @@ public class LobbyTests : GameTest, IDisposable
 		_over = over;
 	}
 
-	/// <summary>
-	/// Pages left open would still hear the backend's events in the next test.
-	/// </summary>
 	void IDisposable.Dispose()
 	{
 		BackendEvents.MatchesReceivedEvent -= OnMatchesReceived;
-		while (Stack.Peek() != null)
-		{
-			Stack.Pop();
-		}
 		Dispose();
 	}
 

@@ -45,7 +45,7 @@ public class SelectBikeTests : GameTest
 	{
 		Boot();
 		Open();
-		Assert.Matches(@"<TinyBlue/Icon>\s+\[MetroButtonBike\]\s+MetroIconBike <Dirt450ccOrange/Icon>\s+MetroIcon <MenuSprite/iconLocked>\s+"
+		Assert.Matches(@"<TinyBlue/Icon>\s+\[MetroButtonBike\]\s+MetroIconBike <Dirt450ccOrange/Icon>\s+MetroIcon <MenuSprite/iconLock>\s+"
 			+ @"\[MetroButtonBike\]\s+MetroIconBike <RocketRed/Icon>\s+MetroIcon <MenuSprite/iconLicenseRequired>", MenuScreen.Print());
 	}
 

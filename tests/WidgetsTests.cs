@@ -91,7 +91,7 @@ public class WidgetsTests : GameTest
 
 		Assert.True(MenuScreen.Click("X"));
 		Assert.Equal("decline", clicked);
-		Assert.Null(AutoSingleton<MetroMenuStack>.Instance.Peek());
+		Assert.IsType<MetroMenuMain>(AutoSingleton<MetroMenuStack>.Instance.Peek());
 	}
 
 	[Fact]

@@ -9,7 +9,7 @@ namespace UnityEngine
 		public static string loadedLevelName { get; set; } = string.Empty;
 
 		// Not Unity's: set once the game asked to quit, for the host to stop.
-		internal static bool IsQuitting { get; private set; }
+		internal static bool IsQuitting { get; set; }
 
 		public static void Quit()
 		{

@@ -97,6 +97,7 @@ namespace UnityEngine
 			Time.time = 0f;
 			Time.realtimeSinceStartup = 0f;
 			Time.timeScale = 1f;
+			Application.IsQuitting = false;
 			PlayerPrefs.Reload();
 			Resources.UnloadAll();
 		}
