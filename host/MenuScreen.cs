@@ -27,7 +27,8 @@ public static class MenuScreen
 		return text.ToString();
 	}
 
-	// Clicks the active button whose label shows text, or whose string key is text, else the one
+	// Clicks the active button whose label shows text (a wrapped label's lines joined by a space),
+	// or whose string key is text, else the one
 	// whose icon is the sprite text; a button with no icon of its own goes by its widget's icons,
 	// as the inventory's "+" does. An open device alert is in front of the page.
 	public static bool Click(string text)
@@ -42,7 +43,7 @@ public static class MenuScreen
 		{
 			Collect(page, buttons);
 		}
-		MetroButton button = buttons.Find(b => Labels(b).Exists(l => l.Text == text || l._text == text))
+		MetroButton button = buttons.Find(b => Labels(b).Exists(l => l.Text.Replace('\n', ' ') == text || l._text == text))
 			?? buttons.Find(b => Array.Exists(Icons(b), i => i.SpriteName == text));
 		if (button == null)
 		{
