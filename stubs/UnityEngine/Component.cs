@@ -12,9 +12,47 @@ namespace UnityEngine
 			get { return gameObject.transform; }
 		}
 
+		public new string name
+		{
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
+
+		public string tag
+		{
+			get { return gameObject.tag; }
+			set { gameObject.tag = value; }
+		}
+
+		// The Unity 4 shortcuts to a component of the same object.
+		public Rigidbody rigidbody
+		{
+			get { return GetComponent<Rigidbody>(); }
+		}
+
+		public Collider collider
+		{
+			get { return GetComponent<Collider>(); }
+		}
+
+		public Renderer renderer
+		{
+			get { return GetComponent<Renderer>(); }
+		}
+
+		public ParticleEmitter particleEmitter
+		{
+			get { return GetComponent<ParticleEmitter>(); }
+		}
+
 		public T GetComponent<T>() where T : class
 		{
 			return gameObject.GetComponent<T>();
+		}
+
+		public T[] GetComponents<T>() where T : class
+		{
+			return gameObject.GetComponents<T>();
 		}
 
 		public T GetComponentInChildren<T>() where T : class

@@ -11,6 +11,8 @@ namespace UnityEngine
 
 		public int layer;
 
+		public string tag = "Untagged";
+
 		public GameObject() : this("New Game Object")
 		{
 		}
@@ -69,22 +71,21 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			return AddComponent(type, null);
+			Component component = Attach(type);
+			Wake(component);
+			return component;
 		}
 
-		// With a source, the new component gets the source's fields before Awake, as a copy does.
-		private Component AddComponent(Type type, Component source)
+		private Component Attach(Type type)
 		{
 			Component component = (Component)Activator.CreateInstance(type, true);
-			for (Type t = type; source != null && t != typeof(Component); t = t.BaseType)
-			{
-				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					field.SetValue(component, field.GetValue(source));
-				}
-			}
 			component.gameObject = this;
 			_components.Add(component);
+			return component;
+		}
+
+		private void Wake(Component component)
+		{
 			MonoBehaviour behaviour = component as MonoBehaviour;
 			if (behaviour != null && !IsAsset)
 			{
@@ -92,29 +93,86 @@ namespace UnityEngine
 				behaviour.SendMessageIfFound("OnEnable");
 				PlayerLoop.AwaitStart(behaviour);
 			}
-			return component;
 		}
 
+		// A copy in the scene: the objects and components first, then the components' fields, where
+		// a reference to a copied object is turned into its copy, then Awake and OnEnable.
 		internal GameObject Clone()
+		{
+			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+			GameObject copy = CloneTree(copies);
+			foreach (KeyValuePair<Object, Object> pair in copies)
+			{
+				if (pair.Key is Component && !(pair.Key is Transform))
+				{
+					CopyFields((Component)pair.Key, (Component)pair.Value, copies);
+				}
+			}
+			foreach (Object copied in new List<Object>(copies.Values))
+			{
+				Component component = copied as Component;
+				if (component != null && component.gameObject.activeInHierarchy)
+				{
+					component.gameObject.Wake(component);
+				}
+			}
+			return copy;
+		}
+
+		private GameObject CloneTree(Dictionary<Object, Object> copies)
 		{
 			GameObject copy = new GameObject(name);
 			copy.layer = layer;
+			copy.tag = tag;
 			copy.activeSelf = activeSelf;
 			copy.transform.localPosition = transform.localPosition;
 			copy.transform.localRotation = transform.localRotation;
 			copy.transform.localScale = transform.localScale;
+			copies[this] = copy;
+			copies[transform] = copy.transform;
 			foreach (Component component in _components.FindAll(c => !(c is Transform)))
 			{
-				copy.AddComponent(component.GetType(), component);
+				copies[component] = copy.Attach(component.GetType());
 			}
 			foreach (Transform child in transform.Children)
 			{
-				Transform childCopy = child.gameObject.Clone().transform;
+				Transform childCopy = child.gameObject.CloneTree(copies).transform;
 				childCopy.parent = copy.transform;
 				childCopy.localPosition = child.localPosition;
 				childCopy.localRotation = child.localRotation;
 			}
 			return copy;
+		}
+
+		private static void CopyFields(Component source, Component copy, Dictionary<Object, Object> copies)
+		{
+			for (Type t = source.GetType(); t != typeof(Component); t = t.BaseType)
+			{
+				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					object value = field.GetValue(source);
+					Object reference = value as Object;
+					Array array = value as Array;
+					if (reference != null && copies.ContainsKey(reference))
+					{
+						value = copies[reference];
+					}
+					else if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+					{
+						Array remapped = (Array)array.Clone();
+						for (int i = 0; i < array.Length; i++)
+						{
+							Object item = array.GetValue(i) as Object;
+							if (item != null && copies.ContainsKey(item))
+							{
+								remapped.SetValue(copies[item], i);
+							}
+						}
+						value = remapped;
+					}
+					field.SetValue(copy, value);
+				}
+			}
 		}
 
 		public T GetComponent<T>() where T : class
@@ -128,6 +186,19 @@ namespace UnityEngine
 				}
 			}
 			return null;
+		}
+
+		public T[] GetComponents<T>() where T : class
+		{
+			List<T> found = new List<T>();
+			foreach (Component component in _components)
+			{
+				if (component is T)
+				{
+					found.Add(component as T);
+				}
+			}
+			return found.ToArray();
 		}
 
 		public T GetComponentInChildren<T>() where T : class

@@ -3,5 +3,6 @@ namespace UnityEngine
 {
 	public class MeshRenderer : Renderer
 	{
+		public Material sharedMaterial;
 	}
 }

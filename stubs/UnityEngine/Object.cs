@@ -22,10 +22,14 @@ namespace UnityEngine
 
 		/// <summary>
 		/// A copy of the object's GameObject, its children and components with their fields, put in
-		/// the scene at the given place. References between the copied objects are not remapped.
+		/// the scene at the given place. The art is not shipped: a missing prefab copies to nothing.
 		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
+			if (original == null)
+			{
+				return null;
+			}
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			GameObject copy = source.Clone();
 			copy.name = source.name + "(Clone)";

@@ -1,5 +1,6 @@
 // Engine stand-in: the player loop that Unity runs. The host (and the tests) call Run to let game
-// time pass: Start for new behaviours, FixedUpdate at the fixed step, Update, then LateUpdate.
+// time pass: Start for new behaviours, FixedUpdate and the physics step (Physics.cs) at the fixed
+// step, Update, then LateUpdate.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -65,22 +66,32 @@ namespace UnityEngine
 			for (_fixedTimeOwed += deltaTime; _fixedTimeOwed >= Time.fixedDeltaTime; _fixedTimeOwed -= Time.fixedDeltaTime)
 			{
 				Send("FixedUpdate");
+				Physics.Simulate(_objects, Time.fixedDeltaTime);
+				StepCoroutines(true);
 			}
 
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Send("Update");
-			// A coroutine of an object that is gone or inactive stops, as in Unity.
+			StepCoroutines(false);
+			Send("LateUpdate");
+		}
+
+		// A coroutine of an object that is gone or inactive stops, as in Unity.
+		private static void StepCoroutines(bool fixedStep)
+		{
 			foreach (Coroutine coroutine in _coroutines.ToArray())
 			{
 				if (coroutine.Owner == null || !coroutine.Owner.gameObject.activeInHierarchy)
 				{
 					coroutine.IsDone = true;
 				}
-				coroutine.Step();
+				if (coroutine.WaitsForFixedUpdate == fixedStep)
+				{
+					coroutine.Step();
+				}
 			}
 			_coroutines.RemoveAll(c => c.IsDone);
-			Send("LateUpdate");
 		}
 
 		// A new start of the player: every object is gone, PlayerPrefs and assets are read again.

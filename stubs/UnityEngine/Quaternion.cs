@@ -34,6 +34,51 @@ namespace UnityEngine
 			return Euler(euler.x, euler.y, euler.z);
 		}
 
+		// Degrees about each axis, each in [0, 360), as in Unity.
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				double sinX = 2.0 * (w * x - y * z);
+				double ex = Math.Abs(sinX) >= 1.0 ? Math.PI / 2 * Math.Sign(sinX) : Math.Asin(sinX);
+				double ey = Math.Atan2(2.0 * (w * y + x * z), 1.0 - 2.0 * (x * x + y * y));
+				double ez = Math.Atan2(2.0 * (w * z + x * y), 1.0 - 2.0 * (x * x + z * z));
+				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+			}
+		}
+
+		public static Quaternion AngleAxis(float degrees, Vector3 axis)
+		{
+			Vector3 n = axis.normalized;
+			return Axis(n.x, n.y, n.z, degrees);
+		}
+
+		// The rotation that turns from onto to, about the axis normal to both.
+		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+		{
+			Vector3 axis = Vector3.Cross(from, to);
+			if (axis.magnitude < 1e-6f)
+			{
+				axis = Math.Abs(from.x) < 0.9f ? Vector3.Cross(from, Vector3.right) : Vector3.Cross(from, Vector3.up);
+			}
+			return AngleAxis(Vector3.Angle(from, to), axis);
+		}
+
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+		{
+			t = Mathf.Clamp01(t);
+			float sign = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0f ? -1f : 1f;
+			Quaternion q = new Quaternion(a.x + (sign * b.x - a.x) * t, a.y + (sign * b.y - a.y) * t, a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t);
+			float length = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			return new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
+		}
+
+		private static float Degrees(double radians)
+		{
+			double degrees = radians * 180.0 / Math.PI % 360.0;
+			return (float)(degrees < 0 ? degrees + 360.0 : degrees);
+		}
+
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);

@@ -1,10 +1,11 @@
 // Engine stand-in: UnityEngine.Transform, a parent/child hierarchy with local and world position,
 // rotation and scale. Setting parent keeps the world position, as in Unity.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component
+	public class Transform : Component, IEnumerable<Transform>
 	{
 		private Transform _parent;
 		private readonly List<Transform> _children = new List<Transform>();
@@ -64,6 +65,47 @@ namespace UnityEngine
 		public Vector3 lossyScale
 		{
 			get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
+		}
+
+		public Vector3 eulerAngles
+		{
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler(value); }
+		}
+
+		public void Translate(Vector3 translation)
+		{
+			localPosition += localRotation * translation;
+		}
+
+		public void Rotate(Vector3 eulerAngles)
+		{
+			localRotation = localRotation * Quaternion.Euler(eulerAngles);
+		}
+
+		// A child by name, or a path of names separated by '/'.
+		public Transform Find(string name)
+		{
+			Transform found = this;
+			foreach (string part in name.Split('/'))
+			{
+				found = found._children.Find(c => c.name == part);
+				if (found == null)
+				{
+					return null;
+				}
+			}
+			return found;
+		}
+
+		public IEnumerator<Transform> GetEnumerator()
+		{
+			return _children.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 
 		public Vector3 TransformPoint(Vector3 point)

@@ -1,0 +1,19 @@
+// Engine stand-in: UnityEngine.Collision, what OnCollisionEnter and OnCollisionStay get.
+namespace UnityEngine
+{
+	public class Collision
+	{
+		public ContactPoint[] contacts;
+		public Vector3 relativeVelocity;
+
+		public Collider collider
+		{
+			get { return contacts[0].otherCollider; }
+		}
+
+		public GameObject gameObject
+		{
+			get { return collider.gameObject; }
+		}
+	}
+}

@@ -1,0 +1,10 @@
+// Engine stand-in: UnityEngine.JointSpring.
+namespace UnityEngine
+{
+	public struct JointSpring
+	{
+		public float spring;
+		public float damper;
+		public float targetPosition;
+	}
+}
