@@ -89,6 +89,11 @@ public class Bike
 	/// <summary>
 	/// A new copy of the visual prefab in the scene, wearing the paint job.
 	/// </summary>
+	public GameObject GameInstance
+	{
+		get { return ApplyPaintJob(Object.Instantiate(GamePrefab, Vector3.zero, Quaternion.identity) as GameObject); }
+	}
+
 	public GameObject VisualInstance
 	{
 		get { return ApplyPaintJob(Object.Instantiate(VisualPrefab, Vector3.zero, Quaternion.identity) as GameObject); }

@@ -6,6 +6,14 @@ using UnityEngine;
 public static class Device
 {
 	/// <summary>
+	/// Physics steps a second.
+	/// </summary>
+	public static int GetFixedUpdateRate()
+	{
+		return Mathf.RoundToInt(1f / Time.fixedDeltaTime);
+	}
+
+	/// <summary>
 	/// Tablets have squarer screens than phones (4:3 against 3:2 and longer).
 	/// </summary>
 	public static bool IsTablet()

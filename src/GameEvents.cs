@@ -7,6 +7,15 @@ public static class GameEvents
 	public static event Action<bool> MatchupPushReceivedEvent;
 	public static event Action<BikeConfig> BikePurchasedEvent;
 	public static event Action<PaintJobConfig> PaintJobPurchasedEvent;
+	public static event Action CrashEvent;
+	public static event Action<Stunt> StuntEvent;
+	public static event Action<BikeBoost.BoostState, BikeBoost.BoostState> BoostStateChangedEvent;
+	public static event Action<bool> SlammingStateChangedEvent;
+	public static event Action MineItemCollidedEvent;
+	public static event Action<bool> ForceItemCollidedEvent;
+	public static event Action GameSetupStartedEvent;
+	public static event Action GameSetupEndedEvent;
+	public static event Action<int, int, int, int, int, int, string> GameEndedEvent;
 
 	public static void OnInventoryChanged(Inventory inventory)
 	{
@@ -48,6 +57,78 @@ public static class GameEvents
 		if (MatchupPushReceivedEvent != null)
 		{
 			MatchupPushReceivedEvent(atLaunch);
+		}
+	}
+
+	public static void OnCrash()
+	{
+		if (CrashEvent != null)
+		{
+			CrashEvent();
+		}
+	}
+
+	public static void OnStunt(Stunt stunt)
+	{
+		if (StuntEvent != null)
+		{
+			StuntEvent(stunt);
+		}
+	}
+
+	public static void OnBoostStateChanged(BikeBoost.BoostState previous, BikeBoost.BoostState current)
+	{
+		if (BoostStateChangedEvent != null)
+		{
+			BoostStateChangedEvent(previous, current);
+		}
+	}
+
+	public static void OnSlammingStateChanged(bool slamming)
+	{
+		if (SlammingStateChangedEvent != null)
+		{
+			SlammingStateChangedEvent(slamming);
+		}
+	}
+
+	public static void OnMineItemCollided()
+	{
+		if (MineItemCollidedEvent != null)
+		{
+			MineItemCollidedEvent();
+		}
+	}
+
+	public static void OnForceItemCollided(bool entered)
+	{
+		if (ForceItemCollidedEvent != null)
+		{
+			ForceItemCollidedEvent(entered);
+		}
+	}
+
+	public static void OnGameSetupStarted()
+	{
+		if (GameSetupStartedEvent != null)
+		{
+			GameSetupStartedEvent();
+		}
+	}
+
+	public static void OnGameSetupEnded()
+	{
+		if (GameSetupEndedEvent != null)
+		{
+			GameSetupEndedEvent();
+		}
+	}
+
+	public static void OnGameEnded(int distance, int stars, int starsSingleJump, int ragdollDistance, int level, int totalStars, string bikeID)
+	{
+		if (GameEndedEvent != null)
+		{
+			GameEndedEvent(distance, stars, starsSingleJump, ragdollDistance, level, totalStars, bikeID);
 		}
 	}
 }

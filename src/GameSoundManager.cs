@@ -1,21 +1,27 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the menu's sound effects.
+/// Plays the game's sound effects.
 /// </summary>
 public class GameSoundManager : PrefabSingleton<GameSoundManager>
 {
 	private AudioSource _audio;
+	private AudioSource _slamming;
+	private AudioSource _overdrive;
 
 	private void Awake()
 	{
 		_audio = gameObject.AddComponent<AudioSource>();
+		_slamming = gameObject.AddComponent<AudioSource>();
+		_overdrive = gameObject.AddComponent<AudioSource>();
 		RefreshVolume();
 	}
 
 	public void RefreshVolume()
 	{
 		_audio.volume = AutoSingleton<PersistenceManager>.Instance.SoundsVolume;
+		_slamming.volume = _audio.volume;
+		_overdrive.volume = _audio.volume;
 	}
 
 	public void PlayXPGainSound(int level)
@@ -31,5 +37,42 @@ public class GameSoundManager : PrefabSingleton<GameSoundManager>
 	public void PlayLevelUpSound()
 	{
 		_audio.PlayOneShot(Resources.Load("Sounds/levelUp") as AudioClip);
+	}
+
+	public void PlayExplosionSound(bool mine)
+	{
+		_audio.PlayOneShot(Resources.Load(mine ? "Sounds/mine" : "Sounds/explosion") as AudioClip);
+	}
+
+	public void PlaySlamming()
+	{
+		Loop(_slamming, "Sounds/slamming");
+	}
+
+	public void StopSlamming()
+	{
+		_slamming.Stop();
+	}
+
+	public void StartOverdriveSound()
+	{
+		Loop(_overdrive, "Sounds/overdrive");
+	}
+
+	public void StopOverdriveSound()
+	{
+		_overdrive.Stop();
+	}
+
+	public void PlayAccelSound()
+	{
+		_audio.PlayOneShot(Resources.Load("Sounds/accel") as AudioClip);
+	}
+
+	private void Loop(AudioSource source, string clip)
+	{
+		source.clip = Resources.Load(clip) as AudioClip;
+		source.loop = true;
+		source.Play();
 	}
 }

@@ -181,7 +181,7 @@ public class GameStats
 		Best(bike, BikeStats.Type.mostStunt, stunts);
 	}
 
-	public void RecordConsecutiveLanding(Bike bike, int landings)
+	public void RecordConsecutiveLanding(Bike bike, int landings, Stunt landing)
 	{
 		Best(bike, BikeStats.Type.consecutiveLanding, landings);
 		Raise(OnConsecutiveLandingRecorded, landings);

@@ -92,4 +92,6 @@ public class MenuSpriteID
 	public static string ICONGAMENOTICE = "MenuSprite/iconGameNotice";
 
 	public static string BUTTONBACK = "MenuSprite/buttonBack";
+
+	public static string ICONITEMPURCHASED = "MenuSprite/iconItemPurchased";
 }

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A scene object made once, the first time Instance is read. In the game its prefab holds its art
-/// and sounds; none is shipped, so it starts with its component alone.
+/// A scene object made once, the first time Instance is read, from the prefab of the same name
+/// in Resources, which holds its art, sounds and effects; without one, it starts with its
+/// component alone.
 /// </summary>
 public class PrefabSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -14,9 +15,28 @@ public class PrefabSingleton<T> : MonoBehaviour where T : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				_instance = new GameObject(typeof(T).Name).AddComponent<T>();
+				GameObject prefab = Resources.Load(typeof(T).Name) as GameObject;
+				_instance = prefab != null
+					? ((GameObject)Object.Instantiate(prefab, Vector3.zero, Quaternion.identity)).GetComponent<T>()
+					: new GameObject(typeof(T).Name).AddComponent<T>();
 			}
 			return _instance;
 		}
+	}
+
+	private void Awake()
+	{
+		OnAwake();
+	}
+
+	protected virtual void OnAwake()
+	{
+	}
+
+	/// <summary>
+	/// Reading Instance is what creates the object; this only names the intent at the call site.
+	/// </summary>
+	public void Create()
+	{
 	}
 }

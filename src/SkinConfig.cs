@@ -1,6 +1,6 @@
 /// <summary>
-/// A row of the Skins table: a helmet or an outfit for the rider, its name key, price and the
-/// player level it needs.
+/// A row of the Skins table: a helmet or an outfit for the rider, its name key, price, the
+/// player level it needs and the folder of its sprites.
 /// </summary>
 public struct SkinConfig
 {
@@ -9,4 +9,5 @@ public struct SkinConfig
 	public string Name;
 	public Price Price;
 	public int Level;
+	public string Path;
 }

@@ -27,6 +27,7 @@ public class SkinsDatabase : BackedDatabase
 			skin.Name = data.GetString(i, "Name");
 			skin.Price = Price.FromJsonData(MiniJsonExtensions.hashtableFromJson(data.GetString(i, "Price")));
 			skin.Level = data.GetInt(i, "Level");
+			skin.Path = data.GetString(i, "Path");
 			_skins.Add(skin);
 		}
 	}

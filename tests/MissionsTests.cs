@@ -65,7 +65,7 @@ public class MissionsTests : GameTest
 		yield return Case<AfterCrashTravelMission>((r, b) => r.RecordAfterCrashMaxDistance(b, 9), (r, b) => r.RecordAfterCrashMaxDistance(b, 1));
 		yield return Case<AfterCrashTravelMissionSingleRun>((r, b) => r.RecordAfterCrashMaxDistance(b, 9), (r, b) => r.RecordAfterCrashMaxDistance(b, 10));
 		yield return Case<WheelieMission>((r, b) => r.RecordWheelie(b, 9), (r, b) => r.RecordWheelie(b, 10));
-		yield return Case<ConsecutiveLandingMission>((r, b) => r.RecordConsecutiveLanding(b, 9), (r, b) => r.RecordConsecutiveLanding(b, 10));
+		yield return Case<ConsecutiveLandingMission>((r, b) => r.RecordConsecutiveLanding(b, 9, null), (r, b) => r.RecordConsecutiveLanding(b, 10, null));
 		yield return Case<UpsideDownDistanceMission>((r, b) => r.RecordUpsideDownDistance(b, 9), (r, b) => r.RecordUpsideDownDistance(b, 10));
 		yield return Case<OverdriveMission>((r, b) => Repeat(9, () => r.RecordOverdrive(b)), (r, b) => r.RecordOverdrive(b));
 		yield return Case<PowerupMission>((r, b) => Repeat(9, () => r.RecordPowerupPickedUp(b)), (r, b) => r.RecordPowerupPickedUp(b));

@@ -31,5 +31,10 @@ namespace UnityEngine
 			center = (lo + hi) / 2f;
 			size = hi - lo;
 		}
+
+		public Vector3 extents
+		{
+			get { return size / 2f; }
+		}
 	}
 }

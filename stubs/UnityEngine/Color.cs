@@ -16,6 +16,31 @@ namespace UnityEngine
 			this.a = a;
 		}
 
+		public static bool operator ==(Color a, Color b)
+		{
+			return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
+		}
+
+		public static bool operator !=(Color a, Color b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object other)
+		{
+			return other is Color && this == (Color)other;
+		}
+
+		public override int GetHashCode()
+		{
+			return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode();
+		}
+
+		public static Color operator *(Color c, float d)
+		{
+			return new Color(c.r * d, c.g * d, c.b * d, c.a * d);
+		}
+
 		public static Color red
 		{
 			get { return new Color(1f, 0f, 0f); }

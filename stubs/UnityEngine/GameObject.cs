@@ -201,6 +201,13 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
+		public T[] GetComponentsInChildren<T>() where T : class
+		{
+			List<T> found = new List<T>();
+			CollectInChildren(found);
+			return found.ToArray();
+		}
+
 		public T GetComponentInChildren<T>() where T : class
 		{
 			T found = GetComponent<T>();

@@ -5,6 +5,10 @@ namespace UnityEngine
 	{
 		None = 0,
 		Return = 13,
-		Escape = 27
+		Escape = 27,
+		Space = 32,
+		DownArrow = 274,
+		RightArrow = 275,
+		LeftArrow = 276
 	}
 }

@@ -7,6 +7,26 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 
+		public static float Sin(float radians)
+		{
+			return (float)Math.Sin(radians);
+		}
+
+		public static float Cos(float radians)
+		{
+			return (float)Math.Cos(radians);
+		}
+
+		public static float Atan2(float y, float x)
+		{
+			return (float)Math.Atan2(y, x);
+		}
+
+		public static float Sqrt(float value)
+		{
+			return (float)Math.Sqrt(value);
+		}
+
 		public static int Max(int a, int b)
 		{
 			return a > b ? a : b;

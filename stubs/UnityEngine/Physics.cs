@@ -9,8 +9,10 @@
 //   body too (its inertia is its mass at one metre);
 // - the body moves by its velocity and turns about z by its angular velocity;
 // - each other collider under it (not a trigger) that went into a ground box is pushed back out
-//   along the box's top, loses its speed into the ground and some along it, and the body's
-//   behaviours get OnCollisionEnter, then OnCollisionStay while it stays, with the contact normal.
+//   along the box's top, loses its speed into the ground and, by friction, along it (it stops
+//   sliding on a slope less steep than the friction), and the body's behaviours get
+//   OnCollisionEnter, then OnCollisionStay while it stays, with the contact normal;
+// - a body that does not detect collisions has no ground at all, not even under its wheels.
 // Bodies do not meet each other: there is no general collision solver.
 using System.Collections.Generic;
 
@@ -18,7 +20,7 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
-		private const float GroundFriction = 0.05f;
+		private const float GroundFriction = 0.6f;
 
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
@@ -71,7 +73,7 @@ namespace UnityEngine
 			foreach (Collider c in colliders)
 			{
 				WheelCollider wheel = c as WheelCollider;
-				if (wheel != null)
+				if (wheel != null && body.detectCollisions)
 				{
 					PushWheel(body, wheel, origin, ground, dt, ref velocity, ref spin);
 				}
@@ -200,18 +202,24 @@ namespace UnityEngine
 						{
 							velocity -= normal * into;
 						}
-						velocity -= (velocity - normal * Vector3.Dot(velocity, normal)) * GroundFriction;
-						spin *= 1f - GroundFriction;
+						Vector3 sliding = velocity - normal * Vector3.Dot(velocity, normal);
+						float slowing = GroundFriction * gravity.magnitude * Time.fixedDeltaTime;
+						velocity -= sliding.magnitude <= slowing ? sliding : sliding.normalized * slowing;
+						spin *= 0.9f;
 						Collision collision = new Collision
 						{
 							contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = c, otherCollider = box } },
 							relativeVelocity = relative
 						};
 						string message = _touching.Contains(c) ? "OnCollisionStay" : "OnCollisionEnter";
+						body.velocity = velocity;
+						body.angularVelocity = new Vector3(0f, 0f, spin);
 						foreach (MonoBehaviour behaviour in body.GetComponents<MonoBehaviour>())
 						{
 							behaviour.SendMessageIfFound(message, collision);
 						}
+						velocity = body.velocity;
+						spin = body.angularVelocity.z;
 						return true;
 					}
 				}

@@ -109,6 +109,7 @@ namespace UnityEngine
 			Time.realtimeSinceStartup = 0f;
 			Time.timeScale = 1f;
 			Application.IsQuitting = false;
+			Input.Reset();
 			PlayerPrefs.Reload();
 			Resources.UnloadAll();
 		}

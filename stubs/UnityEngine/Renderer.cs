@@ -6,6 +6,15 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 
+		private Material _material;
+
+		// The renderer's own material, made on first use.
+		public Material material
+		{
+			get { return _material ?? (_material = new Material()); }
+			set { _material = value; }
+		}
+
 		public Bounds bounds
 		{
 			get

@@ -67,6 +67,12 @@ namespace UnityEngine
 			get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
 		}
 
+		public Vector3 localEulerAngles
+		{
+			get { return localRotation.eulerAngles; }
+			set { localRotation = Quaternion.Euler(value); }
+		}
+
 		public Vector3 eulerAngles
 		{
 			get { return rotation.eulerAngles; }
@@ -81,6 +87,11 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles)
 		{
 			localRotation = localRotation * Quaternion.Euler(eulerAngles);
+		}
+
+		public void Rotate(float x, float y, float z)
+		{
+			Rotate(new Vector3(x, y, z));
 		}
 
 		// A child by name, or a path of names separated by '/'.

@@ -58,6 +58,11 @@ namespace UnityEngine
 			get { return (float)System.Math.Sqrt(x * x + y * y + z * z); }
 		}
 
+		public float sqrMagnitude
+		{
+			get { return x * x + y * y + z * z; }
+		}
+
 		public Vector3 normalized
 		{
 			get

@@ -1,0 +1,6 @@
+public enum AchievementType
+{
+	meaningOfLife,
+	starsSingleJump,
+	consecutiveLandings
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+
+/// <summary>
+/// The ground of the run, made in stretches ahead of the game camera and dropped behind it. A flat
+/// start, then hills that grow higher down the road, with a kicker ramp every hundred metres; the
+/// same for a given seed.
+/// </summary>
+public class GroundManager : AutoSingleton<GroundManager>
+{
+	private const float FlatStart = 40f;
+	private const float StretchLength = 40f;
+	private const float Ahead = 160f;
+	private const float Behind = 80f;
+	private const float RampEvery = 100f;
+	private const float RampStart = 20f;
+	private const float RampLength = 6f;
+	private const float RampSlope = 0.8f;
+
+	private float _phase;
+	private GameObject _opponentFlag;
+	private float _builtTo = -StretchLength;
+	private System.Collections.Generic.Queue<Curve> _stretches = new System.Collections.Generic.Queue<Curve>();
+
+	protected override void OnAwake()
+	{
+		_phase = SeedUtil.GetRandomSeed() % 1000 / 1000f * 2f * Mathf.PI;
+		Build(PrefabSingleton<CameraGame>.Instance.transform.position.x);
+	}
+
+	/// <summary>
+	/// How far the opponent got, where their flag is put up.
+	/// </summary>
+	public int OpponentDistance { get; set; }
+
+	public void ShowOpponentFlag()
+	{
+		if (_opponentFlag == null)
+		{
+			_opponentFlag = new GameObject("OpponentFlag");
+			_opponentFlag.AddComponent<MeshRenderer>();
+			_opponentFlag.transform.position = new Vector3(OpponentDistance, GetGroundHeight(OpponentDistance), 0f);
+		}
+	}
+
+	/// <summary>
+	/// The height of the ground's surface at x.
+	/// </summary>
+	public float GetGroundHeight(float x)
+	{
+		if (x <= FlatStart)
+		{
+			return 0f;
+		}
+		float road = x - FlatStart;
+		float grow = Mathf.Min(1f, road / 400f);
+		float hills = Mathf.Sin(road / 25f + _phase) * (4f + 8f * grow) + Mathf.Sin(road / 9f + 2f * _phase) * 1.5f * grow;
+		float ramp = road % RampEvery - RampStart;
+		float kicker = ramp >= 0f && ramp < RampLength ? ramp * RampSlope : 0f;
+		return hills - Mathf.Sin(_phase) * (4f + 8f * grow) + kicker;
+	}
+
+	private void LateUpdate()
+	{
+		Build(PrefabSingleton<CameraGame>.Instance.transform.position.x);
+	}
+
+	private void Build(float x)
+	{
+		while (_builtTo < x + Ahead)
+		{
+			Curve curve = new GameObject("Ground").AddComponent<Curve>();
+			for (float px = _builtTo; px <= _builtTo + StretchLength; px += 1f)
+			{
+				curve.AddPoint(new Vector3(px, GetGroundHeight(px), 0f), Vector3.up);
+			}
+			CurveBoxCollider.Create(curve);
+			_stretches.Enqueue(curve);
+			_builtTo += StretchLength;
+		}
+		while (_stretches.Count > 0 && _stretches.Peek().GetPoints()[0].position.x + StretchLength < x - Behind)
+		{
+			Destroy(_stretches.Dequeue().gameObject);
+		}
+	}
+}

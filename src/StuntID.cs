@@ -1,0 +1,9 @@
+public enum StuntID
+{
+	invalid,
+	frontFlip,
+	backFlip,
+	wheelie,
+	landing,
+	perfectLanding
+}
