@@ -37,6 +37,14 @@ public static class Program
 					Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), argument));
 					PlayerLoop.Frame(PlayerLoop.FrameTime);
 					break;
+				case "hold":
+					Input.Hold((KeyCode)Enum.Parse(typeof(KeyCode), argument));
+					PlayerLoop.Frame(PlayerLoop.FrameTime);
+					break;
+				case "release":
+					Input.Release((KeyCode)Enum.Parse(typeof(KeyCode), argument));
+					PlayerLoop.Frame(PlayerLoop.FrameTime);
+					break;
 				case "quit":
 					return;
 				default:

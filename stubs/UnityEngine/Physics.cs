@@ -20,7 +20,7 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
-		private const float GroundFriction = 0.6f;
+		private const float GroundFriction = 0.9f;
 
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
@@ -187,44 +187,58 @@ namespace UnityEngine
 
 		private static bool Touch(Rigidbody body, Collider c, List<BoxCollider> ground, ref Vector3 velocity, ref float spin, HashSet<Collider> touching)
 		{
+			ContactPoint? first = null;
 			foreach (Vector3 point in c.ContactPoints())
 			{
+				// A point under the joint of two boxes is in both: the shallower gives the way out.
+				float depth = float.MaxValue;
+				Vector3 normal = Vector3.up;
+				BoxCollider inside = null;
 				foreach (BoxCollider box in ground)
 				{
-					float depth;
-					Vector3 normal;
-					if (Near(box, point, 0f) && box.Contains(point, out depth, out normal))
+					float d;
+					Vector3 n;
+					if (Near(box, point, 0f) && box.Contains(point, out d, out n) && d < depth)
 					{
-						body.transform.position += normal * depth;
-						float into = Vector3.Dot(velocity, normal);
-						Vector3 relative = velocity;
-						if (into < 0f)
-						{
-							velocity -= normal * into;
-						}
-						Vector3 sliding = velocity - normal * Vector3.Dot(velocity, normal);
-						float slowing = GroundFriction * gravity.magnitude * Time.fixedDeltaTime;
-						velocity -= sliding.magnitude <= slowing ? sliding : sliding.normalized * slowing;
-						spin *= 0.9f;
-						Collision collision = new Collision
-						{
-							contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = c, otherCollider = box } },
-							relativeVelocity = relative
-						};
-						string message = _touching.Contains(c) ? "OnCollisionStay" : "OnCollisionEnter";
-						body.velocity = velocity;
-						body.angularVelocity = new Vector3(0f, 0f, spin);
-						foreach (MonoBehaviour behaviour in body.GetComponents<MonoBehaviour>())
-						{
-							behaviour.SendMessageIfFound(message, collision);
-						}
-						velocity = body.velocity;
-						spin = body.angularVelocity.z;
-						return true;
+						depth = d;
+						normal = n;
+						inside = box;
 					}
 				}
+				if (inside == null)
+				{
+					continue;
+				}
+				body.transform.position += normal * depth;
+				float into = Vector3.Dot(velocity, normal);
+				if (into < 0f)
+				{
+					velocity -= normal * into;
+				}
+				Vector3 sliding = velocity - normal * Vector3.Dot(velocity, normal);
+				float slowing = GroundFriction * gravity.magnitude * Time.fixedDeltaTime;
+				velocity -= sliding.magnitude <= slowing ? sliding : sliding.normalized * slowing;
+				spin *= 0.9f;
+				if (first == null)
+				{
+					first = new ContactPoint { point = point, normal = normal, thisCollider = c, otherCollider = inside };
+				}
 			}
-			return false;
+			if (first == null)
+			{
+				return false;
+			}
+			Collision collision = new Collision { contacts = new[] { first.Value }, relativeVelocity = body.velocity };
+			string message = _touching.Contains(c) ? "OnCollisionStay" : "OnCollisionEnter";
+			body.velocity = velocity;
+			body.angularVelocity = new Vector3(0f, 0f, spin);
+			foreach (MonoBehaviour behaviour in body.GetComponents<MonoBehaviour>())
+			{
+				behaviour.SendMessageIfFound(message, collision);
+			}
+			velocity = body.velocity;
+			spin = body.angularVelocity.z;
+			return true;
 		}
 	}
 }
