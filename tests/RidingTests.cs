@@ -28,6 +28,8 @@ public class RidingTests : GameTest, System.IDisposable
 		PrefabSingleton<CameraGame>.Instance.SetTarget(go.transform);
 		AutoSingleton<GroundManager>.Instance.Create();
 		AutoSingleton<GameStatsManager>.Instance.OnGameStarted(bike);
+		_stunts.Clear();
+		GameEvents.StuntEvent -= OnStunt;
 		GameEvents.StuntEvent += OnStunt;
 		return _bike;
 	}
@@ -122,6 +124,22 @@ public class RidingTests : GameTest, System.IDisposable
 	}
 
 	[Fact]
+	public void LeaningForwardTurnsFrontFlipsEachCountedAndAHardLandingOnTheWheelsIsNoCrash()
+	{
+		Ride(new Vector3(5f, 60f, 0f), new Vector3(10f, 0f, 0f));
+		Input.Hold(KeyCode.RightArrow);
+		RunUntil(() => _stunts.Count >= 2, 4f);
+		Assert.Equal(new[] { StuntID.frontFlip, StuntID.frontFlip }, _stunts);
+		Assert.Equal(2, RunStat(GameStats.BikeStats.Type.mostFlip));
+
+		Ride(new Vector3(5f, 15f, 0f), new Vector3(10f, 0f, 0f));
+		RunUntil(() => _bike.IsTouchingGround(), 3f);
+		PlayerLoop.Run(1f);
+		Assert.False(_bike.IsCrashed());
+		Assert.Equal(StuntID.perfectLanding, _stunts[0]);
+	}
+
+	[Fact]
 	public void LandingOnItsHeadCrashesItAndTheRiderComesToRest()
 	{
 		Ride(new Vector3(5f, 4f, 0f), new Vector3(6f, 0f, 0f), 180f);
@@ -165,19 +183,22 @@ public class RidingTests : GameTest, System.IDisposable
 			path.Add(_bike.Position);
 		}
 		recorder.StopRecording();
+		Replay replay = recorder.GetReplay();
+		Assert.InRange(replay.GetLength(), 29, 32);
 
 		Dictionary<SkinSection, SkinConfig> skins = new Dictionary<SkinSection, SkinConfig>
 		{
 			{ SkinSection.head, Database.SkinsDB.GetSkinConfig("helmetClassic") },
 			{ SkinSection.body, Database.SkinsDB.GetSkinConfig("skinJeans") }
 		};
-		ReplayPuppet ghost = ReplayPuppet.Create(_bike.Bike, recorder.GetReplay(), 2f, "Ghost", skins, true);
+		ReplayPuppet ghost = ReplayPuppet.Create(_bike.Bike, replay, 2f, "Ghost", skins, true);
 		ghost.Play();
 		for (int i = 0; i < 5; i++)
 		{
 			PlayerLoop.Run(0.5f);
 			Assert.True(Mathf.Abs(ghost.transform.position.x - path[i].x) < 1.5f, ghost.transform.position + " against " + path[i]);
 		}
-		RunUntil(() => ghost.IsOver, 2f);
+		Assert.False(ghost.IsOver);
+		RunUntil(() => ghost.IsOver, 1f);
 	}
 }
