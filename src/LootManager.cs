@@ -73,6 +73,14 @@ public class LootManager : AutoSingleton<LootManager>
 		GameEvents.OnInventoryChanged(Get(inventory.LootItem));
 	}
 
+	/// <summary>
+	/// Whether the player owns any of the item, as for an upgrade such as the star doubler.
+	/// </summary>
+	public bool KnowsItem(LootItem lootItem)
+	{
+		return Get(lootItem).Amount > 0;
+	}
+
 	public bool CanAfford(Price price)
 	{
 		return Get(price.LootItem).Amount >= price.Amount;
