@@ -1,23 +1,33 @@
 using UnityEngine;
 
 /// <summary>
-/// Goes from one scene to another: the pages of the one left are dropped and the config sets up
-/// the new one. The loading overlay, when a page wants one, is pushed by that page.
+/// Goes from one scene to another: the pages of the one left are dropped, the scene is unloaded
+/// and the config sets up the new one. The loading overlay, when a page wants one, is pushed by
+/// that page.
 /// </summary>
 public class LoadingManager : AutoSingleton<LoadingManager>
 {
 	private LoadConfig _current;
+	private bool _loading;
+
+	protected override void OnAwake()
+	{
+		DontDestroyOnLoad(gameObject);
+		base.OnAwake();
+	}
 
 	public void Load(LoadConfig config, bool showOverlay = true)
 	{
+		_loading = true;
 		_current = config;
 		MetroMenuStack stack = AutoSingleton<MetroMenuStack>.Instance;
 		while (stack.Peek() != null)
 		{
 			stack.Pop(MetroAnimation.none);
 		}
-		Application.loadedLevelName = config.LevelName;
+		Application.LoadLevel(config.LevelName);
 		config.Load();
+		_loading = false;
 	}
 
 	/// <summary>
@@ -26,5 +36,10 @@ public class LoadingManager : AutoSingleton<LoadingManager>
 	public void Reload()
 	{
 		Load(_current);
+	}
+
+	public bool IsLoading()
+	{
+		return _loading;
 	}
 }

@@ -6,7 +6,15 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		public static string loadedLevelName { get; set; } = string.Empty;
+		public static string loadedLevelName { get; private set; } = string.Empty;
+
+		// The scene left is unloaded: every object goes but those kept by DontDestroyOnLoad. The
+		// game builds what the new scene holds itself.
+		public static void LoadLevel(string name)
+		{
+			loadedLevelName = name;
+			PlayerLoop.UnloadScene();
+		}
 
 		// Not Unity's: set once the game asked to quit, for the host to stop.
 		internal static bool IsQuitting { get; set; }

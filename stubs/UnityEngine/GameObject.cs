@@ -53,6 +53,8 @@ namespace UnityEngine
 
 		internal bool IsAsset { get; private set; }
 
+		internal bool StaysOnLoad { get; set; }
+
 		public GameObject gameObject
 		{
 			get { return this; }

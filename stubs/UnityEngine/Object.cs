@@ -38,9 +38,11 @@ namespace UnityEngine
 			return original is GameObject ? copy : copy.Components.Find(c => c.GetType() == original.GetType());
 		}
 
-		// There is only one scene, so nothing is ever unloaded.
+		// The object's root stays when Application.LoadLevel unloads the scene.
 		public static void DontDestroyOnLoad(Object target)
 		{
+			GameObject go = target as GameObject ?? ((Component)target).gameObject;
+			go.transform.root.gameObject.StaysOnLoad = true;
 		}
 
 		// As in Unity, a destroyed object compares equal to null.

@@ -94,6 +94,17 @@ namespace UnityEngine
 			_coroutines.RemoveAll(c => c.IsDone);
 		}
 
+		internal static void UnloadScene()
+		{
+			foreach (GameObject go in _objects.ToArray())
+			{
+				if (go.transform.parent == null && !go.StaysOnLoad && !go.IsDestroyed)
+				{
+					Object.Destroy(go);
+				}
+			}
+		}
+
 		// A new start of the player: every object is gone, PlayerPrefs and assets are read again.
 		public static void Reset()
 		{

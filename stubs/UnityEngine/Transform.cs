@@ -67,6 +67,11 @@ namespace UnityEngine
 			get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
 		}
 
+		public Transform root
+		{
+			get { return _parent == null ? this : _parent.root; }
+		}
+
 		public Vector3 localEulerAngles
 		{
 			get { return localRotation.eulerAngles; }
