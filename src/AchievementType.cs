@@ -2,5 +2,9 @@ public enum AchievementType
 {
 	meaningOfLife,
 	starsSingleJump,
-	consecutiveLandings
+	consecutiveLandings,
+	crashDistance,
+	score,
+	stuntsCount,
+	runs
 }

@@ -10,6 +10,11 @@ public class AchievementsManager : AutoSingleton<AchievementsManager>
 	private const string SaveKey = "Achievements";
 	private const int StarsSingleJump = 50;
 	private const int ConsecutiveLandings = 5;
+	private const int CrashDistance = 50;
+	private const int Score = 1000;
+	private const int StuntsCount = 20;
+	private const int Runs = 10;
+	private const string RunsKey = "AchievementsRuns";
 
 	public void CompleteAchievement(AchievementType achievement)
 	{
@@ -19,6 +24,43 @@ public class AchievementsManager : AutoSingleton<AchievementsManager>
 			completed.Add(achievement.ToString());
 			Preference.SetString(SaveKey, string.Join(",", completed));
 			Debug.Log("Achievement completed: " + achievement);
+		}
+	}
+
+	/// <summary>
+	/// Counts the runs the player starts.
+	/// </summary>
+	public void OnGameStarted()
+	{
+		int runs = int.Parse(Preference.GetString(RunsKey, "0")) + 1;
+		Preference.SetString(RunsKey, runs.ToString());
+		if (runs >= Runs)
+		{
+			CompleteAchievement(AchievementType.runs);
+		}
+	}
+
+	public void CheckCrashDistanceAchievements(int ragdollDistance)
+	{
+		if (ragdollDistance >= CrashDistance)
+		{
+			CompleteAchievement(AchievementType.crashDistance);
+		}
+	}
+
+	public void CheckScoreAchievement(int distance)
+	{
+		if (distance >= Score)
+		{
+			CompleteAchievement(AchievementType.score);
+		}
+	}
+
+	public void CheckStuntsCount(int stunts)
+	{
+		if (stunts >= StuntsCount)
+		{
+			CompleteAchievement(AchievementType.stuntsCount);
 		}
 	}
 

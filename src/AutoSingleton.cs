@@ -35,6 +35,15 @@ public class AutoSingleton<T> : MonoBehaviour where T : AutoSingleton<T>
 	{
 	}
 
+	private void Start()
+	{
+		OnStart();
+	}
+
+	protected virtual void OnStart()
+	{
+	}
+
 	/// <summary>
 	/// Reading Instance is what creates the manager; this only names the intent at the call site.
 	/// </summary>

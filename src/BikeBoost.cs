@@ -32,7 +32,7 @@ public class BikeBoost : MonoBehaviour
 	/// <summary>
 	/// How much boost is left, from 0 to 1.
 	/// </summary>
-	public float GetBoost()
+	public float GetBoost01()
 	{
 		return _seconds / MaxSeconds;
 	}
@@ -64,6 +64,16 @@ public class BikeBoost : MonoBehaviour
 		{
 			OnLandingMegaboostState(mega);
 		}
+	}
+
+	/// <summary>
+	/// A full megaboost, as the overdrive powerup gives.
+	/// </summary>
+	public void Overdrive()
+	{
+		_seconds = MaxSeconds;
+		SetState(BoostState.megaBoost);
+		AutoSingleton<GameStatsManager>.Instance.CurrentRun.RecordOverdrive(_bike.Bike);
 	}
 
 	private void FixedUpdate()

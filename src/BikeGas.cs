@@ -24,7 +24,7 @@ public class BikeGas : MonoBehaviour
 	/// <summary>
 	/// What is left of a full tank, from 0 to 1.
 	/// </summary>
-	public float GetGas()
+	public float GetGas01()
 	{
 		return _gas / _full;
 	}

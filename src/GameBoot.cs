@@ -29,6 +29,7 @@ public class GameBoot : MonoBehaviour
 		Keep(AutoSingleton<LevelsManager>.Instance);
 		Keep(AutoSingleton<LeaderboardsManager>.Instance);
 		Keep(AutoSingleton<AchievementsManager>.Instance);
+		AutoSingleton<GameEveryplayManager>.Instance.Create();
 		AutoSingleton<LoadingManager>.Instance.Load(new LoadConfigMenu(LoadConfigMenu.NextMenuPage.mainMenu), false);
 	}
 

@@ -16,6 +16,9 @@ public static class GameEvents
 	public static event Action GameSetupStartedEvent;
 	public static event Action GameSetupEndedEvent;
 	public static event Action<int, int, int, int, int, int, string> GameEndedEvent;
+	public static event Action GameRecordStartEvent;
+	public static event Action<Bike, int> GameRecordEndEvent;
+	public static event Action<LicenseID> LicenseUnlockedEvent;
 
 	public static void OnInventoryChanged(Inventory inventory)
 	{
@@ -129,6 +132,30 @@ public static class GameEvents
 		if (GameEndedEvent != null)
 		{
 			GameEndedEvent(distance, stars, starsSingleJump, ragdollDistance, level, totalStars, bikeID);
+		}
+	}
+
+	public static void OnGameRecordStart()
+	{
+		if (GameRecordStartEvent != null)
+		{
+			GameRecordStartEvent();
+		}
+	}
+
+	public static void OnGameRecordEnd(Bike bike, int distance)
+	{
+		if (GameRecordEndEvent != null)
+		{
+			GameRecordEndEvent(bike, distance);
+		}
+	}
+
+	public static void OnLicenseUnlocked(LicenseID license)
+	{
+		if (LicenseUnlockedEvent != null)
+		{
+			LicenseUnlockedEvent(license);
 		}
 	}
 }

@@ -30,13 +30,18 @@ public class GameStats
 			maxUpsideDownDistance,
 			overdrives,
 			powerupsPickedUp,
-			ragdollBoosts
+			ragdollBoosts,
+			best1kTime,
+			best2kTime,
+			best5kTime
 		}
 
 		/// <summary>
-		/// These add up from run to run; every other type keeps its best.
+		/// These add up from run to run; the times keep the fastest; every other type keeps its
+		/// best.
 		/// </summary>
 		public static readonly Type[] Summed = { Type.starsPickedUp, Type.totalStars, Type.bucksPickedUp, Type.numberOfStunts, Type.overdrives, Type.powerupsPickedUp, Type.ragdollBoosts };
+		public static readonly Type[] Times = { Type.best1kTime, Type.best2kTime, Type.best5kTime };
 
 		private Dictionary<Type, int> _values = new Dictionary<Type, int>();
 
@@ -56,7 +61,15 @@ public class GameStats
 		{
 			foreach (KeyValuePair<Type, int> value in run._values)
 			{
-				Set(value.Key, Array.IndexOf(Summed, value.Key) >= 0 ? Get(value.Key) + value.Value : Math.Max(Get(value.Key), value.Value));
+				int kept = Get(value.Key);
+				if (Array.IndexOf(Summed, value.Key) >= 0)
+				{
+					Set(value.Key, kept + value.Value);
+				}
+				else
+				{
+					Set(value.Key, Array.IndexOf(Times, value.Key) >= 0 && kept > 0 ? Math.Min(kept, value.Value) : Math.Max(kept, value.Value));
+				}
 			}
 		}
 
@@ -242,6 +255,24 @@ public class GameStats
 	public void RecordPowerupPickedUp(Bike bike)
 	{
 		Raise(OnPowerupPickedUp, Count(bike, BikeStats.Type.powerupsPickedUp, 1));
+	}
+
+	/// <summary>
+	/// The seconds the run took to reach 1 km, in tenths; a run reaches it once.
+	/// </summary>
+	public void Record1kTime(Bike bike, float seconds)
+	{
+		GetBikeStats(bike.BikeConfig.BikeID).Set(BikeStats.Type.best1kTime, (int)Math.Round(seconds * 10f));
+	}
+
+	public void Record2kTime(Bike bike, float seconds)
+	{
+		GetBikeStats(bike.BikeConfig.BikeID).Set(BikeStats.Type.best2kTime, (int)Math.Round(seconds * 10f));
+	}
+
+	public void Record5kTime(Bike bike, float seconds)
+	{
+		GetBikeStats(bike.BikeConfig.BikeID).Set(BikeStats.Type.best5kTime, (int)Math.Round(seconds * 10f));
 	}
 
 	public void RecordRagdollBoost(Bike bike)

@@ -17,4 +17,20 @@ public class LeaderboardsManager : AutoSingleton<LeaderboardsManager>
 	{
 		_backendScores.Clear();
 	}
+
+	/// <summary>
+	/// The distance ridden in the first minute of a run that lasted one; the player's best is kept.
+	/// </summary>
+	public void SubmitBestOneMinuteSprint(float seconds, int distance)
+	{
+		if (seconds >= 60f && distance > GetBestOneMinuteSprint())
+		{
+			Preference.SetString("BestOneMinuteSprint", distance.ToString());
+		}
+	}
+
+	public int GetBestOneMinuteSprint()
+	{
+		return int.Parse(Preference.GetString("BestOneMinuteSprint", "0"));
+	}
 }

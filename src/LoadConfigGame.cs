@@ -1,18 +1,14 @@
 /// <summary>
-/// The game scene, with the run the player asked for: a bike and a mode, and for multiplayer the
-/// match whose turn it is.
+/// The game scene, with the run the player asked for: a single-player run on a bike, or a
+/// multiplayer match's turn.
 /// </summary>
 public class LoadConfigGame : LoadConfig
 {
-	public Bike Bike { get; private set; }
-	public GameMode Mode { get; private set; }
-	public MultiplayerMatch Match { get; private set; }
+	public Match Match { get; private set; }
 
-	public LoadConfigGame(Bike bike, GameMode mode, MultiplayerMatch match)
+	public LoadConfigGame(Bike bike, GameMode mode, Match match)
 	{
-		Bike = bike;
-		Mode = mode;
-		Match = match;
+		Match = match ?? new Match(bike, mode);
 	}
 
 	public LoadConfigGame(MultiplayerMatch match) : this(match.Bike, match.GameMode, match)
@@ -24,10 +20,11 @@ public class LoadConfigGame : LoadConfig
 		get { return "Game"; }
 	}
 
-	/// <summary>
-	/// The run's managers are not in the build yet: the game scene opens empty.
-	/// </summary>
 	public override void Load()
 	{
+		if (Match.GameMode == GameMode.single)
+		{
+			AutoSingleton<SinglePlayerGameManager>.Instance.Setup(this);
+		}
 	}
 }

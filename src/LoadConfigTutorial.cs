@@ -1,5 +1,7 @@
+using UnityEngine;
+
 /// <summary>
-/// The slam tutorial's run, then the menu page the player came from.
+/// The slam tutorial's run on the player's bike, then the menu page the player came from.
 /// </summary>
 public class LoadConfigTutorial : LoadConfig
 {
@@ -15,11 +17,14 @@ public class LoadConfigTutorial : LoadConfig
 		get { return "Game"; }
 	}
 
-	/// <summary>
-	/// The tutorial run is not in the build yet: the player goes straight back to the menu.
-	/// </summary>
 	public override void Load()
 	{
-		AutoSingleton<LoadingManager>.Instance.Load(new LoadConfigMenu(_nextPage));
+		BikesManager bikes = AutoSingleton<BikesManager>.Instance;
+		string bikeID = Preference.GetString("lastSelectedBike", bikes.GetUnlockedBikes()[0].BikeConfig.BikeID);
+		Bike bike = bikes.GetAllBikes().Find(b => b.BikeConfig.BikeID == bikeID);
+		AutoSingleton<SlamTutorialGameManager>.Instance.Setup(new LoadConfigGame(bike, GameMode.single, null), () =>
+		{
+			AutoSingleton<LoadingManager>.Instance.Load(new LoadConfigMenu(_nextPage), false);
+		});
 	}
 }

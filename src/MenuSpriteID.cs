@@ -94,4 +94,6 @@ public class MenuSpriteID
 	public static string BUTTONBACK = "MenuSprite/buttonBack";
 
 	public static string ICONITEMPURCHASED = "MenuSprite/iconItemPurchased";
+
+	public static string ICONRESTART = "MenuSprite/iconRestart";
 }

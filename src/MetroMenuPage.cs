@@ -20,6 +20,18 @@ public class MetroMenuPage : MetroWidget
 		LayoutInView();
 	}
 
+	/// <summary>
+	/// Every frame, for each page of the stack, the top one or not.
+	/// </summary>
+	public void MenuUpdate()
+	{
+		OnMenuUpdate();
+	}
+
+	protected virtual void OnMenuUpdate()
+	{
+	}
+
 	public virtual void OnFocus()
 	{
 	}

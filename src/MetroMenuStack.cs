@@ -7,6 +7,17 @@ public class MetroMenuStack : AutoSingleton<MetroMenuStack>
 {
 	private List<MetroMenuPage> _pages = new List<MetroMenuPage>();
 
+	private void Update()
+	{
+		foreach (MetroMenuPage page in _pages.ToArray())
+		{
+			if (page != null)
+			{
+				page.MenuUpdate();
+			}
+		}
+	}
+
 	public MetroMenuPage Peek()
 	{
 		return _pages.Count > 0 ? _pages[_pages.Count - 1] : null;

@@ -23,6 +23,7 @@ public static class MetroSkin
 	public static readonly MetroSlice9Texture Slice9StatsMeterBody = new MetroSlice9Texture("MenuSprite/slice9StatsMeterBody", 0.2f);
 	public static readonly MetroSlice9Texture Slice9StatsMeterFill = new MetroSlice9Texture("MenuSprite/slice9StatsMeterFill", 0.2f);
 	public static readonly MetroSlice9Texture Slice9StatsMeterFillBoost = new MetroSlice9Texture("MenuSprite/slice9StatsMeterFillBoost", 0.2f);
+	public static readonly MetroSlice9Texture Slice9NitroMeterFill = new MetroSlice9Texture("MenuSprite/slice9NitroMeterFill", 0.2f);
 	public static readonly MetroSlice9Texture Slice9StatsMeterFillNegative = new MetroSlice9Texture("MenuSprite/slice9StatsMeterFillNegative", 0.2f);
 
 	public static readonly MetroSlice9Texture Slice9BackgroundGrid = new MetroSlice9Texture("MenuSprite/slice9BackgroundGrid", 0.2f);

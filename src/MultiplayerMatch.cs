@@ -3,11 +3,10 @@ using System.Collections;
 /// <summary>
 /// A match of the lobby against a friend or a random opponent.
 /// </summary>
-public class MultiplayerMatch
+public class MultiplayerMatch : Match
 {
 	public string Url { get; private set; }
 	public Matchup Matchup { get; private set; }
-	public GameMode GameMode { get; set; }
 	public User PlayerInfo { get; private set; }
 	public User OpponentInfo { get; private set; }
 
@@ -37,7 +36,7 @@ public class MultiplayerMatch
 	/// The bike the player chose for this match, with its paint job. A match they joined or were
 	/// invited to is ridden on the last bike they chose.
 	/// </summary>
-	public Bike Bike
+	public override Bike Bike
 	{
 		get
 		{

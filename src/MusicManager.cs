@@ -23,4 +23,10 @@ public class MusicManager : PrefabSingleton<MusicManager>
 		_audio.clip = Resources.Load("Music/title") as AudioClip;
 		_audio.Play();
 	}
+
+	public void PlaySoloGameMusic()
+	{
+		_audio.clip = Resources.Load("Music/soloGame") as AudioClip;
+		_audio.Play();
+	}
 }

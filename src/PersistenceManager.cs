@@ -73,6 +73,15 @@ public class PersistenceManager : AutoSingleton<PersistenceManager>
 		set { Set("UseInvertedControl", value); }
 	}
 
+	/// <summary>
+	/// Whether runs are filmed for the player to share.
+	/// </summary>
+	public bool UseEveryPlay
+	{
+		get { return GetBool("UseEveryPlay", true); }
+		set { Set("UseEveryPlay", value); }
+	}
+
 	public Language Language
 	{
 		get { return EnumUtil.Parse<Language>(JsonUtil.ExtractString(_settings, "Language", "english"), Language.english); }

@@ -1,9 +1,12 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// The Powerups table, kept as parsed; the code that reads it adds its look-ups here.
+/// The Powerups table: the powerups a run sells, in table order, with their prices.
 /// </summary>
 public class PowerupsDatabase : BackedDatabase
 {
-	private CSVData _data;
+	private List<string> _ids;
+	private Dictionary<string, Price> _prices;
 
 	public PowerupsDatabase()
 	{}
@@ -15,6 +18,24 @@ public class PowerupsDatabase : BackedDatabase
 
 	protected override void ParseConfig(string config)
 	{
-		_data = new CSVData(config, '\t');
+		_ids = new List<string>();
+		_prices = new Dictionary<string, Price>();
+		CSVData data = new CSVData(config, '\t');
+		for (int i = 0; i < data.Count; ++i)
+		{
+			string id = data.GetString(i, "PowerupID");
+			_ids.Add(id);
+			_prices[id] = Price.FromJsonData(data.GetString(i, "Price").hashtableFromJson());
+		}
+	}
+
+	public List<string> GetPowerupIDs()
+	{
+		return _ids;
+	}
+
+	public Price GetPrice(string powerupID)
+	{
+		return _prices[powerupID];
 	}
 }

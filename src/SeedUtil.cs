@@ -10,4 +10,20 @@ public static class SeedUtil
 	{
 		return Random.Range(0, int.MaxValue);
 	}
+
+	/// <summary>
+	/// The run's world is made from this seed, as a match's is for both players.
+	/// </summary>
+	public static void SetSeed(int seed)
+	{
+		Random.seed = seed;
+	}
+
+	/// <summary>
+	/// A new world, from the clock.
+	/// </summary>
+	public static void ResetSeed()
+	{
+		Random.seed = System.Environment.TickCount;
+	}
 }

@@ -113,7 +113,7 @@ public class SlamTutorialHud : Hud
 		// The HUD hides while paused and comes back on resume. Comparing first avoids calling
 		// SetActive every frame.
 		bool paused = AutoSingleton<PauseManager>.Instance.IsPaused();
-		if (IsActive() != paused)
+		if (IsActive() == paused)
 		{
 			SetActive(!paused);
 		}

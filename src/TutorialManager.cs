@@ -7,6 +7,16 @@ using System;
 public class TutorialManager : AutoSingleton<TutorialManager>
 {
 	/// <summary>
+	/// A tutorial's popup: its message and the picture of the move it teaches.
+	/// </summary>
+	public static void ShowTutorialPopup(string title, string message, string buttonText, string sprite, Action onClose)
+	{
+		MetroPopupMessage popup = MetroMenuPage.Create<MetroPopupMessage>().Setup(title, message, buttonText, onClose);
+		popup.Add(MetroIcon.Create(sprite, 3f));
+		AutoSingleton<MetroMenuStack>.Instance.Push(popup, MetroAnimation.popup);
+	}
+
+	/// <summary>
 	/// onClose runs once the popup is closed, or at once when the tutorial was shown before, which
 	/// returns false.
 	/// </summary>

@@ -88,7 +88,7 @@ public class RidingTests : GameTest, System.IDisposable
 		Ride(new Vector3(0f, 1.2f, 0f), Vector3.zero);
 		PlayerLoop.Run(3f);
 		Assert.True(_bike.Position.x > 20f && _bike.IsTouchingGround(), "at " + _bike.Position);
-		Assert.True(_bike.BikeGas.GetGas() < 1f);
+		Assert.True(_bike.BikeGas.GetGas01() < 1f);
 		Assert.Equal((int)_bike.Position.x, RunStat(GameStats.BikeStats.Type.maxDistance));
 
 		RunUntil(() => KeepLevel() || !_bike.HasGas(), 30f);

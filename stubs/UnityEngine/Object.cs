@@ -38,6 +38,11 @@ namespace UnityEngine
 			return original is GameObject ? copy : copy.Components.Find(c => c.GetType() == original.GetType());
 		}
 
+		public static T FindObjectOfType<T>() where T : Object
+		{
+			return PlayerLoop.Find<T>();
+		}
+
 		// The object's root stays when Application.LoadLevel unloads the scene.
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -94,6 +94,22 @@ namespace UnityEngine
 			_coroutines.RemoveAll(c => c.IsDone);
 		}
 
+		internal static T Find<T>() where T : Object
+		{
+			foreach (GameObject go in _objects)
+			{
+				if (go.activeInHierarchy && !go.IsDestroyed)
+				{
+					T found = go.GetComponent<T>();
+					if (found != null)
+					{
+						return found;
+					}
+				}
+			}
+			return null;
+		}
+
 		internal static void UnloadScene()
 		{
 			foreach (GameObject go in _objects.ToArray())
