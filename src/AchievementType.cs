@@ -2,5 +2,6 @@ public enum AchievementType
 {
 	meaningOfLife,
 	starsSingleJump,
-	consecutiveLandings
+	consecutiveLandings,
+	level5
 }

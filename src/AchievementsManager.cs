@@ -10,6 +10,7 @@ public class AchievementsManager : AutoSingleton<AchievementsManager>
 	private const string SaveKey = "Achievements";
 	private const int StarsSingleJump = 50;
 	private const int ConsecutiveLandings = 5;
+	private const int AchievementLevel = 5;
 
 	public void CompleteAchievement(AchievementType achievement)
 	{
@@ -41,5 +42,13 @@ public class AchievementsManager : AutoSingleton<AchievementsManager>
 	private List<string> Completed()
 	{
 		return new List<string>(Preference.GetString(SaveKey, string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+	}
+
+	public void CheckLevelAchievements(int level)
+	{
+		if (level >= AchievementLevel)
+		{
+			CompleteAchievement(AchievementType.level5);
+		}
 	}
 }

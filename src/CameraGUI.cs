@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -24,5 +25,36 @@ public class CameraGUI : MonoBehaviour
 	public float ScreenHeight
 	{
 		get { return 2f * HalfScreenHeight; }
+	}
+
+	private const float ShakeDuration = 0.3f;
+	private const float ShakeAmplitude = 0.2f;
+
+	private bool _shaking;
+
+	/// <summary>
+	/// Jolts the view for a moment, as when a stamp lands; a shake under way goes on alone.
+	/// </summary>
+	public void Shake()
+	{
+		if (!_shaking)
+		{
+			StartCoroutine(ShakeCR());
+		}
+	}
+
+	private IEnumerator ShakeCR()
+	{
+		_shaking = true;
+		Vector3 rest = transform.localPosition;
+		RealtimeDuration duration = new RealtimeDuration(ShakeDuration);
+		while (!duration.IsDone())
+		{
+			float amplitude = ShakeAmplitude * (1f - duration.Value01());
+			transform.localPosition = rest + new Vector3(Random.Range(-amplitude, amplitude), Random.Range(-amplitude, amplitude), 0f);
+			yield return null;
+		}
+		transform.localPosition = rest;
+		_shaking = false;
 	}
 }

@@ -24,6 +24,7 @@ public class GameBoot : MonoBehaviour
 		AutoSingleton<IAPManager>.Instance.Create();
 		AutoSingleton<BlackMarketManager>.Instance.Create();
 		AutoSingleton<Rooflog>.Instance.Create();
+		AutoSingleton<MetroWidgetNotificationManager>.Instance.Create();
 		AutoSingleton<LoadingManager>.Instance.Load(new LoadConfigMenu(LoadConfigMenu.NextMenuPage.mainMenu), false);
 	}
 }

@@ -131,4 +131,14 @@ public static class GameEvents
 			GameEndedEvent(distance, stars, starsSingleJump, ragdollDistance, level, totalStars, bikeID);
 		}
 	}
+
+	public static event Action<Mission> MissionCompletedEvent;
+
+	public static void OnMissionCompleted(Mission mission)
+	{
+		if (MissionCompletedEvent != null)
+		{
+			MissionCompletedEvent(mission);
+		}
+	}
 }

@@ -8,12 +8,14 @@ public class GameSoundManager : PrefabSingleton<GameSoundManager>
 	private AudioSource _audio;
 	private AudioSource _slamming;
 	private AudioSource _overdrive;
+	private AudioSource _looping;
 
 	private void Awake()
 	{
 		_audio = gameObject.AddComponent<AudioSource>();
 		_slamming = gameObject.AddComponent<AudioSource>();
 		_overdrive = gameObject.AddComponent<AudioSource>();
+		_looping = gameObject.AddComponent<AudioSource>();
 		RefreshVolume();
 	}
 
@@ -22,6 +24,7 @@ public class GameSoundManager : PrefabSingleton<GameSoundManager>
 		_audio.volume = AutoSingleton<PersistenceManager>.Instance.SoundsVolume;
 		_slamming.volume = _audio.volume;
 		_overdrive.volume = _audio.volume;
+		_looping.volume = _audio.volume;
 	}
 
 	public void PlayXPGainSound(int level)
@@ -74,5 +77,25 @@ public class GameSoundManager : PrefabSingleton<GameSoundManager>
 		source.clip = Resources.Load(clip) as AudioClip;
 		source.loop = true;
 		source.Play();
+	}
+
+	public enum LoopingSound
+	{
+		Beep
+	}
+
+	public void PlayStampSound()
+	{
+		_audio.PlayOneShot(Resources.Load("Sounds/stamp") as AudioClip);
+	}
+
+	public void StartLoopingSound(LoopingSound sound)
+	{
+		Loop(_looping, "Sounds/" + sound.ToString().ToLower());
+	}
+
+	public void StopLoopingSound()
+	{
+		_looping.Stop();
 	}
 }

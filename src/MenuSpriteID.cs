@@ -94,4 +94,8 @@ public class MenuSpriteID
 	public static string BUTTONBACK = "MenuSprite/buttonBack";
 
 	public static string ICONITEMPURCHASED = "MenuSprite/iconItemPurchased";
+
+	public static string ICONSKIP = "MenuSprite/iconSkip";
+
+	public static string ICONSTARS = "MenuSprite/iconStars";
 }

@@ -49,7 +49,10 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 		MetroIcon metroIcon3 = MetroIcon.Create((AutoSingleton<PersistenceManager>.Instance.Language == UserLanguage.EN) ? GameSpriteID.ICONNEWHIGHSCOREEN : GameSpriteID.ICONNEWHIGHSCOREFR, 1.5f);
 		metroIcon3.SetOffset(new Vector3(-10f, 0f, 0f));
 		this._newBestScoreBackground.Add(metroIcon3);
-		this._newBestScoreBackground.SetActive(false);
+		foreach (MetroWidget bannerPart in this._newBestScoreBackground.GetChilds())
+		{
+			bannerPart.SetActive(false);
+		}
 		this._distanceLbl = MetroLabel.Create(string.Empty, null);
 		this._distanceLbl.SetStyle(MetroStyle.CenteredTitle);
 		this._distanceLbl.SetMass(0.35f);
@@ -242,7 +245,10 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 		if (this._distance > this._previousBest)
 		{
 			this._best.SetText(string.Format("txt_endRunBest".Localize(), this._distance), null);
-			this._newBestScoreBackground.SetActive(true);
+			foreach (MetroWidget bannerPart in this._newBestScoreBackground.GetChilds())
+			{
+				bannerPart.SetActive(true);
+			}
 		}
 		yield return null;
 		// Doubling is display only: the label shows twice the stars once the icon finishes its

@@ -33,4 +33,6 @@ public class MetroStyle
 	public static readonly MetroStyle ListTitle = new MetroStyle("ListTitle");
 	public static readonly MetroStyle LeftSideTabButton = new MetroStyle("LeftSideTabButton");
 	public static readonly MetroStyle RightSideTabButton = new MetroStyle("RightSideTabButton");
+	public static readonly MetroStyle SubTitle = new MetroStyle("SubTitle");
+	public static readonly MetroStyle GooglePlay = new MetroStyle("GooglePlay");
 }

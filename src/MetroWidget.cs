@@ -21,6 +21,12 @@ public class MetroWidget : MonoBehaviour
 	private Vector3 _offset;
 	private MetroSlice9 _background;
 
+	/// <summary>
+	/// The plain background that AddSolidBackground put behind the widget; a page may size it past
+	/// its zone.
+	/// </summary>
+	protected MetroSlice9 _quad;
+
 	public MetroWidget Parent { get; private set; }
 
 	/// <summary>
@@ -318,6 +324,7 @@ public class MetroWidget : MonoBehaviour
 	{
 		AddSlice9Background(MetroSkin.Slice9Solid, MetroSlice9.Slice9Content.full);
 		_background.SetColor(color);
+		_quad = _background;
 		return this;
 	}
 }

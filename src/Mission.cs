@@ -92,6 +92,7 @@ public abstract class Mission
 	protected void OnMissionCompleted()
 	{
 		Completed = true;
+		GameEvents.OnMissionCompleted(this);
 	}
 
 	public Hashtable ToJsonData()

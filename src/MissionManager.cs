@@ -10,6 +10,8 @@ public class MissionManager : AutoSingleton<MissionManager>
 
 	private const string StampsKey = "MissionStamps";
 
+	private List<Reward> _lastReward;
+
 	public static int GetStampCount()
 	{
 		return int.Parse(Preference.GetString(StampsKey, "0"));
@@ -165,8 +167,19 @@ public class MissionManager : AutoSingleton<MissionManager>
 		{
 			return null;
 		}
+		return GetReward(true);
+	}
 
-		return RewardFactory.FromArrayList(Database.KeyValuesDB.Get<string>(MISSIONS.COMPLETED_REWARD, "[]").arrayListFromJson()).GetRewards();
+	/// <summary>
+	/// The missions reward: drawn anew, or the one drawn last, which the end screen shows.
+	/// </summary>
+	public List<Reward> GetReward(bool draw)
+	{
+		if (draw || _lastReward == null)
+		{
+			_lastReward = RewardFactory.FromArrayList(Database.KeyValuesDB.Get<string>(MISSIONS.COMPLETED_REWARD, "[]").arrayListFromJson()).GetRewards();
+		}
+		return _lastReward;
 	}
 
 	/// <summary>

@@ -7,4 +7,12 @@ public static class StringLocalizationExtension
 	{
 		return Database.StringsDB.GetString(key);
 	}
+
+	/// <summary>
+	/// The text of the key with the arguments put in its {0}, {1}, ...
+	/// </summary>
+	public static string Localize(this string key, params object[] args)
+	{
+		return string.Format(key.Localize(), args);
+	}
 }

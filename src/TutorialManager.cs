@@ -12,10 +12,21 @@ public class TutorialManager : AutoSingleton<TutorialManager>
 	/// </summary>
 	public bool MaybeShowTutorial(TutorialType type, Action onClose)
 	{
+		return MaybeShowTutorial(type, onClose, false);
+	}
+
+	/// <summary>
+	/// With quietIfShown, a tutorial shown before does not run onClose either.
+	/// </summary>
+	public bool MaybeShowTutorial(TutorialType type, Action onClose, bool quietIfShown)
+	{
 		string key = "tutorialShown_" + type;
 		if (Preference.GetString(key, string.Empty) == "1")
 		{
-			onClose();
+			if (!quietIfShown)
+			{
+				onClose();
+			}
 			return false;
 		}
 		Preference.SetString(key, "1");
@@ -23,5 +34,18 @@ public class TutorialManager : AutoSingleton<TutorialManager>
 		string title = "txt_tutorial_" + type;
 		AutoSingleton<MetroMenuStack>.Instance.Push(MetroMenuPage.Create<MetroPopupMessage>().Setup(title, title + "Msg", "txt_ok", onClose), MetroAnimation.popup);
 		return true;
+	}
+
+	/// <summary>
+	/// Whether the end screen's tutorial is due: the slamming one from the level TUTORIAL_SLAM_LEVEL
+	/// (none set: never), until shown. The powerup ones wait for the run's powerups.
+	/// </summary>
+	public bool IsTutorialActive(TutorialType type)
+	{
+		if (type != TutorialType.slamming || Preference.GetString("tutorialShown_" + type, string.Empty) == "1")
+		{
+			return false;
+		}
+		return AutoSingleton<LevelsManager>.Instance.Current.Value >= Database.KeyValuesDB.Get<int>(TUTORIAL.SLAM_LEVEL, int.MaxValue);
 	}
 }

@@ -1,5 +1,9 @@
 public enum TutorialType
 {
 	firstGame,
-	firstLobby
+	firstLobby,
+	firstCanPowerup,
+	firstOverdrivePowerup,
+	firstSpringPowerup,
+	slamming
 }
