@@ -6,5 +6,6 @@ public enum AchievementType
 	crashDistance,
 	score,
 	stuntsCount,
-	runs
+	runs,
+	level5
 }

@@ -15,6 +15,7 @@ public class AchievementsManager : AutoSingleton<AchievementsManager>
 	private const int StuntsCount = 20;
 	private const int Runs = 10;
 	private const string RunsKey = "AchievementsRuns";
+	private const int AchievementLevel = 5;
 
 	public void CompleteAchievement(AchievementType achievement)
 	{
@@ -83,5 +84,13 @@ public class AchievementsManager : AutoSingleton<AchievementsManager>
 	private List<string> Completed()
 	{
 		return new List<string>(Preference.GetString(SaveKey, string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+	}
+
+	public void CheckLevelAchievements(int level)
+	{
+		if (level >= AchievementLevel)
+		{
+			CompleteAchievement(AchievementType.level5);
+		}
 	}
 }

@@ -30,6 +30,7 @@ public class GameBoot : MonoBehaviour
 		Keep(AutoSingleton<LeaderboardsManager>.Instance);
 		Keep(AutoSingleton<AchievementsManager>.Instance);
 		AutoSingleton<GameEveryplayManager>.Instance.Create();
+		Keep(AutoSingleton<MetroWidgetNotificationManager>.Instance);
 		AutoSingleton<LoadingManager>.Instance.Load(new LoadConfigMenu(LoadConfigMenu.NextMenuPage.mainMenu), false);
 	}
 

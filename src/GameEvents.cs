@@ -19,6 +19,7 @@ public static class GameEvents
 	public static event Action GameRecordStartEvent;
 	public static event Action<Bike, int> GameRecordEndEvent;
 	public static event Action<LicenseID> LicenseUnlockedEvent;
+	public static event Action<Mission> MissionCompletedEvent;
 
 	public static void OnInventoryChanged(Inventory inventory)
 	{
@@ -156,6 +157,14 @@ public static class GameEvents
 		if (LicenseUnlockedEvent != null)
 		{
 			LicenseUnlockedEvent(license);
+		}
+	}
+
+	public static void OnMissionCompleted(Mission mission)
+	{
+		if (MissionCompletedEvent != null)
+		{
+			MissionCompletedEvent(mission);
 		}
 	}
 }

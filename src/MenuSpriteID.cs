@@ -96,4 +96,10 @@ public class MenuSpriteID
 	public static string ICONITEMPURCHASED = "MenuSprite/iconItemPurchased";
 
 	public static string ICONRESTART = "MenuSprite/iconRestart";
+
+	public static string ICONSKIP = "MenuSprite/iconSkip";
+
+	public static string ICONSTARS = "MenuSprite/iconStars";
+
+	public static string ICONHOME = "MenuSprite/iconHome";
 }

@@ -12,6 +12,15 @@ public class MetroPopupYesNoLater : MetroPopupPage
 
 	public MetroPopupYesNoLater Setup(string title, string message, string yesText, string noText, bool cancelOnEscape = false)
 	{
+		return Setup(title, message, yesText, null, noText, null, cancelOnEscape, null);
+	}
+
+	/// <summary>
+	/// The buttons may show an icon beside their text; with laterText, a third button only closes
+	/// the popup.
+	/// </summary>
+	public MetroPopupYesNoLater Setup(string title, string message, string yesText, string yesIcon, string noText, string noIcon, bool cancelOnEscape, string laterText)
+	{
 		_width = 0.7f;
 		_height = 0.6f;
 
@@ -23,18 +32,29 @@ public class MetroPopupYesNoLater : MetroPopupPage
 
 		MetroLayout buttons = MetroLayout.Create(Direction.horizontal);
 		layout.Add(buttons);
-		MetroButton yes = MetroButton.Create(yesText);
+		MetroButton yes = CreateButton(yesText, yesIcon);
 		yes.OnButtonClicked += () => Answer(_onYes);
 		buttons.Add(yes);
-		MetroButton no = MetroButton.Create(noText);
+		MetroButton no = CreateButton(noText, noIcon);
 		no.OnButtonClicked += () => Answer(_onNo);
 		if (cancelOnEscape)
 		{
 			no.AddSpecialKey(KeyCode.Escape);
 		}
 		buttons.Add(no);
+		if (laterText != null)
+		{
+			MetroButton later = MetroButton.Create(laterText);
+			later.OnButtonClicked += () => AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.popup);
+			buttons.Add(later);
+		}
 
 		return this;
+	}
+
+	private static MetroButton CreateButton(string text, string icon)
+	{
+		return icon == null ? MetroButton.Create(text) : MetroSkin.CreateMenuButton(text, icon, 1f);
 	}
 
 	public void OnButtonYes(Action onYes)

@@ -157,7 +157,7 @@ public class SelectBikeTests : GameTest
 		Open();
 		Click("Play");
 		Assert.Equal("Game", Application.loadedLevelName);
-		Assert.Null(AutoSingleton<MetroMenuStack>.Instance.Peek());
+		Assert.IsType<SingleplayerGameHud>(AutoSingleton<MetroMenuStack>.Instance.Peek());
 	}
 
 	[Fact]
