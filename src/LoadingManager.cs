@@ -20,11 +20,7 @@ public class LoadingManager : AutoSingleton<LoadingManager>
 	{
 		_loading = true;
 		_current = config;
-		MetroMenuStack stack = AutoSingleton<MetroMenuStack>.Instance;
-		while (stack.Peek() != null)
-		{
-			stack.Pop(MetroAnimation.none);
-		}
+		AutoSingleton<MetroMenuStack>.Instance.Clear();
 		Application.LoadLevel(config.LevelName);
 		config.Load();
 		_loading = false;

@@ -57,6 +57,17 @@ public class MetroMenuStack : AutoSingleton<MetroMenuStack>
 		page.OnFocus();
 	}
 
+	/// <summary>
+	/// Destroys every page, top first, with no page getting the focus between.
+	/// </summary>
+	public void Clear()
+	{
+		while (Peek() != null)
+		{
+			Remove();
+		}
+	}
+
 	private void Remove()
 	{
 		MetroMenuPage top = Peek();
