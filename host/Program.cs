@@ -34,7 +34,9 @@ public static class Program
 					PlayerLoop.Frame(PlayerLoop.FrameTime);
 					break;
 				case "key":
+					// The key is down for one frame; a page it opens is built on the next.
 					Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), argument));
+					PlayerLoop.Frame(PlayerLoop.FrameTime);
 					PlayerLoop.Frame(PlayerLoop.FrameTime);
 					break;
 				case "hold":
