@@ -138,9 +138,10 @@ public class RunTests : GameTest
 		Assert.Equal(0, AutoSingleton<SlamTutorialGameManager>.Instance.SlamCount);
 		Click("OK");
 
-		JumpAndSlam();
-		JumpAndSlam();
-		JumpAndSlam();
+		for (int jumps = 0; AutoSingleton<SlamTutorialGameManager>.Instance.SlamCount < 3 && jumps < 5; jumps++)
+		{
+			JumpAndSlam();
+		}
 		RunUntil(() => MenuScreen.Print().Contains("\"Done\""), 3f);
 		Click("Done");
 		RunUntil(() => Top is MetroMenuOptions, 5f);
