@@ -43,9 +43,15 @@ public class SkinsManager : AutoSingleton<SkinsManager>
 		return _unlocked.Contains(skinID) || Database.SkinsDB.GetSkinConfig(skinID).Price.Amount <= 0;
 	}
 
+	/// <summary>
+	/// The skins worn, under the ghost rider's names of their places too (head and body).
+	/// </summary>
 	public Dictionary<SkinSection, SkinConfig> GetCurrentSkins()
 	{
-		return _current;
+		Dictionary<SkinSection, SkinConfig> skins = new Dictionary<SkinSection, SkinConfig>(_current);
+		skins[SkinSection.head] = _current[SkinSection.helmet];
+		skins[SkinSection.body] = _current[SkinSection.skin];
+		return skins;
 	}
 
 	public Dictionary<SkinSection, SkinConfig> GetPreviewedSkins()
