@@ -7,5 +7,8 @@ public enum AchievementType
 	score,
 	stuntsCount,
 	runs,
-	level5
+	level5,
+	randomGame,
+	winMultiplayerGameAfterCrash,
+	multiplayerVictory
 }

@@ -86,6 +86,17 @@ public class AchievementsManager : AutoSingleton<AchievementsManager>
 		return new List<string>(Preference.GetString(SaveKey, string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
 	}
 
+	/// <summary>
+	/// A multiplayer round won on a bike of the last license.
+	/// </summary>
+	public void CheckMPVictory(LicenseID license)
+	{
+		if (license == LicenseID.LicenseMax)
+		{
+			CompleteAchievement(AchievementType.multiplayerVictory);
+		}
+	}
+
 	public void CheckLevelAchievements(int level)
 	{
 		if (level >= AchievementLevel)

@@ -11,6 +11,9 @@ public static class BackendEvents
 	public static event Action MatchJoinFailedEvent;
 	public static event Action<HttpResponse, MultiplayerMatch, bool> ReplayDataReceivedEvent;
 	public static event Action<MultiplayerMatch, bool> ReplayDataFailedEvent;
+	public static event Action TurnSetSuccessEvent;
+	public static event Action TurnSetFailedEvent;
+	public static event Action TurnFinalizedEvent;
 
 	public static void OnMatchesReceived(bool limitReached, bool versionCanCreateMatchup, List<MultiplayerMatch> playerTurn, List<MultiplayerMatch> opponentTurn, List<MultiplayerMatch> over)
 	{
@@ -71,6 +74,30 @@ public static class BackendEvents
 		if (ReplayDataFailedEvent != null)
 		{
 			ReplayDataFailedEvent(match, isPlayer);
+		}
+	}
+
+	public static void OnTurnSetSuccess()
+	{
+		if (TurnSetSuccessEvent != null)
+		{
+			TurnSetSuccessEvent();
+		}
+	}
+
+	public static void OnTurnSetFailed()
+	{
+		if (TurnSetFailedEvent != null)
+		{
+			TurnSetFailedEvent();
+		}
+	}
+
+	public static void OnTurnFinalized()
+	{
+		if (TurnFinalizedEvent != null)
+		{
+			TurnFinalizedEvent();
 		}
 	}
 }

@@ -146,6 +146,72 @@ public class BackendMatchupManager : AutoSingleton<BackendMatchupManager>
 		});
 	}
 
+	/// <summary>
+	/// Sends the player's turn of CurrentMatchLoaded, which replaces the one sent before until
+	/// FinalizeTurn makes it count. A replay is sent in its text form.
+	/// </summary>
+	public void SetTurn(int score, int xp, int stars, int retries, int bikeDistance, Replay replay)
+	{
+		Dictionary<SkinSection, SkinConfig> skins = AutoSingleton<SkinsManager>.Instance.GetCurrentSkins();
+		Hashtable request = Request();
+		request["Url"] = CurrentMatchLoaded.Url;
+		request["Score"] = score;
+		request["Xp"] = xp;
+		request["Stars"] = stars;
+		request["Retries"] = retries;
+		request["CrashDistance"] = bikeDistance;
+		request["HeadSkin"] = skins[SkinSection.head].SkinID;
+		request["BodySkin"] = skins[SkinSection.body].SkinID;
+		request["Replay"] = replay != null ? replay.ToJsonData().toJson() : null;
+		Send(BackendServer.Instance.SetTurn, request, answer =>
+		{
+			if (LogError(answer))
+			{
+				BackendEvents.OnTurnSetFailed();
+			}
+			else
+			{
+				BackendEvents.OnTurnSetSuccess();
+			}
+		});
+	}
+
+	public void FinalizeTurn()
+	{
+		Hashtable request = Request();
+		request["Url"] = CurrentMatchLoaded.Url;
+		Send(BackendServer.Instance.FinalizeTurn, request, answer =>
+		{
+			if (!LogError(answer))
+			{
+				BackendEvents.OnTurnFinalized();
+			}
+		});
+	}
+
+	/// <summary>
+	/// CurrentMatchLoaded again, as the player goes on from the result of its last round, which
+	/// they have now seen.
+	/// </summary>
+	public void RefreshCurrentMatch()
+	{
+		Hashtable request = Request();
+		request["Url"] = CurrentMatchLoaded.Url;
+		request["ResultSeen"] = true;
+		Send(BackendServer.Instance.GetMatch, request, answer => Receive(answer, null));
+	}
+
+	/// <summary>
+	/// The price of a retry after retryCount of them: MULTIPLAYER_RETRY_BASE_PRICE, times
+	/// MULTIPLAYER_RETRY_POW for each retry before.
+	/// </summary>
+	public Price GetRetryPrice(int retryCount)
+	{
+		Price basePrice = Price.FromJsonData(Database.KeyValuesDB.Get<string>(MULTIPLAYER.RETRY_BASE_PRICE, "{\"LootItemID\":\"buck\",\"Amount\":10}").hashtableFromJson());
+		float pow = Database.KeyValuesDB.Get(MULTIPLAYER.RETRY_POW, 2f);
+		return new Price(basePrice.LootItem, Mathf.RoundToInt(basePrice.Amount * Mathf.Pow(pow, retryCount)));
+	}
+
 	private void Receive(Hashtable answer, Action onFailed)
 	{
 		if (LogError(answer))

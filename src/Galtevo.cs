@@ -9,4 +9,17 @@ public class Galtevo : AutoSingleton<Galtevo>
 	{
 		FlurryAnalytics.logEvent(eventName, parameters);
 	}
+
+	/// <summary>
+	/// outcome: win, lost, draw, or scorePending while the opponent has yet to play.
+	/// </summary>
+	public void LogMultiplayerRaceOutcome(string outcome)
+	{
+		LogFlurryEvent("multiplayerRaceOutcome", new Dictionary<string, string> { { "outcome", outcome } });
+	}
+
+	public void LogMultiplayerRaceRetry(string price)
+	{
+		LogFlurryEvent("multiplayerRaceRetry", new Dictionary<string, string> { { "price", price } });
+	}
 }

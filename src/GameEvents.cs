@@ -20,6 +20,7 @@ public static class GameEvents
 	public static event Action<Bike, int> GameRecordEndEvent;
 	public static event Action<LicenseID> LicenseUnlockedEvent;
 	public static event Action<Mission> MissionCompletedEvent;
+	public static event Action<int, Price> RetryPurchasedEvent;
 
 	public static void OnInventoryChanged(Inventory inventory)
 	{
@@ -165,6 +166,17 @@ public static class GameEvents
 		if (MissionCompletedEvent != null)
 		{
 			MissionCompletedEvent(mission);
+		}
+	}
+
+	/// <summary>
+	/// The player paid for a multiplayer turn's retry, its number-th.
+	/// </summary>
+	public static void OnRetryPurchased(int number, Price price)
+	{
+		if (RetryPurchasedEvent != null)
+		{
+			RetryPurchasedEvent(number, price);
 		}
 	}
 }

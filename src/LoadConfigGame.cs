@@ -1,6 +1,6 @@
 /// <summary>
-/// The game scene, with the run the player asked for: a single-player run on a bike, or a
-/// multiplayer match's turn.
+/// The game scene, with the run the player asked for: a single-player run on a bike, a multiplayer
+/// match's turn, or the playback of a round whose result the player has yet to see.
 /// </summary>
 public class LoadConfigGame : LoadConfig
 {
@@ -25,6 +25,14 @@ public class LoadConfigGame : LoadConfig
 		if (Match.GameMode == GameMode.single)
 		{
 			AutoSingleton<SinglePlayerGameManager>.Instance.Setup(this);
+		}
+		else if (((MultiplayerMatch)Match).PlayerNeedsToSeeResultsScreen())
+		{
+			AutoSingleton<MultiplayerResultsManager>.Instance.Setup(this);
+		}
+		else
+		{
+			AutoSingleton<MultiPlayerGameManager>.Instance.Setup(this);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 /// <summary>
-/// The menu scene: the main menu, with the page the player goes to next on top of it.
+/// The menu scene: the main menu, with the page the player goes to next on top of it (the lobby
+/// under the bike selection of a rematch).
 /// </summary>
 public class LoadConfigMenu : LoadConfig
 {
@@ -8,7 +9,8 @@ public class LoadConfigMenu : LoadConfig
 		mainMenu,
 		options,
 		singlePlayerBikeSelection,
-		multiplayerLobby
+		multiplayerLobby,
+		multiplayerBikeSelection
 	}
 
 	private NextMenuPage _nextPage;
@@ -39,6 +41,13 @@ public class LoadConfigMenu : LoadConfig
 			break;
 		case NextMenuPage.multiplayerLobby:
 			stack.Push(MetroMenuPage.Create<MetroMenuLobby>().Setup(), MetroAnimation.fade);
+			break;
+		case NextMenuPage.multiplayerBikeSelection:
+			// The lobby under the page hears the rematch's match and starts its turn.
+			stack.Push(MetroMenuPage.Create<MetroMenuLobby>().Setup(), MetroAnimation.none);
+			MetroMenuSelectBike rematch = MetroMenuPage.Create<MetroMenuSelectBike>();
+			rematch.Setup(AutoSingleton<BackendMatchupManager>.Instance.CurrentMatchLoaded.GameMode);
+			stack.Push(rematch, MetroAnimation.fade);
 			break;
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -27,10 +28,18 @@ public class LoadingManager : AutoSingleton<LoadingManager>
 	}
 
 	/// <summary>
-	/// The scene loaded last, again from the start.
+	/// The scene loaded last, again from the start, on the next frame, as the engine loads a level
+	/// once the frame is over: what the caller does after asking still acts on the scene left.
 	/// </summary>
 	public void Reload()
 	{
+		_loading = true;
+		StartCoroutine(ReloadCR());
+	}
+
+	private IEnumerator ReloadCR()
+	{
+		yield return null;
 		Load(_current);
 	}
 

@@ -1,7 +1,8 @@
 using System.Collections;
 
 /// <summary>
-/// One side of a matchup: who plays it, on which bike, and their turn of the round.
+/// One side of a matchup: who plays it, on which bike, their turn of the round and the rounds they
+/// won and lost.
 /// </summary>
 public class MatchupPlayer
 {
@@ -11,6 +12,8 @@ public class MatchupPlayer
 	public string BikeId { get; private set; }
 	public string PaintJobId { get; private set; }
 	public MatchupTurn Turn { get; private set; }
+	public int TotalWins { get; private set; }
+	public int TotalLosses { get; private set; }
 
 	public static MatchupPlayer FromJsonData(Hashtable data)
 	{
@@ -20,6 +23,8 @@ public class MatchupPlayer
 		player.Name = JsonUtil.ExtractString(data, "Name", string.Empty);
 		player.BikeId = JsonUtil.ExtractString(data, "BikeId");
 		player.PaintJobId = JsonUtil.ExtractString(data, "PaintJobId");
+		player.TotalWins = JsonUtil.ExtractInt(data, "Wins");
+		player.TotalLosses = JsonUtil.ExtractInt(data, "Losses");
 		player.Turn = MatchupTurn.FromJsonData(JsonUtil.ExtractHashtable(data, "Turn"));
 		return player;
 	}

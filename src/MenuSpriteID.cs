@@ -102,4 +102,6 @@ public class MenuSpriteID
 	public static string ICONSTARS = "MenuSprite/iconStars";
 
 	public static string ICONHOME = "MenuSprite/iconHome";
+
+	public static string TROPHY = "MenuSprite/trophy";
 }

@@ -7,11 +7,15 @@ using UnityEngine;
 /// </summary>
 public class MetroButtonBuy : MetroButton
 {
-	public static MetroButtonBuy Create(string text, Price price, Action onPurchased, bool save = true, bool showIcon = true)
+	public static MetroButtonBuy Create(string text, Price price, Action onPurchased, bool save = true, bool showIcon = true, string icon = null)
 	{
 		MetroButtonBuy button = new GameObject(typeof(MetroButtonBuy).ToString()).AddComponent<MetroButtonBuy>();
 		MetroLayout layout = MetroLayout.Create(Direction.horizontal);
 		button.Add(layout);
+		if (icon != null)
+		{
+			layout.Add(MetroIcon.Create(icon));
+		}
 		button.Label = MetroLabel.Create(text);
 		layout.Add(button.Label);
 		layout.Add(MetroLabel.Create(price.Amount.ToString()));

@@ -35,4 +35,5 @@ public class MetroStyle
 	public static readonly MetroStyle RightSideTabButton = new MetroStyle("RightSideTabButton");
 	public static readonly MetroStyle SubTitle = new MetroStyle("SubTitle");
 	public static readonly MetroStyle GooglePlay = new MetroStyle("GooglePlay");
+	public static readonly MetroStyle StarCounter = new MetroStyle("StarCounter");
 }

@@ -1,4 +1,6 @@
 using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// A match of the lobby against a friend or a random opponent.
@@ -11,6 +13,17 @@ public class MultiplayerMatch : Match
 	public User OpponentInfo { get; private set; }
 
 	/// <summary>
+	/// The world's seed: both players ride the same world.
+	/// </summary>
+	public int Seed { get; private set; }
+
+	/// <summary>
+	/// The paid retries of this turn so far, and whether the run now loading is one.
+	/// </summary>
+	public int RetryCount { get; set; }
+	public bool Retry { get; set; }
+
+	/// <summary>
 	/// A finished match is played again as a rematch; OpponentInfo is null while a random match
 	/// waits for its opponent.
 	/// </summary>
@@ -18,6 +31,7 @@ public class MultiplayerMatch : Match
 	{
 		MultiplayerMatch match = new MultiplayerMatch();
 		match.Url = JsonUtil.ExtractString(data, "Url");
+		match.Seed = JsonUtil.ExtractInt(data, "Seed");
 		match.Matchup = Matchup.FromJsonData(data);
 		if (match.Matchup.State == MatchupState.OVER)
 		{
@@ -50,9 +64,81 @@ public class MultiplayerMatch : Match
 		}
 	}
 
+	/// <summary>
+	/// The player has a turn to play, or the result of the last round to see first.
+	/// </summary>
 	public bool IsPlayableForPlayer()
 	{
-		return Matchup.State == MatchupState.PENDING && !Matchup.Player.Turn.Played;
+		return Matchup.State == MatchupState.PENDING && (!Matchup.Player.Turn.Played || PlayerNeedsToSeeResultsScreen());
+	}
+
+	public bool PlayerNeedsToSeeResultsScreen()
+	{
+		return Matchup.IsPreviousResult && !Matchup.IsPreviousResultSeen;
+	}
+
+	public bool IsPlayerTurnFinalized()
+	{
+		return Matchup.Player.Turn.Played;
+	}
+
+	/// <summary>
+	/// The retries paid for in this turn, as the turn last sent has them.
+	/// </summary>
+	public int GetPlayerRetryCount()
+	{
+		return Matchup.Player.Turn.RetryCount;
+	}
+
+	public Price GetRetryPrice()
+	{
+		return AutoSingleton<BackendMatchupManager>.Instance.GetRetryPrice(Mathf.Max(RetryCount, GetPlayerRetryCount()));
+	}
+
+	public int GetOpponentScore()
+	{
+		return Matchup.Opponent.Turn.Score;
+	}
+
+	public int GetPlayerXp()
+	{
+		return Matchup.Player.Turn.Xp;
+	}
+
+	public int GetPlayerStars()
+	{
+		return Matchup.Player.Turn.Stars;
+	}
+
+	public int GetPlayerCrashDistance()
+	{
+		return Matchup.Player.Turn.CrashDistance;
+	}
+
+	public int GetOpponentCrashDistance()
+	{
+		return Matchup.Opponent.Turn.CrashDistance;
+	}
+
+	public Replay GetPlayerReplay()
+	{
+		return Replay.FromJsonData(Matchup.Player.Turn.ReplayData.hashtableFromJson());
+	}
+
+	public Replay GetOpponentReplay()
+	{
+		return Replay.FromJsonData(Matchup.Opponent.Turn.ReplayData.hashtableFromJson());
+	}
+
+	/// <summary>
+	/// The skins the opponent rode the turn in, by the ghost rider's places.
+	/// </summary>
+	public Dictionary<SkinSection, string> GetOpponentSkinsID()
+	{
+		Dictionary<SkinSection, string> skins = new Dictionary<SkinSection, string>();
+		skins[SkinSection.head] = Matchup.Opponent.Turn.HeadSkinId;
+		skins[SkinSection.body] = Matchup.Opponent.Turn.BodySkinId;
+		return skins;
 	}
 
 	private static User ToUser(MatchupPlayer player)

@@ -29,4 +29,10 @@ public class MusicManager : PrefabSingleton<MusicManager>
 		_audio.clip = Resources.Load("Music/soloGame") as AudioClip;
 		_audio.Play();
 	}
+
+	public void PlayMultiGameMusic()
+	{
+		_audio.clip = Resources.Load("Music/multiGame") as AudioClip;
+		_audio.Play();
+	}
 }

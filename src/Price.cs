@@ -22,4 +22,9 @@ public class Price
 		Inventory inventory = new Inventory(data);
 		return new Price(inventory.LootItem, inventory.Amount);
 	}
+
+	public Hashtable ToJsonData()
+	{
+		return new Inventory(LootItem, Amount).ToJsonData();
+	}
 }

@@ -13,7 +13,7 @@ public class ReplayFrame
 	{
 	}
 
-	private ReplayFrame(Vector2 position, float angle)
+	public ReplayFrame(Vector2 position, float angle)
 	{
 		_position = position;
 		_angle = angle;
@@ -22,6 +22,11 @@ public class ReplayFrame
 	public Vector2 Position()
 	{
 		return _position;
+	}
+
+	public float Angle()
+	{
+		return _angle;
 	}
 
 	public Quaternion Rotation()

@@ -90,14 +90,15 @@ public class LobbyTests : GameTest, IDisposable
 	}
 
 	/// <summary>
-	/// A turn sent as the run sends it at its end.
+	/// A turn sent and finalized, as the run and its end screen's Send do.
 	/// </summary>
 	private static string PlayTurn(Hashtable request, string url, int score, string replay)
 	{
 		request["Url"] = url;
 		request["Score"] = score;
 		request["Replay"] = replay;
-		return BackendServer.Instance.PlayTurn(request.toJson());
+		BackendServer.Instance.SetTurn(request.toJson());
+		return BackendServer.Instance.FinalizeTurn(request.toJson());
 	}
 
 	private static MultiplayerMatch Create(User friend)

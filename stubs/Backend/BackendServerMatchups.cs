@@ -1,10 +1,13 @@
 // Stand-in for the game's backend server: the matches. A match has two sides, its creator's and
 // the opponent's: a friend known by Facebook id, a stand-in opponent, or nobody yet in a random
-// match. In each round both sides play one turn, in either order; the round is OVER once both
-// did, and a rematch starts the next. A request names the caller (Rid, FacebookId), the game's
-// Version and the match's Url; an answer that failed is {"Error": text}, with the Url of the
-// match in the way when there is one. Stand-in opponents join the caller's random matches when
-// the caller lists them, and play the turn last played on the server (its score and replay).
+// match. In each round both sides play one turn, in either order: a turn is sent, may be sent
+// again (a retry), and counts once finalized. The round is OVER once both turns count: the
+// higher score wins it and the sides' tallies of wins and losses grow; a rematch starts the next.
+// Until a side has seen a decided round's result, its view of the match shows that round's turns.
+// A request names the caller (Rid, FacebookId), the game's Version and the match's Url; an answer
+// that failed is {"Error": text}, with the Url of the match in the way when there is one.
+// Stand-in opponents join the caller's random matches when the caller lists them, and play the
+// turn last sent to the server (its replay), ending 10% short of its score and crash.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +23,7 @@ public partial class BackendServer
 	private Hashtable _lastTurn;
 
 	// GET /matchups {..., "IncludeFinished"}: {"Matches", "LimitReached", "VersionCanCreateMatchup"}.
+	// A finished match whose result the caller has yet to see is listed without IncludeFinished too.
 	public string GetMatches(string request)
 	{
 		Hashtable data = request.hashtableFromJson();
@@ -32,7 +36,7 @@ public partial class BackendServer
 		foreach (Hashtable match in _matches)
 		{
 			int side = SideOf(match, data);
-			if (side >= 0 && (true.Equals(data["IncludeFinished"]) || IsPending(match)))
+			if (side >= 0 && (true.Equals(data["IncludeFinished"]) || IsPending(match) || true.Equals(Sides(match)[side]["ResultUnseen"])))
 			{
 				matches.Add(View(match, side));
 			}
@@ -44,11 +48,21 @@ public partial class BackendServer
 		return answer.toJson();
 	}
 
+	// GET /matchup {..., "Url", "ResultSeen"}: with ResultSeen, the caller has now seen the result
+	// of the round last decided.
 	public string GetMatch(string request)
 	{
 		Hashtable data = request.hashtableFromJson();
 		Hashtable match = FindMatch(data);
-		return match == null ? Error("no such match") : View(match, SideOf(match, data)).toJson();
+		if (match == null)
+		{
+			return Error("no such match");
+		}
+		if (true.Equals(data["ResultSeen"]))
+		{
+			Sides(match)[SideOf(match, data)].Remove("ResultUnseen");
+		}
+		return View(match, SideOf(match, data)).toJson();
 	}
 
 	// POST /matchup {..., "BikeId", "PaintJobId", "Name"}, with "FriendId" and "FriendName" for a
@@ -76,6 +90,7 @@ public partial class BackendServer
 		match["Url"] = "matchups/" + (_matches.Count + 1);
 		match["Random"] = friendId == null;
 		match["State"] = Pending;
+		match["Seed"] = _matches.Count + 1;
 		match["Sides"] = new Hashtable[] { PlayerSide(data), friend };
 		_matches.Add(match);
 		return View(match, 0).toJson();
@@ -105,9 +120,10 @@ public partial class BackendServer
 		return View(match, 1).toJson();
 	}
 
-	// POST /matchup/turn {..., "Url", "Score", "Replay"}: the caller's turn of the round. Its replay
-	// is kept for download at the turn's ReplayUrl.
-	public string PlayTurn(string request)
+	// POST /matchup/turn {..., "Url", "Score", "Xp", "Stars", "Retries", "CrashDistance",
+	// "HeadSkin", "BodySkin", "Replay"}: the caller's turn of the round, in place of the one they
+	// sent before. Its replay is kept for download at the turn's ReplayUrl.
+	public string SetTurn(string request)
 	{
 		Hashtable data = request.hashtableFromJson();
 		Hashtable match = FindMatch(data);
@@ -119,10 +135,26 @@ public partial class BackendServer
 		string replayUrl = "replays/" + (_replays.Count + 1);
 		_replays[replayUrl] = data["Replay"] as string;
 		_lastTurn = new Hashtable();
-		_lastTurn["Played"] = true;
-		_lastTurn["Score"] = data["Score"];
+		foreach (string key in new string[] { "Score", "Xp", "Stars", "Retries", "CrashDistance", "HeadSkin", "BodySkin" })
+		{
+			_lastTurn[key] = data[key];
+		}
 		_lastTurn["ReplayUrl"] = replayUrl;
-		Play(match, side, _lastTurn);
+		Sides(match)[side]["Turn"] = _lastTurn;
+		return View(match, side).toJson();
+	}
+
+	// POST /matchup/turn/finalize {..., "Url"}: the turn the caller sent counts.
+	public string FinalizeTurn(string request)
+	{
+		Hashtable data = request.hashtableFromJson();
+		Hashtable match = FindMatch(data);
+		if (match == null || !IsPending(match) || Played(Sides(match)[SideOf(match, data)]) || !Turn(Sides(match)[SideOf(match, data)]).ContainsKey("ReplayUrl"))
+		{
+			return Error("no turn to finalize");
+		}
+		int side = SideOf(match, data);
+		Play(match, side, Turn(Sides(match)[side]));
 		return View(match, side).toJson();
 	}
 
@@ -190,18 +222,46 @@ public partial class BackendServer
 			Hashtable standIn = Sides(match)[1];
 			if (standIn["Rid"] == null && standIn["FacebookId"] == null && !Played(standIn))
 			{
-				Play(match, 1, _lastTurn);
+				Hashtable turn = (Hashtable)_lastTurn.Clone();
+				turn["Score"] = Score(_lastTurn) * 9 / 10;
+				turn["CrashDistance"] = Convert.ToInt32(_lastTurn["CrashDistance"] ?? 0) * 9 / 10;
+				Play(match, 1, turn);
 			}
 		}
 	}
 
+	// The side's turn counts; when it is the round's second, the round is decided, and the other
+	// side has its result to see.
 	private static void Play(Hashtable match, int side, Hashtable turn)
 	{
-		Sides(match)[side]["Turn"] = turn;
-		if (Played(Sides(match)[1 - side]))
+		Hashtable[] sides = Sides(match);
+		turn["Played"] = true;
+		sides[side]["Turn"] = turn;
+		if (!Played(sides[1 - side]))
 		{
-			match["State"] = "OVER";
+			return;
 		}
+		match["State"] = "OVER";
+		match["Previous"] = new Hashtable[] { Turn(sides[0]), Turn(sides[1]) };
+		sides[1 - side]["ResultUnseen"] = true;
+		int lead = Score(Turn(sides[0])) - Score(Turn(sides[1]));
+		if (lead != 0)
+		{
+			Hashtable winner = sides[lead > 0 ? 0 : 1];
+			Hashtable loser = sides[lead > 0 ? 1 : 0];
+			winner["Wins"] = Convert.ToInt32(winner["Wins"] ?? 0) + 1;
+			loser["Losses"] = Convert.ToInt32(loser["Losses"] ?? 0) + 1;
+		}
+	}
+
+	private static Hashtable Turn(Hashtable side)
+	{
+		return (Hashtable)side["Turn"];
+	}
+
+	private static int Score(Hashtable turn)
+	{
+		return Convert.ToInt32(turn["Score"] ?? 0);
 	}
 
 	private string CheckCanCreate(Hashtable request)
@@ -256,7 +316,7 @@ public partial class BackendServer
 
 	private static bool Played(Hashtable side)
 	{
-		return side != null && true.Equals(((Hashtable)side["Turn"])["Played"]);
+		return side != null && true.Equals(Turn(side)["Played"]);
 	}
 
 	// The caller's side in the match, 0 or 1, found by their profile or their Facebook id; -1 when
@@ -298,21 +358,27 @@ public partial class BackendServer
 		return side;
 	}
 
-	// The match as the side sees it: their own side as Player. The other players' profiles stay
-	// private.
+	// The match as the side sees it: their own side as Player, the turns of the round whose result
+	// they have yet to see, and the opponent's turn once it counts. The other players' profiles
+	// stay private.
 	private static Hashtable View(Hashtable match, int side)
 	{
+		bool previous = true.Equals(Sides(match)[side]["ResultUnseen"]);
 		Hashtable view = new Hashtable();
 		view["Url"] = match["Url"];
 		view["Random"] = match["Random"];
 		view["State"] = match["State"];
-		view["Player"] = PublicSide(Sides(match)[side]);
-		view["Opponent"] = PublicSide(Sides(match)[1 - side]);
+		view["Seed"] = match["Seed"];
+		view["PreviousResult"] = previous || !IsPending(match);
+		view["PreviousResultSeen"] = !previous;
+		view["Player"] = PublicSide(match, side, previous, true);
+		view["Opponent"] = PublicSide(match, 1 - side, previous, false);
 		return view;
 	}
 
-	private static Hashtable PublicSide(Hashtable side)
+	private static Hashtable PublicSide(Hashtable match, int index, bool previous, bool own)
 	{
+		Hashtable side = Sides(match)[index];
 		if (side == null)
 		{
 			return null;
@@ -320,6 +386,15 @@ public partial class BackendServer
 		Hashtable view = (Hashtable)side.Clone();
 		view.Remove("Rid");
 		view.Remove("Deleted");
+		view.Remove("ResultUnseen");
+		if (previous)
+		{
+			view["Turn"] = ((Hashtable[])match["Previous"])[index];
+		}
+		else if (!own && !Played(side))
+		{
+			view["Turn"] = new Hashtable();
+		}
 		return view;
 	}
 

@@ -32,6 +32,11 @@ namespace UnityEngine
 			return a > b ? a : b;
 		}
 
+		public static float Pow(float f, float p)
+		{
+			return (float)System.Math.Pow(f, p);
+		}
+
 		public static float Max(float a, float b)
 		{
 			return a > b ? a : b;

@@ -5,5 +5,6 @@ namespace UnityEngine
 	{
 		public static int width = 960;
 		public static int height = 640;
+		public static int sleepTimeout = -2;
 	}
 }
