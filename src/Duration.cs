@@ -10,13 +10,21 @@ public class Duration
 
 	public Duration(float length)
 	{
-		_start = Time.time;
+		_start = Now();
 		_length = length;
+	}
+
+	/// <summary>
+	/// The clock the span is measured on.
+	/// </summary>
+	protected virtual float Now()
+	{
+		return Time.time;
 	}
 
 	public bool IsDone()
 	{
-		return Time.time - _start >= _length;
+		return Now() - _start >= _length;
 	}
 
 	/// <summary>
@@ -24,6 +32,6 @@ public class Duration
 	/// </summary>
 	public float Value01()
 	{
-		return _length > 0f ? Mathf.Clamp01((Time.time - _start) / _length) : 1f;
+		return _length > 0f ? Mathf.Clamp01((Now() - _start) / _length) : 1f;
 	}
 }
