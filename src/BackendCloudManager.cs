@@ -5,11 +5,25 @@ using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// The player's progress (all of PlayerPrefs) in the cloud: saved to the device's profile, and
-/// replaced by another profile's when the player switches to it.
+/// The player's progress in the cloud: saved to the device's profile, and replaced by another
+/// profile's when the player switches to it.
 /// </summary>
 public class BackendCloudManager : AutoSingleton<BackendCloudManager>
 {
+	/// <summary>
+	/// The keys under which the game saves the player's progress; not the device's credentials nor
+	/// the saved config tables.
+	/// </summary>
+	private static List<string> ProgressKeys()
+	{
+		List<string> keys = new List<string> { "XP", "LootManager", "BikesProfile", "SkinsProfile", "lastSelectedBike", "MissionStamps", "GameStats", "Achievements", "AchievementsRuns", "BestOneMinuteSprint", "BlackMarketOffer", "Invitations", "RateGameCount", "PersistenceManager" };
+		foreach (TutorialType type in Enum.GetValues(typeof(TutorialType)))
+		{
+			keys.Add("tutorialShown_" + type);
+		}
+		return keys;
+	}
+
 	public string PublicID
 	{
 		get { return AutoSingleton<BackendCredentialsManager>.Instance.GetCurrentCredentials().PublicId; }
@@ -53,26 +67,35 @@ public class BackendCloudManager : AutoSingleton<BackendCloudManager>
 	/// </summary>
 	private static Hashtable ReadProgress()
 	{
-		Hashtable progress = PlayerPrefs.GetAllJson().hashtableFromJson();
-		foreach (object key in new ArrayList(progress.Keys))
+		Hashtable progress = new Hashtable();
+		foreach (string key in ProgressKeys())
 		{
+			string value = PlayerPrefs.GetString(key, null);
 			int number;
-			if (int.TryParse((string)progress[key], NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number))
+			if (value != null)
 			{
-				progress[key] = number;
+				progress[key] = int.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number) ? (object)number : value;
 			}
 		}
 		return progress;
 	}
 
+	/// <summary>
+	/// A key that the profile has no value for goes back to the game's default.
+	/// </summary>
 	private static void WriteProgress(Hashtable data)
 	{
-		Hashtable progress = new Hashtable();
-		foreach (DictionaryEntry entry in data)
+		foreach (string key in ProgressKeys())
 		{
-			progress[entry.Key] = Convert.ToString(entry.Value, CultureInfo.InvariantCulture);
+			if (data.ContainsKey(key))
+			{
+				PlayerPrefs.SetString(key, Convert.ToString(data[key], CultureInfo.InvariantCulture));
+			}
+			else
+			{
+				PlayerPrefs.DeleteKey(key);
+			}
 		}
-		PlayerPrefs.SetAllJson(progress.toJson());
 	}
 
 	private static bool LogError(Hashtable answer)

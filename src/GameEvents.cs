@@ -54,17 +54,6 @@ public static class GameEvents
 		}
 	}
 
-	/// <summary>
-	/// A push about the player's matches came; atLaunch when it is what started the game.
-	/// </summary>
-	public static void OnMatchupPushReceived(bool atLaunch)
-	{
-		if (MatchupPushReceivedEvent != null)
-		{
-			MatchupPushReceivedEvent(atLaunch);
-		}
-	}
-
 	public static void OnCrash()
 	{
 		if (CrashEvent != null)
@@ -97,21 +86,6 @@ public static class GameEvents
 		}
 	}
 
-	public static void OnMineItemCollided()
-	{
-		if (MineItemCollidedEvent != null)
-		{
-			MineItemCollidedEvent();
-		}
-	}
-
-	public static void OnForceItemCollided(bool entered)
-	{
-		if (ForceItemCollidedEvent != null)
-		{
-			ForceItemCollidedEvent(entered);
-		}
-	}
 
 	public static void OnGameSetupStarted()
 	{

@@ -134,16 +134,17 @@ public class GameStats
 	}
 
 	/// <summary>
-	/// Over every bike: the sum of a type that adds up, the best of any other.
+	/// Over every bike, as runs add into one bike's: the sum of a type that adds up, the fastest
+	/// time set, the best of any other.
 	/// </summary>
 	public int GetOverall(BikeStats.Type type)
 	{
-		int overall = 0;
+		BikeStats overall = new BikeStats();
 		foreach (BikeStats stats in _bikes.Values)
 		{
-			overall = Array.IndexOf(BikeStats.Summed, type) >= 0 ? overall + stats.Get(type) : Math.Max(overall, stats.Get(type));
+			overall.Add(stats);
 		}
-		return overall;
+		return overall.Get(type);
 	}
 
 	public void Add(GameStats run)
@@ -168,11 +169,6 @@ public class GameStats
 		Count(bike, BikeStats.Type.starsPickedUp, stars);
 		Count(bike, BikeStats.Type.totalStars, stars);
 		Raise(OnStarsPickedup, stars);
-	}
-
-	public void RecordBucksPickedUp(Bike bike, int bucks)
-	{
-		Count(bike, BikeStats.Type.bucksPickedUp, bucks);
 	}
 
 	public void RecordStarsMadeByBikeSingleJump(Bike bike, int stars)
@@ -273,11 +269,6 @@ public class GameStats
 	public void Record5kTime(Bike bike, float seconds)
 	{
 		GetBikeStats(bike.BikeConfig.BikeID).Set(BikeStats.Type.best5kTime, (int)Math.Round(seconds * 10f));
-	}
-
-	public void RecordRagdollBoost(Bike bike)
-	{
-		Raise(OnRagdollBoostRecorded, Count(bike, BikeStats.Type.ragdollBoosts, 1));
 	}
 
 	public Hashtable ToJsonData()

@@ -4,9 +4,4 @@
 public class LeaderboardScore
 {
 	public string _userId;
-
-	public LeaderboardScore(string userId)
-	{
-		_userId = userId;
-	}
 }

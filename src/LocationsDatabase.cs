@@ -82,9 +82,8 @@ public class LocationsDatabase : BackedDatabase
 
 		keys.Shuffle();
 
-		// Throws if every enabled location has been removed or none are enabled, because the list
-		// is then empty.
-		return keys[0];
+		// No key when every enabled location has been removed or none are enabled.
+		return keys.Count > 0 ? keys[0] : string.Empty;
 	}
 
 	public Dictionary<string, LocationConfig> GetConfigs()

@@ -1,6 +1,6 @@
 /// <summary>
-/// The players' profile pictures. The sign-in stand-ins serve none, so every player shows the
-/// guest icon.
+/// The players' profile pictures, by user id and platform. No picture is fetched, so the caller
+/// shows the guest icon.
 /// </summary>
 public static class PictureManager
 {

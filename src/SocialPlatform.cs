@@ -1,6 +1,5 @@
 public enum SocialPlatform
 {
-	none,
 	all,
 	facebook,
 	gameCenter,

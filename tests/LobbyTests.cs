@@ -145,23 +145,6 @@ public class LobbyTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void APushRefreshesTheListWithAMatchAFriendStarted()
-	{
-		Start();
-		OpenLobby();
-		Assert.DoesNotContain("\"Ann\"", MenuScreen.Print());
-
-		Hashtable ann = AnnRequest();
-		ann["FriendId"] = FacebookClient.LocalUserId;
-		ann["BikeId"] = "Dirt450cc";
-		Assert.Null(BackendServer.Instance.CreateMatch(ann.toJson()).hashtableFromJson()["Error"]);
-		GameEvents.OnMatchupPushReceived(false);
-		Frames();
-
-		AssertInOrder(MenuScreen.Print(), "\"Your turn\"", "\"Ann\"", "\"Play turn\"");
-	}
-
-	[Fact]
 	public void AFriendMatchStartsFromTheFriendsNotInAGameYet()
 	{
 		Start();
@@ -218,7 +201,7 @@ public class LobbyTests : GameTest, IDisposable
 		Click("Delete");
 		Assert.DoesNotContain("\"Ann\"", MenuScreen.Print());
 
-		GameEvents.OnMatchupPushReceived(false);
+		((MetroMenuLobby)Stack.Peek()).RefreshMatches();
 		Frames();
 		Assert.DoesNotContain("\"Ann\"", MenuScreen.Print());
 		ann["IncludeFinished"] = true;

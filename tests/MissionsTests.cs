@@ -70,7 +70,6 @@ public class MissionsTests : GameTest
 		yield return Case<OverdriveMission>((r, b) => Repeat(9, () => r.RecordOverdrive(b)), (r, b) => r.RecordOverdrive(b));
 		yield return Case<PowerupMission>((r, b) => Repeat(9, () => r.RecordPowerupPickedUp(b)), (r, b) => r.RecordPowerupPickedUp(b));
 		yield return Case<RagdollFlipsMission>((r, b) => r.RecordMostRagdollFlip(b, 9), (r, b) => r.RecordMostRagdollFlip(b, 10));
-		yield return Case<RagdollBoostsMission>((r, b) => Repeat(9, () => r.RecordRagdollBoost(b)), (r, b) => r.RecordRagdollBoost(b));
 	}
 
 	private static object[] Case<T>(Action<GameStats, Bike> shortOf, Action<GameStats, Bike> reach) where T : Mission

@@ -77,6 +77,15 @@ public class OptionsTests : GameTest
 		Press(KeyCode.Escape);
 		Assert.IsType<MetroMenuOptions>(AutoSingleton<MetroMenuStack>.Instance.Peek());
 		Assert.Equal(2, AutoSingleton<PersistenceManager>.Instance.RemovedLocations.Count);
+
+		// With every map unticked, Play still reaches the run.
+		Click("Maps");
+		Click("City");
+		Click("Apply");
+		AutoSingleton<LoadingManager>.Instance.Load(new LoadConfigMenu(LoadConfigMenu.NextMenuPage.singlePlayerBikeSelection), false);
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		Click("Play");
+		Assert.IsType<SingleplayerGameHud>(AutoSingleton<MetroMenuStack>.Instance.Peek());
 	}
 
 	[Fact]
@@ -86,12 +95,16 @@ public class OptionsTests : GameTest
 		Bike tiny = AutoSingleton<BikesManager>.Instance.GetUnlockedBikes()[0];
 		GameStatsManager stats = AutoSingleton<GameStatsManager>.Instance;
 		stats.CurrentRun.RecordDistance(tiny, 420);
+		stats.CurrentRun.Record1kTime(tiny, 45f);
+		stats.CurrentRun.Record1kTime(AutoSingleton<BikesManager>.Instance.GetAllBikes()[1], 30f);
 		stats.EndGame(tiny);
 		OpenOptions();
 
 		Click("Stats");
 		Assert.IsType<MetroMenuStats>(AutoSingleton<MetroMenuStack>.Instance.Peek());
 		Assert.Matches("\"maxDistance\"\\s+MetroLabel \"420\"", MenuScreen.Print());
+		// Overall, the fastest of the two bikes' 1 km times, in tenths of a second.
+		Assert.Matches("\"best1kTime\"\\s+MetroLabel \"300\"", MenuScreen.Print());
 		Click("Back");
 		Assert.IsType<MetroMenuOptions>(AutoSingleton<MetroMenuStack>.Instance.Peek());
 

@@ -107,7 +107,7 @@ public class RunTests : GameTest
 
 	private static void Jump()
 	{
-		Bike.Rigidbody.position += new Vector3(0f, 8f, 0f);
+		Bike.Rigidbody.transform.position += new Vector3(0f, 8f, 0f);
 		Bike.Rigidbody.velocity = new Vector3(10f, 0f, 0f);
 		RunUntil(() => !Bike.IsTouchingGround(), 1f);
 		RunUntil(() => Bike.IsTouchingGround(), 3f);

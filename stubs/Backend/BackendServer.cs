@@ -43,11 +43,6 @@ public partial class BackendServer
 		_instance = null;
 	}
 
-	public void SetConfig(string configId, string configData)
-	{
-		_configs[configId] = configData;
-	}
-
 	// GET /config/snapshot: every config the server holds, as {"Configs": [{"ConfigId", "ConfigData"}]}.
 	public string GetConfigSnapshot()
 	{

@@ -5,15 +5,5 @@ namespace UnityEngine
 	{
 		public ContactPoint[] contacts;
 		public Vector3 relativeVelocity;
-
-		public Collider collider
-		{
-			get { return contacts[0].otherCollider; }
-		}
-
-		public GameObject gameObject
-		{
-			get { return collider.gameObject; }
-		}
 	}
 }

@@ -55,11 +55,6 @@ namespace UnityEngine
 
 		internal bool StaysOnLoad { get; set; }
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		internal List<Component> Components
 		{
 			get { return _components; }

@@ -12,19 +12,9 @@ namespace UnityEngine
 			return (float)Math.Sin(radians);
 		}
 
-		public static float Cos(float radians)
-		{
-			return (float)Math.Cos(radians);
-		}
-
 		public static float Atan2(float y, float x)
 		{
 			return (float)Math.Atan2(y, x);
-		}
-
-		public static float Sqrt(float value)
-		{
-			return (float)Math.Sqrt(value);
 		}
 
 		public static int Max(int a, int b)
@@ -68,11 +58,6 @@ namespace UnityEngine
 		}
 
 		public static float Clamp(float value, float min, float max)
-		{
-			return value < min ? min : (value > max ? max : value);
-		}
-
-		public static int Clamp(int value, int min, int max)
 		{
 			return value < min ? min : (value > max ? max : value);
 		}

@@ -5,20 +5,16 @@ namespace UnityEngine
 	public enum RigidbodyInterpolation
 	{
 		None,
-		Interpolate,
-		Extrapolate
+		Interpolate
 	}
 
 	public enum CollisionDetectionMode
 	{
-		Discrete,
-		Continuous,
-		ContinuousDynamic
+		Continuous
 	}
 
 	public enum RigidbodyConstraints
 	{
-		None = 0,
 		FreezePositionZ = 8,
 		FreezeRotationX = 16,
 		FreezeRotationY = 32,

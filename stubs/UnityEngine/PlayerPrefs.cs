@@ -39,16 +39,9 @@ namespace UnityEngine
 			Write();
 		}
 
-		// Not Unity's: every key at once, as one JSON object of strings, for the game's cloud save.
-		public static string GetAllJson()
+		public static void DeleteKey(string key)
 		{
-			return JsonSerializer.Serialize(Prefs);
-		}
-
-		// Not Unity's: the keys of the JSON object replace all the keys.
-		public static void SetAllJson(string json)
-		{
-			_prefs = JsonSerializer.Deserialize<Dictionary<string, string>>(json);
+			Prefs.Remove(key);
 			Write();
 		}
 

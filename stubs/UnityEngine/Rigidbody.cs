@@ -18,12 +18,6 @@ namespace UnityEngine
 
 		internal Vector3 Force;
 
-		public Vector3 position
-		{
-			get { return transform.position; }
-			set { transform.position = value; }
-		}
-
 		public Quaternion rotation
 		{
 			get { return transform.rotation; }
