@@ -34,11 +34,13 @@ public class BikeAnalyzer : MonoBehaviour
 
 	private void FixedUpdate()
 	{
+		GameStats stats = AutoSingleton<GameStatsManager>.Instance.CurrentRun;
 		if (_bike.IsCrashed())
 		{
+			// After the crash the distance goes on with the rider's ragdoll.
+			stats.RecordDistance(_bike.Bike, _bike.RiderController.Position.x);
 			return;
 		}
-		GameStats stats = AutoSingleton<GameStatsManager>.Instance.CurrentRun;
 		Vector3 position = _bike.Position;
 		float angle = _bike.Rigidbody.rotation.eulerAngles.z;
 		stats.RecordDistance(_bike.Bike, position.x);

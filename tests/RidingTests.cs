@@ -14,10 +14,10 @@ public class RidingTests : GameTest, System.IDisposable
 	/// The ground's hills come from the game's random generator, seeded here so a ride is the same
 	/// every time.
 	/// </summary>
-	private BikeController Ride(Vector3 position, Vector3 velocity, float rotation = 0f)
+	private BikeController Ride(Vector3 position, Vector3 velocity, float rotation = 0f, int seed = 7)
 	{
 		Boot();
-		Random.seed = 7;
+		Random.seed = seed;
 		Bike bike = AutoSingleton<BikesManager>.Instance.GetUnlockedBikes()[0];
 		GameObject go = bike.GameInstance;
 		go.transform.position = position;
@@ -97,6 +97,23 @@ public class RidingTests : GameTest, System.IDisposable
 	}
 
 	[Fact]
+	public void WithNoInputTheBikeRidesUpTheKickerLeavesItAndComesDownPastIt()
+	{
+		Ride(new Vector3(0f, 1.2f, 0f), Vector3.zero);
+		bool climbed = false;
+		RunUntil(() =>
+		{
+			climbed |= _bike.Position.x > 61f && _bike.Position.x < 65f && _bike.IsTouchingGround();
+			return _bike.Position.x > 66f;
+		}, 10f);
+		Assert.True(climbed);
+		RunUntil(() => !_bike.IsTouchingGround(), 2f);
+		Assert.False(_bike.IsCrashed(), "crashed at " + _bike.Position);
+		RunUntil(() => _bike.IsTouchingGround() || _bike.IsCrashed(), 5f);
+		Assert.True(_bike.Position.x > 72f, "came down at " + _bike.Position);
+	}
+
+	[Fact]
 	public void AFullTurnInTheAirLandedOnTheWheelsIsAStuntThatGivesStars()
 	{
 		Ride(new Vector3(5f, 35f, 0f), new Vector3(12f, 0f, 0f));
@@ -150,6 +167,19 @@ public class RidingTests : GameTest, System.IDisposable
 		Vector3 rest = _bike.RiderController.Position;
 		PlayerLoop.Run(1f);
 		Assert.True((_bike.RiderController.Position - rest).magnitude < 0.5f);
+	}
+
+	[Fact]
+	public void ARagdollThatComesDownOnTheTopOfAKickerComesToRest()
+	{
+		Ride(new Vector3(440f, 30f, 0f), Vector3.zero, 0f, 9);
+		PlayerLoop.Run(0.2f);
+		_bike.Crash();
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		Transform rider = _bike.RiderController._butt;
+		rider.position = new Vector3(465.2f, AutoSingleton<GroundManager>.Instance.GetGroundHeight(464.9f) + 2f, 0f);
+		rider.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		RunUntil(() => _bike.RiderController.HasStoppedMoving(), 12f);
 	}
 
 	[Fact]

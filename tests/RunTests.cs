@@ -78,6 +78,29 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
+	public void ACrashAtSpeedEndsTheRunWithTheDistanceTheRiderWentAfterIt()
+	{
+		Play();
+		PlayerLoop.Run(2f);
+		Bike.Crash();
+		RunUntil(() => Top is MetroMenuSingleModeEndRun, 30f);
+		Assert.True(AutoSingleton<GameStatsManager>.Instance.Overall.GetMax(GameStats.BikeStats.Type.afterCrashMaxDistance) > 0);
+	}
+
+	[Fact]
+	public void ABikeOutOfGasThatStopsOnFlatGroundEndsTheRun()
+	{
+		Play();
+		RunUntil(() => !Bike.IsInSetup, 5f);
+		Bike.Rigidbody.transform.position = new Vector3(25f, 1.2f, 0f);
+		Bike.Rigidbody.isKinematic = true;
+		RunUntil(() => !Bike.HasGas(), 60f);
+		Bike.Rigidbody.isKinematic = false;
+		Bike.Rigidbody.velocity = new Vector3(3f, 0f, 0f);
+		RunUntil(() => Top is MetroMenuSingleModeEndRun, 20f);
+	}
+
+	[Fact]
 	public void ChangeBikeFromThePauseLeavesTheRunForBikeSelection()
 	{
 		Play();

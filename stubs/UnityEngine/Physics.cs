@@ -4,8 +4,9 @@
 // - each enabled WheelCollider under it looks for the ground (colliders with no Rigidbody) along
 //   the body's down, within suspensionDistance plus radius of its centre. Only while it finds it
 //   is the wheel grounded: its spring and damper push the body along the ground's normal, and its
-//   motor torque (forward along the ground) and brake torque (against the motion along it) act,
-//   as torque / radius metres per second squared. These pushes act at the wheel, so they turn the
+//   motor torque (forward along the ground) and brake torque (against the motion along it, or
+//   backward at a standstill, so a braked body never rests at exactly 0) act, as torque / radius
+//   metres per second squared. These pushes act at the wheel, so they turn the
 //   body too (its inertia is its mass at one metre);
 // - the body moves by its velocity and turns about z by its angular velocity;
 // - each other collider under it (not a trigger) that went into a ground box is pushed back out
@@ -121,7 +122,7 @@ namespace UnityEngine
 			float push = Mathf.Max(0f, wheel.suspensionSpring.spring * compression - wheel.suspensionSpring.damper * Vector3.Dot(pointVelocity, normal)) / body.mass;
 			float speedAlong = Vector3.Dot(velocity, along);
 			float drive = wheel.motorTorque / wheel.radius;
-			float brake = Mathf.Min(wheel.brakeTorque / wheel.radius * dt, Mathf.Abs(speedAlong)) * Mathf.Sign(speedAlong) / dt;
+			float brake = wheel.brakeTorque / wheel.radius * Mathf.Sign(speedAlong);
 			wheel.Hit.forwardSlip = -brake / 100f;
 			Vector3 acceleration = normal * push + along * (drive - brake);
 			velocity += acceleration * dt;
