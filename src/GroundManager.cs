@@ -55,7 +55,8 @@ public class GroundManager : AutoSingleton<GroundManager>
 		float grow = Mathf.Min(1f, road / 400f);
 		float hills = Mathf.Sin(road / 25f + _phase) * (4f + 8f * grow) + Mathf.Sin(road / 9f + 2f * _phase) * 1.5f * grow;
 		float ramp = road % RampEvery - RampStart;
-		// The kicker falls as steeply as it climbs: the ground box under a sheer drop would stand in the air over the ramp.
+		// The kicker falls as steeply as it climbs: the ground box under a sheer drop would stand in
+		// the air over the ramp.
 		float kicker = ramp >= 0f && ramp < 2f * RampLength ? (RampLength - Mathf.Abs(ramp - RampLength)) * RampSlope : 0f;
 		return hills - Mathf.Sin(_phase) * (4f + 8f * grow) + kicker;
 	}
