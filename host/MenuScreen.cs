@@ -53,6 +53,27 @@ public static class MenuScreen
 		return true;
 	}
 
+	// A finger put down on the active label that shows text (as for Click), moved by the given
+	// pixels and let go, a frame each.
+	public static bool Drag(string text, Vector3 by)
+	{
+		MetroMenuPage page = AutoSingleton<MetroMenuStack>.Instance.Peek();
+		MetroLabel label = page == null ? null : Labels(page).Find(l => l.IsActive() && (l.Text.Replace('\n', ' ') == text || l._text == text));
+		if (label == null)
+		{
+			return false;
+		}
+		CameraGUI camera = PrefabSingleton<CameraGUI>.Instance;
+		Vector3 at = (label.transform.position - camera.transform.position) * (Screen.height / camera.ScreenHeight) + new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+		Input.PutTouch(at, TouchPhase.Began);
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		Input.PutTouch(at + by, TouchPhase.Moved);
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		Input.PutTouch(at + by, TouchPhase.Ended);
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		return true;
+	}
+
 	// Widgets in the order of the scene's tree; objects that are no widget are passed through.
 	private static void Print(Transform transform, int depth, StringBuilder text)
 	{

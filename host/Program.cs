@@ -47,6 +47,16 @@ public static class Program
 					Input.Release((KeyCode)Enum.Parse(typeof(KeyCode), argument));
 					PlayerLoop.Frame(PlayerLoop.FrameTime);
 					break;
+				case "drag":
+					// drag DX DY TEXT: a finger from the label showing TEXT, moved by DX, DY pixels
+					// (y up), let go.
+					string[] drag = argument.Split(new[] { ' ' }, 3);
+					if (!MenuScreen.Drag(drag[2], new Vector3(float.Parse(drag[0], CultureInfo.InvariantCulture), float.Parse(drag[1], CultureInfo.InvariantCulture), 0f)))
+					{
+						Console.WriteLine("No widget shows " + drag[2]);
+					}
+					PlayerLoop.Frame(PlayerLoop.FrameTime);
+					break;
 				case "quit":
 					return;
 				default:

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Watches the keys it is asked to and raises SystemEvents.KeyPressedEvent when one goes down.
+/// Watches the keys it is asked to and raises SystemEvents.KeyPressedEvent when one goes down, and
+/// hands each touch of the frame to the page on top as a Finger.
 /// </summary>
 public class InputManager : AutoSingleton<InputManager>
 {
@@ -23,6 +24,14 @@ public class InputManager : AutoSingleton<InputManager>
 			if (Input.GetKeyDown(key))
 			{
 				SystemEvents.OnKeyPressedEvent(key);
+			}
+		}
+		foreach (Touch touch in Input.touches)
+		{
+			MetroMenuPage page = AutoSingleton<MetroMenuStack>.Instance.Peek();
+			if (page != null)
+			{
+				page.OnFinger(new Finger { Touch = new FakeTouch { position = touch.position, phase = touch.phase } });
 			}
 		}
 	}

@@ -41,6 +41,14 @@ public class MetroMenuPage : MetroWidget
 	}
 
 	/// <summary>
+	/// A finger on the screen while the page is on top.
+	/// </summary>
+	public void OnFinger(Finger finger)
+	{
+		HandleFinger(finger);
+	}
+
+	/// <summary>
 	/// Lays the page out in its view; a page not started yet is laid out when it starts, as it may
 	/// build its widgets then.
 	/// </summary>

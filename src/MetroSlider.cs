@@ -10,6 +10,9 @@ public class MetroSlider : MetroWidget
 	protected Direction _direction;
 	protected float _visibleCount;
 	private int _first;
+	private bool _dragging;
+	private float _dragStart;
+	private float _dragOffset;
 
 	/// <summary>
 	/// Raised when the player drags the list on past its start, to have it updated.
@@ -65,6 +68,38 @@ public class MetroSlider : MetroWidget
 	public void Refresh()
 	{
 		Reflow();
+	}
+
+	/// <summary>
+	/// A finger put down on the list drags it along; let go with the list past its start, it pulls,
+	/// and the list goes back to where it was.
+	/// </summary>
+	protected override void HandleFinger(Finger finger)
+	{
+		Vector3 at = TouchPositionInWorldSpace(finger.Touch);
+		float along = _direction == Direction.horizontal ? at.x : -at.y;
+		if (finger.Touch.phase == TouchPhase.Began && TouchIsInZone(finger.Touch))
+		{
+			_dragging = true;
+			_dragStart = along;
+			_dragOffset = PullOffset;
+		}
+		else if (_dragging)
+		{
+			PullOffset = _dragOffset - (along - _dragStart);
+			if (finger.Touch.phase == TouchPhase.Ended)
+			{
+				_dragging = false;
+				bool pulled = PullOffset < 0f;
+				PullOffset = _dragOffset;
+				if (pulled)
+				{
+					Pull();
+				}
+			}
+			LayoutChilds();
+		}
+		base.HandleFinger(finger);
 	}
 
 	/// <summary>

@@ -145,6 +145,26 @@ public class LobbyTests : GameTest, IDisposable
 	}
 
 	[Fact]
+	public void AFingerPullingTheListPastItsStartShowsTheStandInsTurnOnThePage()
+	{
+		// No wait between updates.
+		PutBackendConfig("KeyValues", "Key\tValue\nLOBBY_PULL_UPDATE_TIMER\t-1\n");
+		Start();
+		MultiplayerMatch match = Create(null);
+		OpenLobby();
+		MetroMenuPage lobby = Stack.Peek();
+		PlayTurn(MyRequest(), match.Url, 120, "my ride");
+
+		Assert.True(MenuScreen.Drag("Your turn", new Vector3(0f, -50f, 0f)));
+		Frames();
+		Assert.DoesNotContain("\"Rider 1\"", MenuScreen.Print());
+		Assert.True(MenuScreen.Drag("Your turn", new Vector3(0f, -200f, 0f)));
+		Frames();
+		AssertInOrder(MenuScreen.Print(), "\"Your turn\"", "\"Rider 1\"", "\"Play\"");
+		Assert.Same(lobby, Stack.Peek());
+	}
+
+	[Fact]
 	public void APushRefreshesTheListWithAMatchAFriendStarted()
 	{
 		Start();
