@@ -185,6 +185,19 @@ public class MultiplayerTests : GameTest
 	}
 
 	[Fact]
+	public void ARandomOpponentJoinedOnceATurnWasSentHasRiddenItAndRidesAsAGhost()
+	{
+		Start();
+		Send(MyRequest(), CreateAnnMatch(), 120);
+		OpenLobby();
+		Click("Random opponent");
+		RunUntil(() => Object.FindObjectOfType<ReplayPuppet>() != null, 3f);
+		Assert.IsType<MultiplayerGameHud>(Top);
+		Assert.Equal("Rider 2", Matchups.CurrentMatchLoaded.OpponentInfo._displayName);
+		Assert.Equal(108, Matchups.CurrentMatchLoaded.GetOpponentScore());
+	}
+
+	[Fact]
 	public void TheRoundsResultPlaysBackAsTwoGhostsAndTheWinnersTallyGrowsBeforeTheRematch()
 	{
 		Start();

@@ -7,7 +7,9 @@
 // A request names the caller (Rid, FacebookId), the game's Version and the match's Url; an answer
 // that failed is {"Error": text}, with the Url of the match in the way when there is one.
 // Stand-in opponents join the caller's random matches when the caller lists them, and play the
-// turn last sent to the server (its replay), ending 10% short of its score and crash.
+// turn last sent to the server (its replay), ending 10% short of its score and crash. When no
+// other player's random match waits, a stand-in's match that it has so played waits instead,
+// once a turn has been sent.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -86,18 +88,12 @@ public partial class BackendServer
 		{
 			friend = NewSide(null, friendId, data["FriendName"] as string);
 		}
-		Hashtable match = new Hashtable();
-		match["Url"] = "matchups/" + (_matches.Count + 1);
-		match["Random"] = friendId == null;
-		match["State"] = Pending;
-		match["Seed"] = _matches.Count + 1;
-		match["Sides"] = new Hashtable[] { PlayerSide(data), friend };
-		_matches.Add(match);
-		return View(match, 0).toJson();
+		return View(NewMatch(friendId == null, PlayerSide(data), friend), 0).toJson();
 	}
 
 	// POST /matchup/join {..., "Name"}: a place in another player's random
-	// match that waits for an opponent. The caller's own waiting one is in the way.
+	// match that waits for an opponent, else in a stand-in's. The caller's own waiting one is in
+	// the way.
 	public string JoinRandomMatch(string request)
 	{
 		Hashtable data = request.hashtableFromJson();
@@ -112,6 +108,11 @@ public partial class BackendServer
 			return Conflict(own);
 		}
 		Hashtable match = _matches.Find(IsWaiting);
+		if (match == null && _lastTurn != null)
+		{
+			match = NewMatch(true, NewSide(null, null, "Rider " + (_matches.Count + 1)), null);
+			Play(match, 0, StandInTurn());
+		}
 		if (match == null)
 		{
 			return Error("no match to join");
@@ -219,15 +220,34 @@ public partial class BackendServer
 			{
 				Sides(match)[1] = NewSide(null, null, "Rider " + (i + 1));
 			}
-			Hashtable standIn = Sides(match)[1];
+			int other = 1 - SideOf(match, request);
+			Hashtable standIn = Sides(match)[other];
 			if (standIn["Rid"] == null && standIn["FacebookId"] == null && !Played(standIn))
 			{
-				Hashtable turn = (Hashtable)_lastTurn.Clone();
-				turn["Score"] = Score(_lastTurn) * 9 / 10;
-				turn["CrashDistance"] = Convert.ToInt32(_lastTurn["CrashDistance"] ?? 0) * 9 / 10;
-				Play(match, 1, turn);
+				Play(match, other, StandInTurn());
 			}
 		}
+	}
+
+	// A stand-in's turn: the turn last sent, 10% short of its score and crash.
+	private Hashtable StandInTurn()
+	{
+		Hashtable turn = (Hashtable)_lastTurn.Clone();
+		turn["Score"] = Score(_lastTurn) * 9 / 10;
+		turn["CrashDistance"] = Convert.ToInt32(_lastTurn["CrashDistance"] ?? 0) * 9 / 10;
+		return turn;
+	}
+
+	private Hashtable NewMatch(bool random, Hashtable creator, Hashtable opponent)
+	{
+		Hashtable match = new Hashtable();
+		match["Url"] = "matchups/" + (_matches.Count + 1);
+		match["Random"] = random;
+		match["State"] = Pending;
+		match["Seed"] = _matches.Count + 1;
+		match["Sides"] = new Hashtable[] { creator, opponent };
+		_matches.Add(match);
+		return match;
 	}
 
 	// The side's turn counts; when it is the round's second, the round is decided, and the other
