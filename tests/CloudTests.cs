@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -83,6 +84,22 @@ public class CloudTests : GameTest
 	}
 
 	[Fact]
+	public void TheDeviceKeepsItsProfileAndASecondDeviceFindsItOnceSignedIn()
+	{
+		Boot();
+		string first = CurrentRid;
+		AutoSingleton<GameFacebookManager>.Instance.Login(() => { });
+		Boot();
+		Assert.Equal(first, CurrentRid);
+
+		File.Delete("PlayerPrefs.json");
+		Boot();
+		Assert.NotEqual(first, CurrentRid);
+		AutoSingleton<GameFacebookManager>.Instance.Login(() => { });
+		Assert.Equal(new[] { CurrentRid, first }, RetrievedRids());
+	}
+
+	[Fact]
 	public void TransferLinksMovesTheSignedInIdsToTheProfileInUse()
 	{
 		Boot();
@@ -114,6 +131,7 @@ public class CloudTests : GameTest
 		Assert.Equal(PlayGameServices.LocalPlayerId, Profiles.ProfileIdentities[0].Identity.GoogleId);
 
 		// The backend lost its profiles: the fetch fails and the list stays as it was.
+		File.Delete("backend/profiles.json");
 		BackendServer.Restart();
 		List<ProfileIdentity> failed = null;
 		Action<List<ProfileIdentity>> onError = profiles => failed = profiles;

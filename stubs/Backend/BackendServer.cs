@@ -1,4 +1,5 @@
-// Stand-in for the game's backend server, in the same process, keeping its state in memory.
+// Stand-in for the game's backend server, in the same process, keeping its state in memory (and
+// its cloud profiles in a file too, see BackendServerCloud.cs).
 // Requests and answers are the JSON texts the game's client classes send and read.
 // Its config snapshot starts with the files of backend/configs/ in the working folder, if any:
 // <ConfigId>.txt holds that config's table, as a try or a test puts it there.

@@ -2,15 +2,20 @@
 // (the device's credentials), a PublicId, the social ids linked to it (one profile a social id)
 // and the game data last saved to it. A request names the caller's profile (Rid) and the
 // player's signed-in ids (FacebookId, GoogleId); an answer that failed is {"Error": text}.
+// The profiles are kept in backend/profiles.json in the working folder, read at the server's start
+// and written on each change, so that a device keeps its profile and a second one can find it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 
 public partial class BackendServer
 {
 	private static readonly string[] SocialIdKeys = { "FacebookId", "GoogleId" };
 
-	private readonly Dictionary<string, Hashtable> _profiles = new Dictionary<string, Hashtable>();
+	private const string ProfilesFile = "backend/profiles.json";
+
+	private readonly Dictionary<string, Hashtable> _profiles = ReadProfiles();
 
 	// POST /profile/register: a new profile with no game data, logged in as below.
 	public string RegisterProfile(string request)
@@ -43,6 +48,7 @@ public partial class BackendServer
 				profile[key] = id;
 			}
 		}
+		WriteProfiles();
 		return profile.toJson();
 	}
 
@@ -56,6 +62,7 @@ public partial class BackendServer
 			return Error("unknown profile");
 		}
 		profile["Data"] = data["Data"];
+		WriteProfiles();
 		return "{}";
 	}
 
@@ -115,7 +122,27 @@ public partial class BackendServer
 				caller[key] = id;
 			}
 		}
+		WriteProfiles();
 		return "{}";
+	}
+
+	private static Dictionary<string, Hashtable> ReadProfiles()
+	{
+		Dictionary<string, Hashtable> profiles = new Dictionary<string, Hashtable>();
+		if (File.Exists(ProfilesFile))
+		{
+			foreach (DictionaryEntry entry in File.ReadAllText(ProfilesFile).hashtableFromJson())
+			{
+				profiles[(string)entry.Key] = (Hashtable)entry.Value;
+			}
+		}
+		return profiles;
+	}
+
+	private void WriteProfiles()
+	{
+		Directory.CreateDirectory(Path.GetDirectoryName(ProfilesFile));
+		File.WriteAllText(ProfilesFile, new Hashtable(_profiles).toJson());
 	}
 
 	private Hashtable Find(Hashtable request, string key)
