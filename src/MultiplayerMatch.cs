@@ -24,8 +24,8 @@ public class MultiplayerMatch : Match
 	public bool Retry { get; set; }
 
 	/// <summary>
-	/// A finished match is played again as a rematch; OpponentInfo is null while a random match
-	/// waits for its opponent.
+	/// A finished match is played again as a rematch; PlayerInfo is the player, signed in or not;
+	/// OpponentInfo is null while a random match waits for its opponent.
 	/// </summary>
 	public static MultiplayerMatch FromJsonData(Hashtable data)
 	{
@@ -41,7 +41,7 @@ public class MultiplayerMatch : Match
 		{
 			match.GameMode = true.Equals(data["Random"]) ? GameMode.multiplayerRandom : GameMode.multiplayerFriend;
 		}
-		match.PlayerInfo = ToUser(match.Matchup.Player);
+		match.PlayerInfo = ToUser(match.Matchup.Player) ?? new User(string.Empty, string.Empty, string.Empty, true);
 		match.OpponentInfo = ToUser(match.Matchup.Opponent);
 		return match;
 	}

@@ -216,6 +216,26 @@ public class MultiplayerTests : GameTest
 	}
 
 	[Fact]
+	public void TheResultOfARandomMatchPlaysBackWithNoSignIn()
+	{
+		File.WriteAllText("PlayerPrefs.json", "{\"XP\":\"300\"}");
+		Boot();
+		OpenLobby();
+		Click("Random opponent");
+		Click("Play");
+		Crash();
+		Frames(2);
+		Click("Send");
+		RunUntil(() => Top is MetroMenuLobby && MenuScreen.Print().Contains("\"Rider 1\""), 10f);
+		// The lobby's Play, then the bike page's.
+		Click("Play");
+		Click("Play");
+		Assert.IsType<MultiplayerResultsHud>(Top);
+		RunUntil(() => MenuScreen.Print().Contains("MenuSprite/trophy"), 15f);
+		AssertInOrder("\"You\"", "\"Rider 1\"");
+	}
+
+	[Fact]
 	public void ThePauseResumesTheTurnAndSellsARetryAtAPriceThatGrows()
 	{
 		Start();
