@@ -42,6 +42,10 @@ public class CollectibleItem : MonoBehaviour
 		{
 			AutoSingleton<GameStatsManager>.Instance.CurrentRun.RecordStarsPickedUp(bike.Bike, value);
 		}
+		else if (_type == CollectibleType.gas)
+		{
+			AutoSingleton<GameStatsManager>.Instance.CurrentRun.RecordGasCanPickedUp(bike.Bike);
+		}
 		PrefabSingleton<GameSpecialFXManager>.Instance.AddCollectibleCollectFX(transform.position, _type);
 		transform.position = GameSettings.OutOfWorldVector;
 		if (Rigidbody != null)

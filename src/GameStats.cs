@@ -33,14 +33,15 @@ public class GameStats
 			ragdollBoosts,
 			best1kTime,
 			best2kTime,
-			best5kTime
+			best5kTime,
+			gasCansPickedUp
 		}
 
 		/// <summary>
 		/// These add up from run to run; the times keep the fastest; every other type keeps its
 		/// best.
 		/// </summary>
-		public static readonly Type[] Summed = { Type.starsPickedUp, Type.totalStars, Type.bucksPickedUp, Type.numberOfStunts, Type.overdrives, Type.powerupsPickedUp, Type.ragdollBoosts };
+		public static readonly Type[] Summed = { Type.starsPickedUp, Type.totalStars, Type.bucksPickedUp, Type.numberOfStunts, Type.overdrives, Type.powerupsPickedUp, Type.ragdollBoosts, Type.gasCansPickedUp };
 		public static readonly Type[] Times = { Type.best1kTime, Type.best2kTime, Type.best5kTime };
 
 		private Dictionary<Type, int> _values = new Dictionary<Type, int>();
@@ -255,6 +256,11 @@ public class GameStats
 	public void RecordPowerupPickedUp(Bike bike)
 	{
 		Raise(OnPowerupPickedUp, Count(bike, BikeStats.Type.powerupsPickedUp, 1));
+	}
+
+	public void RecordGasCanPickedUp(Bike bike)
+	{
+		Count(bike, BikeStats.Type.gasCansPickedUp, 1);
 	}
 
 	/// <summary>

@@ -47,15 +47,27 @@ public class TutorialManager : AutoSingleton<TutorialManager>
 	}
 
 	/// <summary>
-	/// Whether the end screen's tutorial is due: the slamming one from the level TUTORIAL_SLAM_LEVEL
-	/// (none set: never), until shown. The powerup ones wait for the run's powerups.
+	/// Whether the end screen's tutorial is due, until shown: the slamming one from the level
+	/// TUTORIAL_SLAM_LEVEL (none set: never); the gas can's once a run picked one up; a powerup's
+	/// once the player can afford it.
 	/// </summary>
 	public bool IsTutorialActive(TutorialType type)
 	{
-		if (type != TutorialType.slamming || Preference.GetString("tutorialShown_" + type, string.Empty) == "1")
+		if (Preference.GetString("tutorialShown_" + type, string.Empty) == "1")
 		{
 			return false;
 		}
-		return AutoSingleton<LevelsManager>.Instance.Current.Value >= Database.KeyValuesDB.Get<int>(TUTORIAL.SLAM_LEVEL, int.MaxValue);
+		switch (type)
+		{
+		case TutorialType.firstCanPowerup:
+			return AutoSingleton<GameStatsManager>.Instance.Overall.GetOverall(GameStats.BikeStats.Type.gasCansPickedUp) > 0;
+		case TutorialType.firstOverdrivePowerup:
+			return AutoSingleton<LootManager>.Instance.CanAfford(Database.PowerupsDB.GetPrice("overdrive"));
+		case TutorialType.firstSpringPowerup:
+			return AutoSingleton<LootManager>.Instance.CanAfford(Database.PowerupsDB.GetPrice("spring"));
+		case TutorialType.slamming:
+			return AutoSingleton<LevelsManager>.Instance.Current.Value >= Database.KeyValuesDB.Get<int>(TUTORIAL.SLAM_LEVEL, int.MaxValue);
+		}
+		return false;
 	}
 }

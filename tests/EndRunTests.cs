@@ -67,6 +67,17 @@ public class EndRunTests : GameTest
 		get { return AutoSingleton<MetroMenuStack>.Instance.Peek(); }
 	}
 
+	/// <summary>
+	/// The end screen's tutorials seen before, so that they keep off a screen tested for the rest.
+	/// </summary>
+	private static void TutorialsSeen()
+	{
+		foreach (TutorialType type in Enum.GetValues(typeof(TutorialType)))
+		{
+			Preference.SetString("tutorialShown_" + type, "1");
+		}
+	}
+
 	[Fact]
 	public void TheScreenCountsTheDistanceThenShowsTheNewBestAndTheStars()
 	{
@@ -86,6 +97,7 @@ public class EndRunTests : GameTest
 	public void ALevelUpShowsItsRewardsAndTheBarAddsThem()
 	{
 		Start();
+		TutorialsSeen();
 		EndRun(1200, 0);
 		PlayerLoop.Run(3f);
 		Assert.IsType<MetroPopupRewards>(Top);
@@ -165,6 +177,7 @@ public class EndRunTests : GameTest
 	public void EachLevelReachedShowsItsRewardsAndTheThirdUnlocksMultiplayer()
 	{
 		Start();
+		TutorialsSeen();
 		EndRun(3500, 0);
 		PlayerLoop.Run(3f);
 		Assert.Contains("\"You reached level 2!\"", MenuScreen.Print());
@@ -190,6 +203,42 @@ public class EndRunTests : GameTest
 		Assert.Contains("<GameSprite/x2>", screen);
 		Assert.Contains("<MenuSprite/iconStars>\n                  MetroLabel \"30\"", screen);
 		Assert.Equal(30, AutoSingleton<LootManager>.Instance.Get(LootItemFactory.Create("star")).Amount);
+	}
+
+	[Fact]
+	public void EachTutorialShowsOnceAfterTheRunThatMetWhatItNamesOneAtATime()
+	{
+		Start();
+		// A gas can picked up, and 60 stars: the spring's price, not the overdrive's.
+		EndRun(100, 60, run => run.RecordGasCanPickedUp(_bike));
+		PlayerLoop.Run(4f);
+		Assert.Contains("\"Gas can\"", MenuScreen.Print());
+		Click("OK");
+		Assert.Contains("\"Spring\"", MenuScreen.Print());
+		Click("OK");
+		PlayerLoop.Run(2f);
+		Assert.Contains("\"Retry\"", MenuScreen.Print());
+
+		// 110 stars and level 2: the overdrive's, then the slam's, which goes on to the bike page.
+		Click("Retry");
+		EndRun(1200, 50, run => run.RecordGasCanPickedUp(_bike));
+		PlayerLoop.Run(4f);
+		Click("Continue");
+		PlayerLoop.Run(1f);
+		Assert.Contains("\"Overdrive\"", MenuScreen.Print());
+		Click("OK");
+		PlayerLoop.Run(3f);
+		Assert.Contains("\"Slam\"", MenuScreen.Print());
+		Click("OK");
+		Assert.IsType<MetroMenuSelectBike>(Top);
+		// Level 2 brings the black market's offer to that page.
+		PlayerLoop.Run(1.5f);
+		Click("X");
+
+		EndRun(100, 0, run => run.RecordGasCanPickedUp(_bike));
+		PlayerLoop.Run(5f);
+		Assert.IsType<MetroMenuSingleModeEndRun>(Top);
+		Assert.Contains("\"Retry\"", MenuScreen.Print());
 	}
 
 	[Fact]
