@@ -104,6 +104,17 @@ public static class MenuScreen
 		{
 			text.Append(" <" + ((MetroIcon)widget).SpriteName + ">");
 		}
+		if (widget is MetroWidgetMeterBar)
+		{
+			// How much of the bar its fill covers, as a player would read it.
+			foreach (Transform child in widget.transform)
+			{
+				if (child.GetComponent<MetroSlice9>() != null)
+				{
+					text.Append(" " + Mathf.RoundToInt(100f * child.localScale.x / widget.ZoneWidth) + "%");
+				}
+			}
+		}
 		text.Append('\n');
 	}
 

@@ -29,6 +29,14 @@ public class BikeGas : MonoBehaviour
 		return _gas / _full;
 	}
 
+	/// <summary>
+	/// Gas from a can, never past a full tank.
+	/// </summary>
+	public void AddGas(float amount)
+	{
+		_gas = Mathf.Min(_full, _gas + amount);
+	}
+
 	private void FixedUpdate()
 	{
 		if (!_bike.IsCrashed() && !_bike.IsInSetup)

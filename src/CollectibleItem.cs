@@ -44,6 +44,7 @@ public class CollectibleItem : MonoBehaviour
 		}
 		else if (_type == CollectibleType.gas)
 		{
+			bike.BikeGas.AddGas(value);
 			AutoSingleton<GameStatsManager>.Instance.CurrentRun.RecordGasCanPickedUp(bike.Bike);
 		}
 		PrefabSingleton<GameSpecialFXManager>.Instance.AddCollectibleCollectFX(transform.position, _type);

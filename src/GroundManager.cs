@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The ground of the run, made in stretches ahead of the game camera and dropped behind it. A flat
-/// start, then hills that grow higher down the road, with a kicker ramp every hundred metres; the
-/// same for a given seed.
+/// start, then hills that grow higher down the road, with kicker ramps where the ActionProps table
+/// puts them; the same for a given seed.
 /// </summary>
 public class GroundManager : AutoSingleton<GroundManager>
 {
@@ -11,12 +12,13 @@ public class GroundManager : AutoSingleton<GroundManager>
 	private const float StretchLength = 40f;
 	private const float Ahead = 160f;
 	private const float Behind = 80f;
-	private const float RampEvery = 100f;
-	private const float RampStart = 20f;
 	private const float RampLength = 6f;
 	private const float RampSlope = 0.8f;
 
 	private float _phase;
+	private System.Random _random;
+	private float _kickersTo;
+	private List<KeyValuePair<float, ActionPropsConfig>> _kickers = new List<KeyValuePair<float, ActionPropsConfig>>();
 	private GameObject _opponentFlag;
 	private float _builtTo = -StretchLength;
 	private System.Collections.Generic.Queue<Curve> _stretches = new System.Collections.Generic.Queue<Curve>();
@@ -24,6 +26,7 @@ public class GroundManager : AutoSingleton<GroundManager>
 	protected override void OnAwake()
 	{
 		_phase = SeedUtil.GetRandomSeed() % 1000 / 1000f * 2f * Mathf.PI;
+		_random = new System.Random(SeedUtil.GetRandomSeed());
 		Build(PrefabSingleton<CameraGame>.Instance.transform.position.x);
 	}
 
@@ -54,11 +57,37 @@ public class GroundManager : AutoSingleton<GroundManager>
 		float road = x - FlatStart;
 		float grow = Mathf.Min(1f, road / 400f);
 		float hills = Mathf.Sin(road / 25f + _phase) * (4f + 8f * grow) + Mathf.Sin(road / 9f + 2f * _phase) * 1.5f * grow;
-		float ramp = road % RampEvery - RampStart;
+		float ramp = x - GetKickerBefore(x);
 		// The kicker falls as steeply as it climbs: the ground box under a sheer drop would stand in
 		// the air over the ramp.
 		float kicker = ramp >= 0f && ramp < 2f * RampLength ? (RampLength - Mathf.Abs(ramp - RampLength)) * RampSlope : 0f;
 		return hills - Mathf.Sin(_phase) * (4f + 8f * grow) + kicker;
+	}
+
+	/// <summary>
+	/// Where the last kicker up to x starts, drawing the kickers down the road to there: each the
+	/// next a gap past the last, with a row of the ActionProps table that holds its distance.
+	/// </summary>
+	private float GetKickerBefore(float x)
+	{
+		while (_kickersTo <= x)
+		{
+			_kickersTo += Mathf.Lerp(Database.KeyValuesDB.Get(ACTIONPROPS.MIN_DISTANCE, 100f), Database.KeyValuesDB.Get(ACTIONPROPS.MAX_DISTANCE, 100f), (float)_random.NextDouble());
+			WeightedList<ActionPropsConfig> rows = new WeightedList<ActionPropsConfig>(_random.Next());
+			foreach (ActionPropsConfig row in Database.ActionPropsDB.GetActionPropsConfigs().Values)
+			{
+				if (row.MinDistance <= _kickersTo && _kickersTo <= row.MaxDistance)
+				{
+					rows.Add(row, row.Frequency);
+				}
+			}
+			if (rows.GetList().Count > 0)
+			{
+				_kickers.Add(new KeyValuePair<float, ActionPropsConfig>(_kickersTo, rows.Pick()));
+			}
+		}
+		int i = _kickers.FindLastIndex(k => k.Key <= x);
+		return i < 0 ? float.MinValue : _kickers[i].Key;
 	}
 
 	private void LateUpdate()
@@ -76,6 +105,15 @@ public class GroundManager : AutoSingleton<GroundManager>
 				curve.AddPoint(new Vector3(px, GetGroundHeight(px), 0f), Vector3.up);
 			}
 			CurveBoxCollider.Create(curve);
+			foreach (KeyValuePair<float, ActionPropsConfig> kicker in _kickers.FindAll(k => k.Key >= _builtTo && k.Key < _builtTo + StretchLength))
+			{
+				foreach (string prefab in kicker.Value.Prefabs)
+				{
+					float top = kicker.Key + RampLength;
+					GameObject prop = (GameObject)Instantiate(Resources.Load(prefab), new Vector3(top, GetGroundHeight(top), 0f), Quaternion.identity);
+					prop.transform.parent = curve.transform;
+				}
+			}
 			_stretches.Enqueue(curve);
 			_builtTo += StretchLength;
 		}

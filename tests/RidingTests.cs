@@ -34,6 +34,14 @@ public class RidingTests : GameTest, System.IDisposable
 		return _bike;
 	}
 
+	/// <summary>
+	/// The gap between kickers, from the backend; the ActionProps table holds them from 50 m.
+	/// </summary>
+	private void KickersEvery(int metres)
+	{
+		PutBackendConfig("KeyValues", "Key\tValue\nACTIONPROPS_MIN_DISTANCE\t" + metres + "\nACTIONPROPS_MAX_DISTANCE\t" + metres + "\n");
+	}
+
 	private void OnStunt(Stunt stunt)
 	{
 		_stunts.Add(stunt.StuntID);
@@ -99,6 +107,7 @@ public class RidingTests : GameTest, System.IDisposable
 	[Fact]
 	public void WithNoInputTheBikeRidesUpTheKickerLeavesItAndComesDownPastIt()
 	{
+		KickersEvery(60);
 		Ride(new Vector3(0f, 1.2f, 0f), Vector3.zero);
 		bool climbed = false;
 		RunUntil(() =>
@@ -111,6 +120,28 @@ public class RidingTests : GameTest, System.IDisposable
 		Assert.False(_bike.IsCrashed(), "crashed at " + _bike.Position);
 		RunUntil(() => _bike.IsTouchingGround() || _bike.IsCrashed(), 5f);
 		Assert.True(_bike.Position.x > 72f, "came down at " + _bike.Position);
+	}
+
+	[Fact]
+	public void KickersStandWhereTheActionPropsTablesGapsPutThem()
+	{
+		PutBackendConfig("ActionProps", "ActionPropsID\tPrefabs\tFrequency\tMinDistance\tMaxDistance\nramps\t[\"ActionProps/Ramp\"]\t1\t100000\t100000\n");
+		Ride(new Vector3(0f, 1.2f, 0f), Vector3.zero);
+		List<float> hills = new List<float>();
+		for (int x = 0; x <= 500; x++)
+		{
+			hills.Add(AutoSingleton<GroundManager>.Instance.GetGroundHeight(x));
+		}
+
+		// Every 120 m, from the row's 200 m on.
+		KickersEvery(120);
+		PutBackendConfig("ActionProps", "ActionPropsID\tPrefabs\tFrequency\tMinDistance\tMaxDistance\nramps\t[\"ActionProps/Ramp\"]\t1\t200\t100000\n");
+		Ride(new Vector3(0f, 1.2f, 0f), Vector3.zero);
+		for (int x = 0; x <= 500; x++)
+		{
+			bool kicker = x % 120 > 0 && x % 120 < 12 && x > 200;
+			Assert.True(kicker == AutoSingleton<GroundManager>.Instance.GetGroundHeight(x) > hills[x], "at " + x);
+		}
 	}
 
 	[Fact]
@@ -172,6 +203,7 @@ public class RidingTests : GameTest, System.IDisposable
 	[Fact]
 	public void ARagdollThatComesDownOnTheTopOfAKickerComesToRest()
 	{
+		KickersEvery(115);
 		Ride(new Vector3(440f, 30f, 0f), Vector3.zero, 0f, 9);
 		PlayerLoop.Run(0.2f);
 		_bike.Crash();

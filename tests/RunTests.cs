@@ -51,6 +51,8 @@ public class RunTests : GameTest
 	public void TheRunFromPlayPausesResumesRetriesAndEndsOnTheEndScreen()
 	{
 		Play();
+		// A gas can picked up on the way would bring its tutorial over the end screen.
+		Preference.SetString("tutorialShown_" + TutorialType.firstCanPowerup, "1");
 		PlayerLoop.Run(2f);
 		Assert.IsType<SingleplayerGameHud>(Top);
 		Assert.Matches("MetroLabel \"[1-9][0-9]* m\"", MenuScreen.Print());
