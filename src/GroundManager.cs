@@ -21,7 +21,7 @@ public class GroundManager : AutoSingleton<GroundManager>
 	private List<KeyValuePair<float, ActionPropsConfig>> _kickers = new List<KeyValuePair<float, ActionPropsConfig>>();
 	private GameObject _opponentFlag;
 	private float _builtTo = -StretchLength;
-	private System.Collections.Generic.Queue<Curve> _stretches = new System.Collections.Generic.Queue<Curve>();
+	private Queue<Curve> _stretches = new Queue<Curve>();
 
 	protected override void OnAwake()
 	{
@@ -86,8 +86,14 @@ public class GroundManager : AutoSingleton<GroundManager>
 				_kickers.Add(new KeyValuePair<float, ActionPropsConfig>(_kickersTo, rows.Pick()));
 			}
 		}
-		int i = _kickers.FindLastIndex(k => k.Key <= x);
-		return i < 0 ? float.MinValue : _kickers[i].Key;
+		for (int i = _kickers.Count - 1; i >= 0; i--)
+		{
+			if (_kickers[i].Key <= x)
+			{
+				return _kickers[i].Key;
+			}
+		}
+		return float.MinValue;
 	}
 
 	private void LateUpdate()
