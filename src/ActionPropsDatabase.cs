@@ -30,7 +30,7 @@ public class ActionPropsDatabase : BackedDatabase
 
 	protected override void ParseConfig(string config)
 	{
-		_actionPropsSequences = new Dictionary<string, ActionPropsConfig>();
+		Dictionary<string, ActionPropsConfig> actionPropsSequences = new Dictionary<string, ActionPropsConfig>();
 		CSVData data = new CSVData(config, '\t');
 		for (int i = 0; i < data.Count; ++i)
 		{
@@ -53,9 +53,11 @@ public class ActionPropsDatabase : BackedDatabase
 				
 				// A duplicate ID throws here, and TryParseDB then treats the whole parse as
 				// failed.
-				_actionPropsSequences.Add(actionPropsID, actionPropsConfig);
+				actionPropsSequences.Add(actionPropsID, actionPropsConfig);
 			}
 		}
+
+		_actionPropsSequences = actionPropsSequences;
 	}
 	
 	public Dictionary<string, ActionPropsConfig> GetActionPropsConfigs()

@@ -64,7 +64,7 @@ public abstract class BackedDatabase
 
 	/// <summary>
 	/// Content is parsed only after the version and hash pass, and any exception from ParseConfig
-	/// counts as failure.
+	/// counts as failure: it is logged, and the config parsed before stays.
 	/// </summary>
 	private bool TryParseDB(DatabaseContent dbContent)
 	{
@@ -77,8 +77,9 @@ public abstract class BackedDatabase
 		{
 			ParseConfig(dbContent.Content);
 		}
-		catch(System.Exception)
+		catch(System.Exception e)
 		{
+			Debug.LogWarning("Config " + GetConfigName() + " failed to parse: " + e.Message);
 			return false;
 		}
 

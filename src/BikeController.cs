@@ -301,6 +301,7 @@ public class BikeController : MonoBehaviour
 				if (! _slamWasLogged)
 				{
 				AutoSingleton<Galtevo>.Instance.LogFlurryEvent("slamPerformed", null);
+				_slamWasLogged = true;
 				}
 				Slamming = false;
 				GameEvents.OnSlammingStateChanged(Slamming);

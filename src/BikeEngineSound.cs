@@ -120,6 +120,8 @@ public class BikeEngineSound : MonoBehaviour
 	
 	private void OnCrash()
 	{
+		// Stops the engine for good: a crash during the start clip would otherwise start the loop.
+		StopAllCoroutines();
 		_audio.Stop();
 		_audio.volume = 0f;
 	}

@@ -18,7 +18,7 @@ public class BikesDatabase : BackedDatabase
 	{
 		// Rebuilt from scratch on every parse, so a reload replaces the whole table rather than
 		// merging into the previous one.
-		_bikes = new Dictionary<string, BikeConfig>();
+		var bikes = new Dictionary<string, BikeConfig>();
 
 		var database = new CSVData(config, '\t');
 		for (var i = 0; i < database.Count; ++i)
@@ -66,9 +66,11 @@ public class BikesDatabase : BackedDatabase
 			{
 				// Add throws on a duplicate BikeID among enabled rows, which aborts the rest of
 				// the parse.
-				_bikes.Add(key, bike);
+				bikes.Add(key, bike);
 			}
 		}
+
+		_bikes = bikes;
 	}
 
 	public BikeConfig GetBikeConfig(string id)

@@ -87,14 +87,18 @@ public class BikesManager : AutoSingleton<BikesManager>
 
 	private void SyncAllBikesWithProfile()
 	{
-		// Copies the owned paint job onto the matching catalogue entry, matched by BikeID.
+		// Copies the owned paint job onto the matching catalogue entry, matched by BikeID. An owned
+		// bike left out of the catalogue, its prefabs missing, has no entry to copy onto.
 		foreach (Bike inventoryBike in _profile.GetBikeInventory())
 		{
 			Bike bike = inventoryBike;
 
 			Bike inBike = _allBikes.Find(b => { return b.BikeConfig.BikeID == bike.BikeConfig.BikeID; });
 
-			inBike.PaintJobConfig = bike.PaintJobConfig;
+			if (inBike != null)
+			{
+				inBike.PaintJobConfig = bike.PaintJobConfig;
+			}
 		}
 	}
 	

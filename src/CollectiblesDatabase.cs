@@ -27,7 +27,7 @@ public class CollectiblesDatabase : BackedDatabase
 
 	protected override void ParseConfig(string config)
 	{
-		_collectibles = new Dictionary<CollectibleType, CollectibleConfig>();
+		var collectibles = new Dictionary<CollectibleType, CollectibleConfig>();
 
 		var database = new CSVData(config, '\t');
 		for (var i = 0; i < database.Count; ++i)
@@ -46,8 +46,10 @@ public class CollectiblesDatabase : BackedDatabase
 
 			// Keyed by type, so each CollectibleType may appear in only one row; a second row
 			// makes Add throw.
-			_collectibles.Add(type, collectible);
+			collectibles.Add(type, collectible);
 		}
+
+		_collectibles = collectibles;
 	}
 
 	public CollectibleConfig GetCollectibleConfig(CollectibleType type)

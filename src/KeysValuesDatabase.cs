@@ -196,7 +196,7 @@ public class KeyValuesDatabase : BackedDatabase
 
     protected override void ParseConfig(string config)
     {
-        _data = new Dictionary<string, string>();
+        var data = new Dictionary<string, string>();
 
         var database = new CSVData(config, '\t');
 
@@ -209,9 +209,11 @@ public class KeyValuesDatabase : BackedDatabase
             // parse.
             if (key != string.Empty)
             {
-                _data.Add(key, value);
+                data.Add(key, value);
             }
         }
+
+        _data = data;
     }
 
     /// <summary>
@@ -224,9 +226,8 @@ public class KeyValuesDatabase : BackedDatabase
 
         try
         {
-            // Convert.ChangeType uses the current culture, so a value like "0.5" parsed as float
-            // may fail or misread on locales that use a comma as the decimal separator.
-            convertedValue = _data.ContainsKey(key) ? (T)Convert.ChangeType(_data[key], typeof(T)) : def;
+            // The table writes numbers with a dot, whatever the device's locale.
+            convertedValue = _data.ContainsKey(key) ? (T)Convert.ChangeType(_data[key], typeof(T), System.Globalization.CultureInfo.InvariantCulture) : def;
         }
         catch (Exception)
         {

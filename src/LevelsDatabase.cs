@@ -23,7 +23,7 @@ public class LevelsDatabase : BackedDatabase
 
 	protected override void ParseConfig(string config)
 	{
-		_levels = new Dictionary<string, LevelConfig>();
+		var levels = new Dictionary<string, LevelConfig>();
 
 		var database = new CSVData(config, '\t');
 		for (var i = 0; i < database.Count; ++i)
@@ -43,8 +43,10 @@ public class LevelsDatabase : BackedDatabase
 			level.XP = database.GetInt(i, "XP");
 			
 			// A duplicate LevelID makes Add throw.
-			_levels.Add(key, level);
+			levels.Add(key, level);
 		}
+
+		_levels = levels;
 	}
 
 	public Dictionary<string, LevelConfig> GetLevelConfigs()

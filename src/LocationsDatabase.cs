@@ -25,7 +25,7 @@ public class LocationsDatabase : BackedDatabase
 
 	protected override void ParseConfig(string config)
 	{
-		_locationsConfigs = new Dictionary<string, LocationConfig>();
+		var locationsConfigs = new Dictionary<string, LocationConfig>();
 
 		var database = new CSVData(config, '\t');
 		for (var i = 0; i < database.Count; ++i)
@@ -46,9 +46,11 @@ public class LocationsDatabase : BackedDatabase
 
 			if (location.Enabled)
 			{
-				_locationsConfigs.Add(key, location);
+				locationsConfigs.Add(key, location);
 			}
 		}
+
+		_locationsConfigs = locationsConfigs;
 	}
 
 	public LocationConfig GetLocationConfig(string id)

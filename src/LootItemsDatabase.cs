@@ -22,7 +22,7 @@ public class LootItemsDatabase : BackedDatabase
 
 	protected override void ParseConfig(string config)
 	{
-		_lootItems = new Dictionary<string, LootItemConfig>();
+		var lootItems = new Dictionary<string, LootItemConfig>();
 
 		var database = new CSVData(config, '\t');
 		for (var i = 0; i < database.Count; ++i)
@@ -38,8 +38,10 @@ public class LootItemsDatabase : BackedDatabase
 			lootItem.Prefab = database.GetString(i, "Prefab");
 			
 			// A duplicate LootItemID makes Add throw.
-			_lootItems.Add(key, lootItem);
+			lootItems.Add(key, lootItem);
 		}
+
+		_lootItems = lootItems;
 	}
 
 	public LootItemConfig GetLootItemConfig(string id)

@@ -35,7 +35,7 @@ public class MissionsDatabase : BackedDatabase
 
 	protected override void ParseConfig(string config)
 	{
-		_missions = new Dictionary<string, MissionConfig>();
+		var missions = new Dictionary<string, MissionConfig>();
 
 		var database = new CSVData(config, '\t');
 		for (var i = 0; i < database.Count; ++i)
@@ -58,8 +58,10 @@ public class MissionsDatabase : BackedDatabase
 			mission.Priority = database.GetInt(i, "Priority");
 			
 			// A duplicate MissionID makes Add throw and the remaining rows are not loaded.
-			_missions.Add(key, mission);
+			missions.Add(key, mission);
 		}
+
+		_missions = missions;
 	}
 
 	public Dictionary<string, MissionConfig> GetMissionConfigs()

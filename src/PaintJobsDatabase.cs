@@ -34,7 +34,7 @@ public class PaintJobsDatabase : BackedDatabase
 
 	protected override void ParseConfig(string config)
 	{
-		_paintJobs = new Dictionary<string, PaintJobConfig>();
+		var paintJobs = new Dictionary<string, PaintJobConfig>();
 
 		var database = new CSVData(config, '\t');
 		for (var i = 0; i < database.Count; ++i)
@@ -60,8 +60,10 @@ public class PaintJobsDatabase : BackedDatabase
 			paintJob.MaxSpeed = database.GetFloat(i, "MaxSpeed");
 
 			// A duplicate PaintJobID makes Add throw.
-			_paintJobs.Add(key, paintJob);
+			paintJobs.Add(key, paintJob);
 		}
+
+		_paintJobs = paintJobs;
 	}
 
 	public PaintJobConfig GetPaintJobConfig(string id)

@@ -31,7 +31,7 @@ public class PickupsDatabase : BackedDatabase
 
 	protected override void ParseConfig(string config)
 	{
-		_pickupsSequences = new Dictionary<string, PickupsConfig>();
+		var pickupsSequences = new Dictionary<string, PickupsConfig>();
 
 		var database = new CSVData(config, '\t');
 		for (var i = 0; i < database.Count; ++i)
@@ -55,8 +55,10 @@ public class PickupsDatabase : BackedDatabase
 			pickupsSequence.MaxDistance = database.GetFloat(i, "MaxDistance");
             pickupsSequence.Multiplayer = Convert.ToBoolean(database.GetInt(i, "Multiplayer"));
 			
-			_pickupsSequences.Add(key, pickupsSequence);
+			pickupsSequences.Add(key, pickupsSequence);
 		}
+
+		_pickupsSequences = pickupsSequences;
 	}
 
 	public Dictionary<string, PickupsConfig> GetPickupsConfigs()

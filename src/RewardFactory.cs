@@ -23,8 +23,12 @@ public static class RewardFactory
 				Hashtable[] jsonData = rewards.ToArray(typeof (Hashtable)) as Hashtable[];
 				for (int i = 0; i < jsonData.Length; i++)
 				{
-					// An unknown RewardType adds null to the group.
-					_group.Add(Create(jsonData[i]));
+					// An unknown RewardType gives no reward, and nothing is added.
+					Reward reward = Create(jsonData[i]);
+					if (reward != null)
+					{
+						_group.Add(reward);
+					}
 				}
 
 				if (_group != null)

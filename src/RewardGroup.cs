@@ -63,25 +63,24 @@ public class RewardGroup
 			rewards.Add(fixedRewards);
 		}
 
-		// All random lists are merged into one "random" entry, so several random groups reload as
-		// a single group that gives one pick.
+		// Each random list is its own "random" entry, so each still gives one pick once reloaded.
 		if (_randomRewards != null && _randomRewards.Count > 0)
 		{
-			Hashtable randomRewards = new Hashtable();
-			randomRewards["Type"] = RewardsType.random.ToString();
-
-			ArrayList randomRewardList = new ArrayList();
 			foreach (WeightedList<Reward> _randomList in _randomRewards)
 			{
+				Hashtable randomRewards = new Hashtable();
+				randomRewards["Type"] = RewardsType.random.ToString();
+
+				ArrayList randomRewardList = new ArrayList();
 				List<WeightedList<Reward>.ListElement<Reward>> _list = _randomList.GetList();
 				foreach(WeightedList<Reward>.ListElement<Reward> item in _list)
 				{
 					randomRewardList.Add(item.obj.ToJson());
 				}
-			}
 
-			randomRewards["Rewards"] = randomRewardList;
-			rewards.Add(randomRewards);
+				randomRewards["Rewards"] = randomRewardList;
+				rewards.Add(randomRewards);
+			}
 		}
 
 		return rewards;

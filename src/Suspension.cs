@@ -43,9 +43,9 @@ public class RotatingSuspension : MonoBehaviour
 
   Vector2 v2 = new Vector2(v.x, v.y);
   
-  // Vector2.Angle is unsigned (0 to 180), so targets on either side of _facing give the same
-  // angle. With _facing (1,0) and the target straight up, the result is 90 + _assetAngle.
-  float angle = Vector2.Angle(_facing, v2) + _assetAngle;
+  // Vector2.Angle is unsigned (0 to 180); the cross product's sign makes a clockwise target
+  // negative. With _facing (1,0) and the target straight up, the result is 90 + _assetAngle.
+  float angle = Mathf.Sign(_facing.x * v2.y - _facing.y * v2.x) * Vector2.Angle(_facing, v2) + _assetAngle;
   
   // apply
   Quaternion rotation = Quaternion.Euler(0, 0, angle);

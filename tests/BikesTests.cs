@@ -1,4 +1,5 @@
 using System.Collections;
+using UnityEngine;
 using Xunit;
 
 public class BikesTests : GameTest
@@ -22,6 +23,13 @@ public class BikesTests : GameTest
 		Assert.Equal(new[] { "Tiny", "Dirt450cc" }, bikes.GetUnlockedBikes().ConvertAll(b => b.BikeConfig.BikeID));
 		Assert.True(bikes.IsPaintJobUnlocked("TinyYellow"));
 		Assert.Equal("TinyYellow", bikes.GetUnlockedBikes()[0].PaintJobConfig.PaintJobID);
+
+		// An owned bike whose prefabs are gone leaves the catalogue, and the game still starts.
+		string table = (string)((TextAsset)Resources.Load("Bikes")).text.hashtableFromJson()["Content"];
+		PutBackendConfig("Bikes", table.Replace("Bikes/Dirt450cc", "Bikes/Missing"));
+		Boot();
+		bikes = AutoSingleton<BikesManager>.Instance;
+		Assert.Equal(new[] { "Tiny" }, bikes.GetUnlockedBikes().ConvertAll(b => b.BikeConfig.BikeID));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -58,13 +59,17 @@ public class DatabaseTests : GameTest
 	}
 
 	[Fact]
-	public void ContentThatFailsToParseIsNotSaved()
+	public void ContentThatFailsToParseIsNotSavedAndTheTableParsedBeforeStays()
 	{
-		// A repeated key makes the KeyValues parse throw.
+		// A repeated key makes the KeyValues parse throw, a Prefabs cell with a number the
+		// ActionProps one.
 		PutBackendConfig("KeyValues", "Key\tValue\nXP_STUNT\t2\nXP_STUNT\t3\n");
+		PutBackendConfig("ActionProps", "ActionPropsID\tPrefabs\tFrequency\tMinDistance\tMaxDistance\nbumps\t[\"ActionProps/Ramp\"]\t1\t0\t100\njumps\t[1]\t1\t0\t100\n");
 		Boot();
 
 		Assert.Equal(string.Empty, PlayerPrefs.GetString("KeyValues", string.Empty));
+		Assert.Equal(160, Database.KeyValuesDB.Get(ACTIONPROPS.MAX_DISTANCE, 0));
+		Assert.Equal(new[] { "ramps" }, Database.ActionPropsDB.GetActionPropsConfigs().Keys);
 	}
 
 	[Fact]
@@ -81,5 +86,17 @@ public class DatabaseTests : GameTest
 		Assert.Equal(5, keyValues.Get(RATE.AFTER_LEVEL, 5));
 		Assert.Equal(7, keyValues.Get(RATE.EVERY_N_GAME, 7));
 		Assert.Contains("Invalid conversion for key: RATE_AFTER_LEVEL", Log);
+
+		// On a device whose locale writes a comma before the decimals.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+		try
+		{
+			Assert.Equal(0.5f, keyValues.Get(XP.ONEMETER, 0.1f));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 }

@@ -8,21 +8,23 @@ public class LootTests : GameTest
 	public void RewardGroupGivesEveryFixedRewardAndOnePickOfEachRandomGroup()
 	{
 		Boot();
-		string json = "[{\"Type\":\"fix\",\"Rewards\":[{\"RewardType\":\"lootItemReward\",\"Inventory\":{\"LootItemID\":\"buck\",\"Amount\":20}}]},"
+		// A reward of an unknown type, in either kind of group, gives nothing.
+		string json = "[{\"Type\":\"fix\",\"Rewards\":[{\"RewardType\":\"lootItemReward\",\"Inventory\":{\"LootItemID\":\"buck\",\"Amount\":20}},{\"RewardType\":\"gift\"}]},"
 			+ "{\"Type\":\"random\",\"Rewards\":[{\"RewardType\":\"lootItemReward\",\"Weight\":0,\"Inventory\":{\"LootItemID\":\"star\",\"Amount\":1}},"
-			+ "{\"RewardType\":\"lootItemReward\",\"Weight\":2,\"Inventory\":{\"LootItemID\":\"star\",\"Amount\":300}}]},"
+			+ "{\"RewardType\":\"lootItemReward\",\"Weight\":2,\"Inventory\":{\"LootItemID\":\"star\",\"Amount\":300}},{\"RewardType\":\"gift\"}]},"
+			+ "{\"Type\":\"random\",\"Rewards\":[{\"RewardType\":\"lootItemReward\",\"Inventory\":{\"LootItemID\":\"buck\",\"Amount\":5}}]},"
 			+ "{\"Type\":\"unknown\",\"Rewards\":[]}]";
 		RewardGroup group = RewardFactory.FromArrayList(json.arrayListFromJson());
 
 		List<Reward> rewards = group.GetRewards();
-		Assert.Equal(new[] { "buck - 20", "star - 300" }, rewards.ConvertAll(r => r.ToString()));
+		Assert.Equal(new[] { "buck - 20", "star - 300", "buck - 5" }, rewards.ConvertAll(r => r.ToString()));
 
 		rewards.ForEach(r => r.Redeem());
 		Assert.Equal(300, LootManager.Instance.Get(LootItemFactory.Create("star")).Amount);
 
-		// Written out and read back, the group gives the same rewards.
+		// Written out and read back, the group gives the same rewards, a pick from each random group.
 		RewardGroup reloaded = RewardFactory.FromArrayList(group.ToJsonData());
-		Assert.Equal(new[] { "buck - 20", "star - 300" }, reloaded.GetRewards().ConvertAll(r => r.ToString()));
+		Assert.Equal(new[] { "buck - 20", "star - 300", "buck - 5" }, reloaded.GetRewards().ConvertAll(r => r.ToString()));
 	}
 
 	[Fact]
