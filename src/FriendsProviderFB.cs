@@ -43,9 +43,8 @@ public class FriendsProviderFB : FriendsProvider {
 		else
 		{
 			SilentDebug.Log("Facebook friends list doesn't have to be refreshed yet.");
-			// A cached list still goes through the success path, which resets the timestamp and
-			// clears backend scores again.
-			OnRetrieveFacebookFriends(_friends);
+			// A cached list is handed on as it is: its timestamp and the backend scores stay.
+			OnFriendsDownloaded();
 		}
 	}
 

@@ -91,12 +91,15 @@ public class MetroPopupFriendInvite : MetroPopupPage
         // content
         List<User> friendsToInvite = AutoSingleton<FriendsManager>.Instance.FriendsWithoutApp(_selectedPlatform);
 
-        if (friendsToInvite != null && friendsToInvite.Count > 0)
+        if (friendsToInvite != null)
         {
             // Friends whose Facebook or Game Center id matches a player already in a game are left
-            // out.
+            // out, so the list can become empty and falls through to the no-friends label.
             friendsToInvite.RemoveAll(u => AutoSingleton<BackendMatchupManager>.Instance.UsersInGame.Find(mp => { return mp.FacebookId == u._id || mp.GameCenterId == u._id; }) != null);
+        }
 
+        if (friendsToInvite != null && friendsToInvite.Count > 0)
+        {
             _content = MetroViewport.Create(MetroSkin.ClippedGUILayer4);
             _content.SetMass(0.85f);
             _content.SetStyle(MetroStyle.Transparent);

@@ -90,16 +90,16 @@ public class MetroPopupFriendSelection : MetroPopupPage
     }
 
     /// <summary>
-    /// The list is fetched again here without the in-game filter, so the random pick can land on a
-    /// friend hidden from the list above.
+    /// The random pick is one of the friends listed above, with the same in-game filter.
     /// </summary>
     private void PrepareRandomFriendsGame()
     {
         List<User> friendsWithApp = AutoSingleton<FriendsManager>.Instance.FriendsWithApp(SocialPlatform.all);
+        friendsWithApp.RemoveAll(u => AutoSingleton<BackendMatchupManager>.Instance.UsersInGame.Find(mp => { return mp.FacebookId == u._id || mp.GameCenterId == u._id; }) != null);
         int randomIndex = UnityEngine.Random.Range(0, friendsWithApp.Count);
         AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.popup);
         MetroMenuSelectBike bikeSelect = MetroMenuPage.Create<MetroMenuSelectBike>();
-        bikeSelect.Setup(GameMode.multiplayerRandom, friendsWithApp[randomIndex]);
+        bikeSelect.Setup(GameMode.multiplayerFriend, friendsWithApp[randomIndex]);
         AutoSingleton<MetroMenuStack>.Instance.Push(bikeSelect, MetroAnimation.fade);
     }
 }

@@ -14,6 +14,7 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
     private float _startTime;
     private int _bikeDistance;
     private bool _turnSet;
+    private bool _turnSent;
 
     private MultiplayerGameHud _hud;
 
@@ -25,6 +26,7 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
 
         this._match = ((MultiplayerMatch)configGame.Match);
         this._turnSet = false;
+        this._turnSent = false;
 
         this.BikeController = this.SpawnBike();
 
@@ -173,6 +175,7 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
         // are detached in OnDestroy.
         BackendEvents.TurnSetSuccessEvent += this.OnSetTurnSuccess;
         BackendEvents.TurnSetFailedEvent += this.OnSetTurnFail;
+        this._turnSent = true;
         BackendMatchupManager.Instance.SetTurn(score, xpGained, starsPickeUp,
             Mathf.Max(this._match.RetryCount, this._match.GetPlayerRetryCount()), this._bikeDistance, recorder.GetReplay());
         // The loading overlay pushed here is the page that the success or fail handler pops.
@@ -212,13 +215,13 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
     }
 
     /// <summary>
-    /// When the app is paused before the turn is set, the current progress is submitted without a
+    /// When the app is paused before the turn is sent, the current progress is submitted without a
     /// replay.
     /// </summary>
     private void OnApplicationPause(bool pause)
     {
         if (pause) {
-            if (this._turnSet == false) {
+            if (this._turnSent == false) {
                 var statsManager = GameStatsManager.Instance;
 
                 var score = Mathf.RoundToInt(statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.maxDistance));

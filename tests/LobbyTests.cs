@@ -188,6 +188,30 @@ public class LobbyTests : GameTest, IDisposable
 	}
 
 	[Fact]
+	public void TheFriendsToInviteAndTheRandomFriendLeaveOutTheOnesInAGame()
+	{
+		Start();
+		File.AppendAllLines(FacebookClient.FriendsFile, new[] { "3\tCat\t0" });
+		AutoSingleton<SocialManager>.Instance.Logout(SocialPlatform.facebook);
+		AutoSingleton<GameFacebookManager>.Instance.Login(() => { });
+		Create(new User("2", "Bob", "Bob", true));
+		Create(new User("3", "Cat", "Cat", false));
+		OpenLobby();
+		Click("Play a\nfriend");
+		Click("Invite friends");
+		Assert.Contains("\"No friends yet\"", MenuScreen.Print());
+
+		Click("X");
+		Click("Play a\nfriend");
+		// This seed's pick among Ann and Bob is Bob.
+		UnityEngine.Random.seed = 2;
+		Click("Random");
+		Click("Play");
+		Assert.Equal(GameMode.multiplayerFriend, Matchups.CurrentMatchLoaded.GameMode);
+		Assert.Equal("Ann", Matchups.CurrentMatchLoaded.OpponentInfo._displayName);
+	}
+
+	[Fact]
 	public void ARandomMatchIsCreatedWhenThereIsNoneToJoin()
 	{
 		Start();
