@@ -249,8 +249,9 @@ public class MetroMenuIAP : MetroPopupPage
 			_onSuccess();
 		}
 		// With pauseOnFocus, the game is paused while the success message shows, and OK resumes
-		// it.
-		if (_pauseOnFocus && !AutoSingleton<PauseManager>.Instance.IsPaused())
+		// it, unless it was paused before.
+		bool pausedHere = _pauseOnFocus && !AutoSingleton<PauseManager>.Instance.IsPaused();
+		if (pausedHere)
 		{
 			AutoSingleton<PauseManager>.Instance.Pause();
 		}
@@ -258,7 +259,7 @@ public class MetroMenuIAP : MetroPopupPage
 		string title = "txt_purchaseSuccessTitle";
 		string message = "txt_purchaseSuccessMsg";
 		MetroPopupMessage popup = MetroMenuPage.Create<MetroPopupMessage>().Setup(title, message, "txt_ok", delegate {
-			if (_pauseOnFocus) {
+			if (pausedHere) {
 				AutoSingleton<PauseManager>.Instance.Resume();
 			}
 		});

@@ -13,6 +13,8 @@ public class MetroMenuMain : MetroMenuPage
     private MetroButton		_facebookBtn;
     private MetroSpacer		_facebookSpacer;
     private MetroButton		_googleBtn;
+    private System.Action<string> _onGoogleAuthenticated;
+    private System.Action _onFacebookSessionOpened;
 
     private bool _popupQuitDisplayed = false;
 
@@ -34,6 +36,8 @@ public class MetroMenuMain : MetroMenuPage
     {
         BackendEvents.MatchesReceivedEvent -= OnMatchesReceived;
         SystemEvents.KeyPressedEvent -= OnKeyPressed;
+        GPGManager.authenticationSucceededEvent -= _onGoogleAuthenticated;
+        FacebookManager.sessionOpenedEvent -= _onFacebookSessionOpened;
         base.Cleanup();
     }
 
@@ -152,8 +156,8 @@ public class MetroMenuMain : MetroMenuPage
         _googleBtn.Add(MetroSkin.CreateSquareButtonLayout("txt_mainGooglePlay", MenuSpriteID.ICONGOOGLEPLUSWHITE, 1.5f, MetroStyle.WhiteSquareButtonLabel));
         height1_btnLayout.Add(_googleBtn);
         SetGoogleBtnVisibility(AutoSingleton<SocialManager>.Instance.IsLoggedIn(SocialPlatform.googlePlay) == false);
-        // These lambdas are never unsubscribed, unlike the handlers in OnAwake.
-        GPGManager.authenticationSucceededEvent += (_) =>
+        // Kept so that Cleanup unsubscribes them.
+        GPGManager.authenticationSucceededEvent += _onGoogleAuthenticated = (_) =>
         {
             SetGoogleBtnVisibility(false);
         };
@@ -243,7 +247,7 @@ public class MetroMenuMain : MetroMenuPage
             AutoSingleton<GameFacebookManager>.Instance.Login(() => { });
         };
 
-        FacebookManager.sessionOpenedEvent += () =>
+        FacebookManager.sessionOpenedEvent += _onFacebookSessionOpened = () =>
         {
             SetFacebookBtnVisibility(false);
         };

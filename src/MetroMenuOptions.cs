@@ -96,7 +96,7 @@ public class MetroMenuOptions : MetroMenuPage
 			// The body carries the public ID, version, device model and OS so a report can be
 			// matched to a player and device.
 			string str = "txt_feedbackBody".Localize() + "\n\n\n---------------------------\nID: " + AutoSingleton<BackendCloudManager>.Instance.PublicID + "\nVersion: ".Localize() + GameVersion.VERSION + "\nPlatform: ".Localize() + SystemInfo.deviceModel + "\nOS: ".Localize() + SystemInfo.operatingSystem;
-			Application.OpenURL("mailto:feedback@studio.example?subject=" + "Extreme Bike Trip Feedback".Localize() + "&body=" + str);
+			Application.OpenURL("mailto:feedback@studio.example?subject=" + Uri.EscapeDataString("Extreme Bike Trip Feedback".Localize()) + "&body=" + Uri.EscapeDataString(str));
 		};
 		MetroButton metroButton3 = MetroSkin.CreateMenuButton("txt_optionsStats", MenuSpriteID.ICONSTATS, 1.5f, true);
 		metroGrid.Add(metroButton3);

@@ -122,7 +122,19 @@ public class MetroMenuShop : MetroMenuPage
 		// This page is popped before the rewards popup is pushed, so closing the popup does not
 		// land back on the shop.
 		AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.slideUp);
-		MetroPopupRewards page = MetroMenuPage.Create<MetroPopupRewards>().Setup("txt_popupRewardsPurchaseTitle", "txt_popupRewardsPurchaseDescr", rewards, this._onSuccess, null);
+		// Undoes the pause taken in OnFocus once the rewards are seen, before the caller's success
+		// callback runs.
+		MetroPopupRewards page = MetroMenuPage.Create<MetroPopupRewards>().Setup("txt_popupRewardsPurchaseTitle", "txt_popupRewardsPurchaseDescr", rewards, delegate
+		{
+			if (this._pauseOnFocus)
+			{
+				AutoSingleton<PauseManager>.Instance.Resume();
+			}
+			if (this._onSuccess != null)
+			{
+				this._onSuccess();
+			}
+		}, null);
 		AutoSingleton<MetroMenuStack>.Instance.Push(page, MetroAnimation.popup);
 	}
 }

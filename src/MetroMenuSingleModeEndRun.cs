@@ -16,6 +16,7 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 	private MetroButton _mpBtn = null;
 	private MetroButton _bikeShopBtn = null;
 	private MetroIcon _lockIcon = null;
+	private Action _lockedFunc = null;
 	private MetroSpacer _newBestScoreBackground = null;
 	private MetroPanelMissions _missionWnd = null;
 
@@ -154,7 +155,7 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 			// that OnLevelUp removes if the level is reached during this screen.
 			if (this._previousLevel.Value < Database.KeyValuesDB.Get<int>(MULTIPLAYER.UNLOCK_LEVEL, 3))
 			{
-				this._mpBtn.OnButtonClicked += delegate
+				this._mpBtn.OnButtonClicked += this._lockedFunc = delegate
 				{
 					MetroPopupMessage page = MetroMenuPage.Create<MetroPopupMessage>().Setup("txt_multiplayerLockedTitle", "txt_multiplayerLockedMsg");
 					AutoSingleton<MetroMenuStack>.Instance.Push(page, MetroAnimation.popup);
@@ -306,9 +307,9 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 			}
 		}
 		this._missionWnd.StartAnim(this._bike, newMissions);
-		// The wait also stops while a popup is open, such as the mission reward popup that pauses
-		// the panel.
-		while ((this._missionWnd.IsAnimating && !this._isPopupShown) || this._skip)
+		// The wait goes on while a popup is open, such as the mission reward popup that pauses the
+		// panel.
+		while (this._missionWnd.IsAnimating || this._isPopupShown || this._skip)
 		{
 			if (this._skip)
 			{
@@ -371,6 +372,7 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 		{
 			this._mpBtn.Remove(this._lockIcon).Destroy();
 			this._mpBtn.SetStyle(MetroStyle.Highlight);
+			this._mpBtn.OnButtonClicked -= this._lockedFunc;
 			this._mpBtn.OnButtonClicked += new Action(this.GoToMultiplayerFunc);
 			this._mpBtn.Reflow();
 		}

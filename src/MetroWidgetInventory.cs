@@ -209,7 +209,7 @@ public class MetroWidgetInventory : MetroWidget
 				amountString = (_inv.Amount / 1000.0f).ToString();
 				if (amountString.Length > 2)
 				{
-					amountString = amountString.Substring(0, 3);
+					amountString = amountString.Substring(0, 3).TrimEnd('.');
 				}
 				amountString = amountString + "k";
 			}

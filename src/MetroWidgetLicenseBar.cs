@@ -28,6 +28,7 @@ public class MetroWidgetLicenseBar : MetroWidget
 	private bool _labelPositionSet;
 	private float _endW;
 	private float _fullWidth;
+	private float _scale;
 
 	#endregion
 
@@ -53,6 +54,7 @@ public class MetroWidgetLicenseBar : MetroWidget
 	protected MetroWidgetLicenseBar Setup(int stamps, float scale)
 	{
 		_currentLicense = MissionManager.GetLicenseID(stamps);
+		_scale = scale;
 		SetPadding(0, 0f);
 
 		_icon = MetroIcon.Create(MissionManager.GetLicenseIconName(_currentLicense), scale);
@@ -109,7 +111,7 @@ public class MetroWidgetLicenseBar : MetroWidget
 	private void RefreshLicenseIcon()
 	{
 		_icon.Destroy();
-		_icon = MetroIcon.Create(MissionManager.GetLicenseIconName(_currentLicense), 1.5f);
+		_icon = MetroIcon.Create(MissionManager.GetLicenseIconName(_currentLicense), _scale);
 		_icon.transform.parent = transform;
 		LayoutChilds();
 	}
@@ -137,7 +139,10 @@ public class MetroWidgetLicenseBar : MetroWidget
 	{
 		if (_pendingNewLicenseHandle != null)
 		{
-			_pendingNewLicenseHandle();
+			// Cleared first, so a later unlock event can't run the same handle again.
+			Action handle = _pendingNewLicenseHandle;
+			_pendingNewLicenseHandle = null;
+			handle();
 		}
 		SetNewValue(MissionManager.GetLicenseProgress(MissionManager.GetStampCount()));
 	}

@@ -83,8 +83,8 @@ public class MetroWidgetMeter : MetroWidget
 			// For example, an icon 3 wide in a zone 2 high gives (3 - 2) / 2 + 0.25 = 0.75.
 			OffsetY = (_icon.GetComponentInChildren<UnityEngine.MeshRenderer>().bounds.size.x - _zone.height) / 2.0f + 0.25f;
 		}
-		// Adds OffsetY to the current y, so each layout pass moves the meter up again.
-		_transform.localPosition = new UnityEngine.Vector3(_transform.localPosition.x, _transform.localPosition.y + OffsetY, _transform.localPosition.z);
+		// Each layout pass puts the meter where it is shown, or hidden.
+		_transform.localPosition = new UnityEngine.Vector3(_transform.localPosition.x, IsShown ? OffsetY : -8 + OffsetY, _transform.localPosition.z);
 	}
 
 	public void SetValue01(float val)
@@ -104,6 +104,7 @@ public class MetroWidgetMeter : MetroWidget
 	{
 		if (immediate)
 		{
+			StopAllCoroutines();
 			_transform.localPosition = new UnityEngine.Vector3(_transform.localPosition.x, -8 + OffsetY, _transform.localPosition.z);
 		}
 		else

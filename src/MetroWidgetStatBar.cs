@@ -199,11 +199,11 @@ public class MetroWidgetStatBar : MetroWidget
 		float width = GetWidth(progress);
 		// The end width is capped at the full inner width and floored at _minValue. Example:
 		// progress 1.3 stops at zoneWidth - paddingX.
-		endingWidth = endingWidth >= _minValue ? (endingWidth > width ? width : endingWidth) : _minValue;
+		endingWidth = Mathf.Max(_minValue, endingWidth > width ? width : endingWidth);
 		
 		while(elapsedTime < animTime)
 		{
-			elapsedTime += Time.fixedDeltaTime;
+			elapsedTime += Time.deltaTime;
 			float barWidth = Mathf.Lerp(startingWidth, endingWidth, elapsedTime / animTime);
 
 			fillToLerp.SetSize(barWidth, _zone.height - _paddingY);

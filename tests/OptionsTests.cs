@@ -89,6 +89,17 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
+	public void FeedbackOpensAMailWithItsSubjectAndBodyEncoded()
+	{
+		Boot();
+		OpenOptions();
+		Click("Feedback");
+		string url = Log.Substring(Log.IndexOf("mailto:")).Split('\n')[0];
+		Assert.DoesNotContain(" ", url);
+		Assert.Contains("&body=Tell%20us%20what%20you%20think%3A%0A", url);
+	}
+
+	[Fact]
 	public void StatsAndCreditsOpenFromOptionsAndGoBack()
 	{
 		Boot();

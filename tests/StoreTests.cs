@@ -70,8 +70,10 @@ public class StoreTests : GameTest
 		Boot();
 		AutoSingleton<LootManager>.Instance.Add(new Inventory(Buck, 15));
 		MetroWidgetInventory stars = ShowInventory(Star);
-		MetroMenuPage shop = MetroMenuPage.Create<MetroMenuShop>().Setup(new Price(Star, 0), null, null);
+		// Opened as a run's powerup opens it, it pauses the run until the purchase is over.
+		MetroMenuPage shop = MetroMenuPage.Create<MetroMenuShop>().Setup(new Price(Star, 0), null, null, true);
 		AutoSingleton<MetroMenuStack>.Instance.Push(shop, MetroAnimation.none);
+		Assert.True(AutoSingleton<PauseManager>.Instance.IsPaused());
 
 		List<MetroButton> offers = new List<MetroButton>(shop.GetComponentsInChildren<MetroButton>());
 		offers[0].Click();
@@ -80,6 +82,7 @@ public class StoreTests : GameTest
 		Assert.Contains("MetroLabel \"x500\"", MenuScreen.Print());
 		Assert.True(MenuScreen.Click("Continue"));
 		Assert.Contains("MetroLabel \"500\"", MenuScreen.Print());
+		Assert.False(AutoSingleton<PauseManager>.Instance.IsPaused());
 
 		// 50 bucks for 3000 stars: with 5 bucks, the bucks store opens and nothing is spent.
 		shop = MetroMenuPage.Create<MetroMenuShop>().Setup(new Price(Star, 0), null, null);

@@ -76,6 +76,29 @@ public class WidgetsTests : GameTest
 	}
 
 	[Fact]
+	public void MeterStandsWhereItIsShownOrHiddenThroughLayoutsAndSlides()
+	{
+		Boot();
+		MetroWidgetMeter shown = Show(MetroWidgetMeter.Create(GameSpriteID.ICONGAS, MetroSkin.Slice9StatsMeterFill, 1.5f));
+		// Hidden before its first layout, as a run's HUD hides its boost meters.
+		MetroWidgetMeter hidden = MetroWidgetMeter.Create(GameSpriteID.ICONNITRO, MetroSkin.Slice9StatsMeterFill, 1.5f);
+		hidden.Hide(true);
+		Show(hidden);
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		shown.Reflow();
+		shown.Reflow();
+		Assert.Equal(shown.OffsetY, shown.transform.localPosition.y, 3);
+		Assert.Equal(hidden.OffsetY - 8f, hidden.transform.localPosition.y, 3);
+
+		// Hidden at once while it slides into view, it stays hidden.
+		hidden.Show();
+		PlayerLoop.Frame(PlayerLoop.FrameTime);
+		hidden.Hide(true);
+		PlayerLoop.Run(1f);
+		Assert.Equal(hidden.OffsetY - 8f, hidden.transform.localPosition.y, 3);
+	}
+
+	[Fact]
 	public void InterstitialActsOnItsButtonAndDeclinesWhenClosed()
 	{
 		Boot();
