@@ -41,7 +41,7 @@ public class MetroPopupFriendSelection : MetroPopupPage
                 MetroButton randomButton = MetroButton.Create("txt_random");
                 randomButton.OnButtonClicked += () =>
                 {
-                    PrepareRandomFriendsGame();
+                    PrepareRandomFriendsGame(friendsWithApp);
                 };
                 topLayout.Add(randomButton);
 
@@ -90,12 +90,10 @@ public class MetroPopupFriendSelection : MetroPopupPage
     }
 
     /// <summary>
-    /// The random pick is one of the friends listed above, with the same in-game filter.
+    /// The random pick is one of the friends listed above.
     /// </summary>
-    private void PrepareRandomFriendsGame()
+    private void PrepareRandomFriendsGame(List<User> friendsWithApp)
     {
-        List<User> friendsWithApp = AutoSingleton<FriendsManager>.Instance.FriendsWithApp(SocialPlatform.all);
-        friendsWithApp.RemoveAll(u => AutoSingleton<BackendMatchupManager>.Instance.UsersInGame.Find(mp => { return mp.FacebookId == u._id || mp.GameCenterId == u._id; }) != null);
         int randomIndex = UnityEngine.Random.Range(0, friendsWithApp.Count);
         AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.popup);
         MetroMenuSelectBike bikeSelect = MetroMenuPage.Create<MetroMenuSelectBike>();
