@@ -24,7 +24,7 @@ namespace UnityEngine
 
 		public static float Pow(float f, float p)
 		{
-			return (float)System.Math.Pow(f, p);
+			return (float)Math.Pow(f, p);
 		}
 
 		public static float Max(float a, float b)
@@ -96,7 +96,7 @@ namespace UnityEngine
 		// Halves go to the even number, as in Unity.
 		public static int RoundToInt(float value)
 		{
-			return (int)System.Math.Round(value);
+			return (int)Math.Round(value);
 		}
 
 		public static float Clamp01(float value)

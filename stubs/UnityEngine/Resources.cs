@@ -120,7 +120,7 @@ namespace UnityEngine
 
 		private static Type FindType(string name)
 		{
-			foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type type = assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 				if (type != null)
