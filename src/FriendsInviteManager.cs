@@ -66,12 +66,12 @@ public class FriendsInviteManager : AutoSingleton<FriendsInviteManager> {
 	{
 		if(friendsIds != null && friendsIds.Count > 0)
 		{
-			foreach(string t in friendsIds)
+			foreach(string friendId in friendsIds)
 			{
-				if(!_invitations.ContainsKey(t))
+				if(!_invitations.ContainsKey(friendId))
 				{
-					SilentDebug.Log("adding a pending invite: " + t);
-					_invitations[t] = new Invitation(t,false, DateTime.Now);
+					SilentDebug.Log("adding a pending invite: " + friendId);
+					_invitations[friendId] = new Invitation(friendId,false, DateTime.Now);
 				}
 			}
 			SaveInvites();
@@ -84,7 +84,7 @@ public class FriendsInviteManager : AutoSingleton<FriendsInviteManager> {
 	/// </summary>
 	private void UpdateInvitations(List<User> friends)
 	{
-		bool invitees = false;
+		bool changed = false;
 		
 		foreach(User user in friends)
 		{
@@ -94,13 +94,13 @@ public class FriendsInviteManager : AutoSingleton<FriendsInviteManager> {
 				string id = user._id;
 				if(_invitations.ContainsKey(id) && !_invitations[id].Accepted)
 				{
-					invitees = true;
+					changed = true;
 					_invitations[id].Accepted = true;
 				}
 			}
 		}
 		
-		if(invitees)
+		if(changed)
 		{
 			SaveInvites();
 		}
@@ -109,9 +109,9 @@ public class FriendsInviteManager : AutoSingleton<FriendsInviteManager> {
 	public int GetPendingInviteCount()
 	{
 		int count = 0;
-		foreach(Invitation t in _invitations.Values)
+		foreach(Invitation invitation in _invitations.Values)
 		{
-			if(!t.Accepted)
+			if(!invitation.Accepted)
 			{
 				count++;
 			}
@@ -123,9 +123,9 @@ public class FriendsInviteManager : AutoSingleton<FriendsInviteManager> {
 	public int GetAcceptedInviteCount()
 	{
 		int count = 0;
-		foreach(Invitation t in _invitations.Values)
+		foreach(Invitation invitation in _invitations.Values)
 		{
-			if(t.Accepted)
+			if(invitation.Accepted)
 			{
 				count++;
 			}
@@ -169,11 +169,11 @@ public class FriendsInviteManager : AutoSingleton<FriendsInviteManager> {
 	public List<Invitation> GetPendingInvitations()
 	{
 		List<Invitation> invitations = new List<Invitation>();
-		foreach(string t in _invitations.Keys)
+		foreach(string friendId in _invitations.Keys)
 		{
-			if(!_invitations[t].Accepted)
+			if(!_invitations[friendId].Accepted)
 			{
-				invitations.Add(_invitations[t]);		
+				invitations.Add(_invitations[friendId]);		
 			}
 		}
 

@@ -149,11 +149,11 @@ public class FriendsManager : AutoSingleton<FriendsManager> {
 		if(platform == SocialPlatform.all)
 		{
 			List<User> friends = new List<User>();
-			foreach(SocialPlatform t in Enum.GetValues(typeof(SocialPlatform)))
+			foreach(SocialPlatform eachPlatform in Enum.GetValues(typeof(SocialPlatform)))
 			{
-				if(_providers.ContainsKey(t))
+				if(_providers.ContainsKey(eachPlatform))
 				{
-					List<User> users = _providers[t].FriendsWithApp();
+					List<User> users = _providers[eachPlatform].FriendsWithApp();
 					if(users != null)
 					{
 						friends.AddRange(users);
@@ -234,11 +234,11 @@ public class FriendsManager : AutoSingleton<FriendsManager> {
 		if(_providers.ContainsKey(platform))
 		{
 			Action<List<string>> continuation = onCompletion;
-			onCompletion = delegate (List<string> l) {
+			onCompletion = delegate (List<string> invitedIds) {
 				GameEvents.OnFriendsInvited();
 				if(continuation != null)
 				{
-					continuation(l);
+					continuation(invitedIds);
 				}
 			};
 			

@@ -31,8 +31,8 @@ public class FriendsProviderFB : FriendsProvider {
 	{
 		// Before the first download the timestamp is DateTime.MinValue, so the elapsed hours are
 		// huge and a refresh is forced.
-		TimeSpan oneHourPassed = DateTime.Now - _friendsTimestamp;
-		bool needRefresh = _friends == null || oneHourPassed.TotalHours >= 1; 
+		TimeSpan sinceDownload = DateTime.Now - _friendsTimestamp;
+		bool needRefresh = _friends == null || sinceDownload.TotalHours >= 1; 
 		if(needRefresh)
 		{
 			// Handlers are attached before the request so a quick reply is not missed; each result
