@@ -109,10 +109,10 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
 
         CameraGame.Instance.SetTarget(this.BikeController.transform);
 
-        const float orgMultiplayerTime = 45f;
+        const float defaultMultiplayerTime = 45f;
         // The turn length is read from the key-value store and falls back to 45 seconds. When the
         // time runs out the bike is made to crash, so every turn ends through the crash path.
-        var multiplayerTime = Database.KeyValuesDB.Get(MULTIPLAYER.TIMER, orgMultiplayerTime);
+        var multiplayerTime = Database.KeyValuesDB.Get(MULTIPLAYER.TIMER, defaultMultiplayerTime);
         var timer = 0f;
 
         while (!this.BikeController.IsCrashed()) {
@@ -150,7 +150,7 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
         // ragdoll settles is not included.
         statsManager.CurrentRun.RecordLongestRaceInTime(this.Bike, timer);
 
-        var starsPickeUp = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUp);
+        var starsPickedUp = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUp);
         // The previous best is read before EndGame, so it does not yet include this run.
         var previousBest = statsManager.Overall.GetMax(GameStats.BikeStats.Type.maxDistance);
 
@@ -176,7 +176,7 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
         BackendEvents.TurnSetSuccessEvent += this.OnSetTurnSuccess;
         BackendEvents.TurnSetFailedEvent += this.OnSetTurnFail;
         this._turnSent = true;
-        BackendMatchupManager.Instance.SetTurn(score, xpGained, starsPickeUp,
+        BackendMatchupManager.Instance.SetTurn(score, xpGained, starsPickedUp,
             Mathf.Max(this._match.RetryCount, this._match.GetPlayerRetryCount()), this._bikeDistance, recorder.GetReplay());
         // The loading overlay pushed here is the page that the success or fail handler pops.
         MetroMenuStack.Instance.Push(MetroMenuPage.Create<MetroMenuLoadingOverlay>().Setup());
@@ -194,15 +194,15 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
         var previousBucks = lootManager.Get(LootItemFactory.Create("buck")).Amount;
         var previousStars = lootManager.Get(LootItemFactory.Create("star")).Amount;
 
-        var starsPickeUpSingleJump = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUpSingleJump);
+        var starsPickedUpSingleJump = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUpSingleJump);
         var totalStars = statsManager.Overall.GetValue(this.Bike, GameStats.BikeStats.Type.totalStars);
-        GameEvents.OnGameEnded(score, starsPickeUp, starsPickeUpSingleJump,
+        GameEvents.OnGameEnded(score, starsPickedUp, starsPickedUpSingleJump,
             Mathf.RoundToInt(ragdollDistance), LevelsManager.Instance.Current.Value, totalStars, this.Bike.BikeConfig.BikeID);
         GameEvents.OnGameRecordEnd(this.Bike, score);
 
         var endRun = MetroMenuPage.Create<MetroMenuMultiplayerModeEndRun>();
         endRun.Setup(this.Bike, score, this._bikeDistance, previousBest, LevelsManager.Instance.Current,
-            xpGained, previousBucks, previousStars, starsPickeUp, MissionManager.GetStampCount(), null);
+            xpGained, previousBucks, previousStars, starsPickedUp, MissionManager.GetStampCount(), null);
         MetroMenuStack.Instance.Push(endRun, MetroAnimation.slideDown);
 
         Preference.Save();
@@ -225,7 +225,7 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
                 var statsManager = GameStatsManager.Instance;
 
                 var score = Mathf.RoundToInt(statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.maxDistance));
-                var starsPickeUp = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUp);
+                var starsPickedUp = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUp);
 
                 var stunts = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.numberOfStunts);
                 var kvdb = Database.KeyValuesDB;
@@ -236,11 +236,11 @@ public class MultiPlayerGameManager : AutoSingleton<MultiPlayerGameManager>
                     // If the bike has not crashed yet, the crash distance is still 0, so the
                     // current score stands in for it.
                     if (this._bikeDistance > 0) {
-                        BackendMatchupManager.Instance.SetTurn(score, xpGained, starsPickeUp,
+                        BackendMatchupManager.Instance.SetTurn(score, xpGained, starsPickedUp,
                             Mathf.Max(this._match.RetryCount, this._match.GetPlayerRetryCount()), this._bikeDistance, null);
                     }
                     else {
-                        BackendMatchupManager.Instance.SetTurn(score, xpGained, starsPickeUp,
+                        BackendMatchupManager.Instance.SetTurn(score, xpGained, starsPickedUp,
                             Mathf.Max(this._match.RetryCount, this._match.GetPlayerRetryCount()), score, null);
                     }
                 }
