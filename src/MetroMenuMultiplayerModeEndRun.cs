@@ -25,7 +25,7 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 	private MetroIcon	_playerIcon;
 	private MetroIcon	_opponentIcon;
 	private MetroLabel	_distancePlayerLbl;
-	private MetroLabel	_starsPlayertLbl;
+	private MetroLabel	_starsPlayerLbl;
 	private MetroLabel	_playerWinsLbl;
 	private MetroLabel	_opponentWinsLbl;
 
@@ -227,21 +227,21 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 		middleSeparator.SetPadding(10, 0);
 		subPart.Add(middleSeparator);
 
-		_starsPlayertLbl = MetroLabel.Create(string.Empty);
-		_starsPlayertLbl.SetStyle(MetroStyle.StarCounter);
-		_starsPlayertLbl.SetMass(0.12f);
-		_starsPlayertLbl.SetOffset(new Vector3(-1.75f, 0, 0));
-		_starsPlayertLbl.SetAlignment(MetroAlign.Center);
-		subPart.Add(_starsPlayertLbl);
+		_starsPlayerLbl = MetroLabel.Create(string.Empty);
+		_starsPlayerLbl.SetStyle(MetroStyle.StarCounter);
+		_starsPlayerLbl.SetMass(0.12f);
+		_starsPlayerLbl.SetOffset(new Vector3(-1.75f, 0, 0));
+		_starsPlayerLbl.SetAlignment(MetroAlign.Center);
+		subPart.Add(_starsPlayerLbl);
 
 		MetroIcon	starsIcon = MetroIcon.Create(MenuSpriteID.ICONSTARS, 1.0f);
 		starsIcon.SetOffset(new Vector3(1.0f, 0, 0));
-		_starsPlayertLbl.Add(starsIcon);
+		_starsPlayerLbl.Add(starsIcon);
 
 		_starsDoublerIcon = MetroIcon.Create(GameSpriteID.X2, 1.0f);
 		_starsDoublerIcon.SetOffset(new Vector3(5.0f, 0, 0));
 		_starsDoublerIcon.SetActive(false);
-		_starsPlayertLbl.Add(_starsDoublerIcon);
+		_starsPlayerLbl.Add(_starsDoublerIcon);
 
 		subPart.Add(MetroSpacer.Create(0.05f));
 
@@ -479,7 +479,7 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 				// The labels count up from 0 over one second; at the halfway point, 800 m shows as
 				// 400 m.
 				_distancePlayerLbl.SetText(Mathf.RoundToInt(Mathf.Lerp(0.0f, playerScore, delay.Value01())) + " "  + "m");
-				_starsPlayertLbl.SetText(Mathf.RoundToInt(Mathf.Lerp(0.0f, starsGathered, delay.Value01())) + "");
+				_starsPlayerLbl.SetText(Mathf.RoundToInt(Mathf.Lerp(0.0f, starsGathered, delay.Value01())) + "");
 			}
 
 			yield return null;
@@ -489,7 +489,7 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 		// The exact final values are set after the loop, since the last lerp frame may stop short
 		// of 1.
 		_distancePlayerLbl.SetText(playerScore + " "  + "m");
-		_starsPlayertLbl.SetText(starsGathered + "");
+		_starsPlayerLbl.SetText(starsGathered + "");
 
 		if (_isOver || _match.Matchup.IsPreviousResult)
 		{
@@ -636,7 +636,7 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 			_starsDoublerIcon.SetActive(true);
 			StartCoroutine(BerpFromTo(_starsDoublerIcon, 7, 1, delegate()
 			{
-				_starsPlayertLbl.SetText(doubledStars.ToString());
+				_starsPlayerLbl.SetText(doubledStars.ToString());
 			}));
 
 			yield return new WaitForSeconds(MetroSkin.MetroAnimationDuration);
