@@ -297,11 +297,11 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 		_bottom = bottom;
 
 		// The extra spacing and the dropped side spacers below are only used in this mode.
-		bool	eventMode = AutoSingleton<PersistenceManager>.Instance.UseEveryPlay && (_match.IsPlayableForPlayer() || !_match.Matchup.IsPreviousResultSeen);
+		bool	everyplayMode = AutoSingleton<PersistenceManager>.Instance.UseEveryPlay && (_match.IsPlayableForPlayer() || !_match.Matchup.IsPreviousResultSeen);
 
 		if (_match.PlayerNeedsToSeeResultsScreen() || _isOver)
 		{
-			if (eventMode)
+			if (everyplayMode)
 			{
 				_bottom.Add(MetroSpacer.Create(0.25f));
 				_bottom.Add(MetroSpacer.Create());
@@ -324,7 +324,7 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 		}
 		else if (!_turnFinalized && (_match.Matchup.Opponent.Turn.Score <= 0 || _distance <= _match.Matchup.Opponent.Turn.Score))
 		{	
-			if (!eventMode)
+			if (!everyplayMode)
 				_bottom.Add(MetroSpacer.Create(0.25f));
 
 			// did not finalize turn yet, let him chose
@@ -340,7 +340,7 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 			finalizeButton.OnButtonClicked += FinalizeTurn;
 			_bottom.Add(finalizeButton);
 
-			if (!eventMode)
+			if (!everyplayMode)
 				_bottom.Add(MetroSpacer.Create(0.25f));
 		}
 		//else turn already finalized, just wait
