@@ -144,7 +144,7 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 		MetroLayout	vertSeparator = MetroLayout.Create(Direction.vertical);
 		middle.Add(vertSeparator);
 
-		MetroIcon	icon = MetroIcon.Create((int)AutoSingleton<PersistenceManager>.Instance.Language == (int)Language.english ? GameSpriteID.ICONRACEOVEREN : GameSpriteID.ICONRACEOVERFR, 2.0f);
+		MetroIcon	icon = MetroIcon.Create(AutoSingleton<PersistenceManager>.Instance.Language == Language.english ? GameSpriteID.ICONRACEOVEREN : GameSpriteID.ICONRACEOVERFR, 2.0f);
 		icon.SetMass(0.4f);
 		vertSeparator.Add(icon);
 
