@@ -468,7 +468,7 @@ public class MetroMenuMultiplayerModeEndRun : MetroMenuEndRun
 		// For a turn that is not yet finalized, stars come from the match record because _stars is
 		// only set together with the distance.
 		int	playerScore = _distance > 0 ? _distance : _match.Matchup.Player.Turn.Score;
-		// if player turn is not finalized, get stars from database since _statGathered only init with distance
+		// if player turn is not finalized, get stars from database since _stars only init with distance
 		int	starsGathered = playerScore > 0 ? _stars : _match.GetPlayerStars();
 
 		GameSoundManager.Instance.StartLoopingSound(GameSoundManager.LoopingSound.Beep);
