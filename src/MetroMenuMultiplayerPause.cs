@@ -35,16 +35,15 @@ public class MetroMenuMultiplayerPause : MetroMenuPause
 		score.SetMass(0.25f);
 		middle.Add(score);
 
-		// The lossesStr/winsStr names and the label names are swapped against their contents; the
-		// left label shows losses and the right one shows wins.
+		// The left label shows the opponent's losses and the right one their wins.
 		string		lossesStr = mm.Matchup.Opponent.TotalLosses.ToString();
-		MetroLabel	opponentWinsLbl = MetroLabel.Create(lossesStr);
-		opponentWinsLbl.SetMass(0.45f);
-		opponentWinsLbl.SetOffset(new Vector3(-0.2f, 5, 0));
-		opponentWinsLbl.SetAlignment(MetroAlign.Right);
-		opponentWinsLbl.SetFont(lossesStr.Length > 3 ? MetroSkin.FontBig : MetroSkin.FontVeryBig);
-		opponentWinsLbl.AddOutline();
-		score.Add(opponentWinsLbl);
+		MetroLabel	opponentLossesLbl = MetroLabel.Create(lossesStr);
+		opponentLossesLbl.SetMass(0.45f);
+		opponentLossesLbl.SetOffset(new Vector3(-0.2f, 5, 0));
+		opponentLossesLbl.SetAlignment(MetroAlign.Right);
+		opponentLossesLbl.SetFont(lossesStr.Length > 3 ? MetroSkin.FontBig : MetroSkin.FontVeryBig);
+		opponentLossesLbl.AddOutline();
+		score.Add(opponentLossesLbl);
 
 		MetroIcon vs = MetroIcon.Create(GameSpriteID.VS, 1.75f);
 		vs.SetMass(0.1f);
@@ -52,13 +51,13 @@ public class MetroMenuMultiplayerPause : MetroMenuPause
 		score.Add(vs);
 
 		string 		winsStr = mm.Matchup.Opponent.TotalWins.ToString();
-		MetroLabel	opponentLossesLbl = MetroLabel.Create(winsStr);
-		opponentLossesLbl.SetMass(0.45f);
-		opponentLossesLbl.SetOffset(new Vector3(0.3f, 5, 0));
-		opponentLossesLbl.SetAlignment(MetroAlign.Left);
-		opponentLossesLbl.SetFont(winsStr.Length > 3 ? MetroSkin.FontBig : MetroSkin.FontVeryBig);
-		opponentLossesLbl.AddOutline();
-		score.Add(opponentLossesLbl);
+		MetroLabel	opponentWinsLbl = MetroLabel.Create(winsStr);
+		opponentWinsLbl.SetMass(0.45f);
+		opponentWinsLbl.SetOffset(new Vector3(0.3f, 5, 0));
+		opponentWinsLbl.SetAlignment(MetroAlign.Left);
+		opponentWinsLbl.SetFont(winsStr.Length > 3 ? MetroSkin.FontBig : MetroSkin.FontVeryBig);
+		opponentWinsLbl.AddOutline();
+		score.Add(opponentWinsLbl);
 
 		middle.Add(MetroSpacer.Create(0.375f));
 
