@@ -274,7 +274,7 @@ public class MetroPopupCloudSettings : MetroPopupPage
                 // Copy kept for the button lambdas below.
                 ProfileIdentity profileIdentityCopy = profileIdentity;
                 controlRow.Add(CreateUseButton(profileIdentityCopy, isCurrentAccountAnonymous));
-                controlRow.Add(CreateDeleteButton(profileIdentityCopy));
+                controlRow.Add(CreateTransferLinksButton(profileIdentityCopy));
 
             }
         }
@@ -427,15 +427,15 @@ public class MetroPopupCloudSettings : MetroPopupPage
         return MetroSpacer.Create();
     }
 
-    private MetroWidget CreateDeleteButton(ProfileIdentity profile)
+    private MetroWidget CreateTransferLinksButton(ProfileIdentity profile)
     {
         // optional action
         if (GameCloud.CanUseCloud() && !string.IsNullOrEmpty(profile.Identity.Rid()))
         {
-            MetroButton deleteButton = MetroButton.Create("txt_cloudTransferLinksButton");
-            deleteButton.SetPadding(0f);
+            MetroButton transferLinksButton = MetroButton.Create("txt_cloudTransferLinksButton");
+            transferLinksButton.SetPadding(0f);
 
-            deleteButton.OnButtonClicked += () =>
+            transferLinksButton.OnButtonClicked += () =>
             {
                 _onPopupConfirmation = () =>
                 {
@@ -457,7 +457,7 @@ public class MetroPopupCloudSettings : MetroPopupPage
                 }
             };
 
-            return deleteButton;
+            return transferLinksButton;
         }
 
         return MetroSpacer.Create();
