@@ -120,8 +120,7 @@ public class MetroPopupFriendInvite : MetroPopupPage
             bool canDownload = (friendsToInvite[0]._isGameCenterUser && friendsToInvite.Count < gameCenterMaxPics) || (!friendsToInvite[0]._isGameCenterUser && friendsToInvite.Count < facebookMaxPics);
             foreach (User user in friendsToInvite)
             {
-                User userReference = user;
-                MetroPanelFriendEntry friend = MetroPanelFriendEntry.Create(userReference, (User u) =>
+                MetroPanelFriendEntry friend = MetroPanelFriendEntry.Create(user, (User u) =>
                 {
                     InviteFriend(_selectedPlatform, u);
                 }, canDownload);

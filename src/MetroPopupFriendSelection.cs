@@ -59,12 +59,10 @@ public class MetroPopupFriendSelection : MetroPopupPage
                 int gameCenterMaxPics = Database.KeyValuesDB.Get<int>("GAMECENTER_MAX_PICTURES", 50);
                 foreach (User user in friendsWithApp)
                 {
-                    User userReference = user;
-
                     // Only the Game Center cap, 50 by default, applies here, whatever the
                     // platform.
                     bool canDownload = friendsWithApp.Count < gameCenterMaxPics;
-                    MetroPanelFriendEntry friend = MetroPanelFriendEntry.Create(userReference, onSelection, canDownload);
+                    MetroPanelFriendEntry friend = MetroPanelFriendEntry.Create(user, onSelection, canDownload);
                     slider.Add(friend);
                 }
 
