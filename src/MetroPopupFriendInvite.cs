@@ -112,7 +112,7 @@ public class MetroPopupFriendInvite : MetroPopupPage
             viewportLayout.Add(slider);
 
             int facebookMaxPics = Database.KeyValuesDB.Get<int>(FACEBOOK.MAX_PICTURES, 200);
-            int gameCenterMaxPics = Database.KeyValuesDB.Get<int>("GAMECENTER_MAX_PICTURES", 50);
+            int gameCenterMaxPics = Database.KeyValuesDB.Get<int>(GAMECENTER.MAX_PICTURES, 50);
 
             // Pictures are downloaded only when the list is under the per-platform cap read from
             // the key-value DB, 200 for Facebook and 50 for Game Center by default; the first

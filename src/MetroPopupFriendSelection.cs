@@ -56,7 +56,7 @@ public class MetroPopupFriendSelection : MetroPopupPage
                 MetroSlider slider = MetroSlider.Create(Direction.vertical, 5.5f);
                 viewportLayout.Add(slider);
 
-                int gameCenterMaxPics = Database.KeyValuesDB.Get<int>("GAMECENTER_MAX_PICTURES", 50);
+                int gameCenterMaxPics = Database.KeyValuesDB.Get<int>(GAMECENTER.MAX_PICTURES, 50);
                 foreach (User user in friendsWithApp)
                 {
                     // Only the Game Center cap, 50 by default, applies here, whatever the
