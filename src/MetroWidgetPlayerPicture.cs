@@ -8,9 +8,8 @@ public class MetroWidgetPlayerPicture
 		Vector3 offsetPos = new Vector3(offsetX, offsetY, offsetZ);
 		if (user != null)
 		{
-			string userID = user != null ? user._id : string.Empty;
 			// Game Center users get their picture from GAMECENTER, everyone else from FACEBOOK.
-			icon = PictureManager.GetPicture(userID, (user._isGameCenterUser) ? SocialPlatform.gameCenter : SocialPlatform.facebook, size, pictureSize);
+			icon = PictureManager.GetPicture(user._id, (user._isGameCenterUser) ? SocialPlatform.gameCenter : SocialPlatform.facebook, size, pictureSize);
 		}
 		// Example: big at pictureSize 6.8 gives 2.2, and small at 2.75 gives 0.9. Scale grows
 		// linearly with pictureSize.
