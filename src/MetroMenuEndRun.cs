@@ -105,9 +105,9 @@ public abstract class MetroMenuEndRun : MetroMenuPage
 	/// </summary>
 	protected virtual void OnLevelUp(int level, Action<Level> handledFunc)
 	{
-		List<List<Reward>> leveldRewards = AutoSingleton<LevelsManager>.Instance.GetCurrentLevelUpRewards();
+		List<List<Reward>> levelRewards = AutoSingleton<LevelsManager>.Instance.GetCurrentLevelUpRewards();
 
-		MetroPopupPage popup = MetroMenuPage.Create<MetroPopupRewards>().Setup("txt_popupRewardsLevelUpTitle", string.Format("txt_popupRewardsLevelUpDescr".Localize(), level), leveldRewards[_nbLvlUpHandled], delegate
+		MetroPopupPage popup = MetroMenuPage.Create<MetroPopupRewards>().Setup("txt_popupRewardsLevelUpTitle", string.Format("txt_popupRewardsLevelUpDescr".Localize(), level), levelRewards[_nbLvlUpHandled], delegate
 		{
 			CloseRewardsPopup();
 			if (handledFunc != null)
@@ -171,8 +171,8 @@ public abstract class MetroMenuEndRun : MetroMenuPage
 		//In scene rewards already managed
 		if (!_rewardRedeemed)
 		{
-			List<List<Reward>> leveldRewards = AutoSingleton<LevelsManager>.Instance.GetCurrentLevelUpRewards();
-			HandleRewards(leveldRewards[_nbLvlUpHandled]);
+			List<List<Reward>> levelRewards = AutoSingleton<LevelsManager>.Instance.GetCurrentLevelUpRewards();
+			HandleRewards(levelRewards[_nbLvlUpHandled]);
 
 			_rewardRedeemed = true;
 		}
@@ -189,15 +189,15 @@ public abstract class MetroMenuEndRun : MetroMenuPage
 		// Waits one frame before animating.
 		yield return null;
 
-		// For example, from 1 to 1.5 gives at = 0.5, so the scale is 1 + 0.5 * x.
-		float at = to - from; // scale amount
+		// For example, from 1 to 1.5 gives scaleAmount = 0.5, so the scale is 1 + 0.5 * x.
+		float scaleAmount = to - from; // scale amount
 
 		RealtimeDuration delay = new RealtimeDuration(MetroSkin.MetroAnimationDuration);
 		while (!delay.IsDone())
 		{
 			float x = Mathfx.Berp(0f, 1f, delay.Value01());
 
-			icon.SetScale(from + at * x);
+			icon.SetScale(from + scaleAmount * x);
 
 			yield return null;
 		}

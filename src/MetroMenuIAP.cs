@@ -94,8 +94,8 @@ public class MetroMenuIAP : MetroPopupPage
 				if (r is LootItemReward)
 				{
 					LootItemReward reward = (LootItemReward)r;
-					MetroWidgetPrice price2 = MetroWidgetPrice.Create(new Price(reward.Inventory.LootItem, r.GetAmount()));
-					layout.Add(price2);
+					MetroWidgetPrice rewardPrice = MetroWidgetPrice.Create(new Price(reward.Inventory.LootItem, r.GetAmount()));
+					layout.Add(rewardPrice);
 				}
 			}
 
@@ -129,9 +129,9 @@ public class MetroMenuIAP : MetroPopupPage
 		// Back to menu
 		contentLayout.Add(MetroSpacer.Create(0.03f));
 
-		MetroLayout layout2 = MetroLayout.Create(Direction.horizontal);
-		layout2.SetMass(0.17f);
-		contentLayout.Add(layout2);
+		MetroLayout bottomRow = MetroLayout.Create(Direction.horizontal);
+		bottomRow.SetMass(0.17f);
+		contentLayout.Add(bottomRow);
 		MetroButton back = MetroButton.Create("txt_back");
 		back.AddSpecialKey(KeyCode.Escape);
 		back.SetMass(0.4f);
@@ -144,15 +144,15 @@ public class MetroMenuIAP : MetroPopupPage
 				_onFailure();
 			}
 		};
-		layout2.Add(back);
-		layout2.Add(MetroSpacer.Create(0.6f));
+		bottomRow.Add(back);
+		bottomRow.Add(MetroSpacer.Create(0.6f));
 
 		// Aller aux annonces
 		MetroButton watchVideoButton = FreeStuffUIHandler.GetFreeStuffStoreButton();
 		// The free-stuff button is optional and is left out when none is returned.
 		if (watchVideoButton != null)
 		{
-			layout2.Add(watchVideoButton);
+			bottomRow.Add(watchVideoButton);
 		}
 
 		return this;
@@ -196,8 +196,8 @@ public class MetroMenuIAP : MetroPopupPage
 
 				// Only the first reward is shown, and it must be a LootItemReward for this cast.
 				LootItemReward r = (LootItemReward)rewards[0];
-				MetroWidgetPrice price2 = MetroWidgetPrice.Create(new Price(r.Inventory.LootItem, rewards[0].GetAmount()));
-				content.Add(price2);
+				MetroWidgetPrice rewardPrice = MetroWidgetPrice.Create(new Price(r.Inventory.LootItem, rewards[0].GetAmount()));
+				content.Add(rewardPrice);
 				content.Add(MetroSpacer.Create(0.5f));
 
 				//Like request button

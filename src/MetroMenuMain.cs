@@ -140,9 +140,9 @@ public class MetroMenuMain : MetroMenuPage
         vSocialLayout.SetMass(0.25f);
         hMenuLayout.Add(vSocialLayout);
         vSocialLayout.Add(MetroSpacer.Create(0.75f));
-        MetroLayout height1_btnLayout = MetroLayout.Create(Direction.horizontal);
-        height1_btnLayout.SetMass(0.25f);
-        vSocialLayout.Add(height1_btnLayout);
+        MetroLayout buttonRow = MetroLayout.Create(Direction.horizontal);
+        buttonRow.SetMass(0.25f);
+        vSocialLayout.Add(buttonRow);
 
         _googleBtn = MetroButton.Create();
         _googleBtn.SetMass(0.6f);
@@ -154,7 +154,7 @@ public class MetroMenuMain : MetroMenuPage
         _googleBtn.SetActive(AutoSingleton<SocialManager>.Instance.IsLoggedIn(SocialPlatform.googlePlay) == false);
         _googleBtn.OnButtonClicked += AutoSingleton<SocialManager>.Instance.AuthenticateGooglePlay;
         _googleBtn.Add(MetroSkin.CreateSquareButtonLayout("txt_mainGooglePlay", MenuSpriteID.ICONGOOGLEPLUSWHITE, 1.5f, MetroStyle.WhiteSquareButtonLabel));
-        height1_btnLayout.Add(_googleBtn);
+        buttonRow.Add(_googleBtn);
         SetGoogleBtnVisibility(AutoSingleton<SocialManager>.Instance.IsLoggedIn(SocialPlatform.googlePlay) == false);
         // Kept so that Cleanup unsubscribes them.
         GPGManager.authenticationSucceededEvent += _onGoogleAuthenticated = (_) =>
@@ -162,7 +162,7 @@ public class MetroMenuMain : MetroMenuPage
             SetGoogleBtnVisibility(false);
         };
 
-        height1_btnLayout.Add(MetroSpacer.Create(0.1f));
+        buttonRow.Add(MetroSpacer.Create(0.1f));
 
         _middleLayout = MetroLayout.Create(Direction.vertical);
         _middleLayout.SetMass(0.5f);
@@ -321,15 +321,15 @@ public class MetroMenuMain : MetroMenuPage
             MetroButton freeStuffBtn = FreeStuffUIHandler.GetFreeStuffPlayMenuButton();
             if (freeStuffBtn != null)
             {
-                // height1_btnLayout is reused here as a new row for the right column; the Google
+                // buttonRow is reused here as a new row for the right column; the Google
                 // row built earlier is left unchanged.
-                height1_btnLayout = MetroLayout.Create(Direction.horizontal);
-                height1_btnLayout.SetMass(0.25f);
-                vRightLayout.Add(height1_btnLayout);
-                height1_btnLayout.Add(MetroSpacer.Create(0.1f));
+                buttonRow = MetroLayout.Create(Direction.horizontal);
+                buttonRow.SetMass(0.25f);
+                vRightLayout.Add(buttonRow);
+                buttonRow.Add(MetroSpacer.Create(0.1f));
                 freeStuffBtn.SetPadding(1f, 0.75f);
                 freeStuffBtn.SetMass(0.9f);
-                height1_btnLayout.Add(freeStuffBtn);
+                buttonRow.Add(freeStuffBtn);
             }
         }
         else

@@ -18,24 +18,24 @@ public abstract class MetroMenuPause : MetroMenuPage
 	
 	protected override void OnStart()
 	{
-		MetroLayout metroLayout = MetroLayout.Create(Direction.vertical);
-		Add(metroLayout);
-		MetroLayout metroLayout2 = MetroLayout.Create(Direction.horizontal);
-		metroLayout2.SetMass(0.1f);
-		metroLayout.Add(metroLayout2);
-		metroLayout2.Add(MetroStatusBar.Create(AutoSingleton<LevelsManager>.Instance.Current, false, false));
-		MetroLayout metroLayout3 = MetroLayout.Create(Direction.vertical);
+		MetroLayout mainLayout = MetroLayout.Create(Direction.vertical);
+		Add(mainLayout);
+		MetroLayout statusRow = MetroLayout.Create(Direction.horizontal);
+		statusRow.SetMass(0.1f);
+		mainLayout.Add(statusRow);
+		statusRow.Add(MetroStatusBar.Create(AutoSingleton<LevelsManager>.Instance.Current, false, false));
+		MetroLayout middle = MetroLayout.Create(Direction.vertical);
 		// Masses 0.1 + 0.7 + 0.15 split the page height between status bar, middle and bottom row.
-		metroLayout3.SetMass(0.7f);
-		metroLayout.Add(metroLayout3);
-		MetroLabel metroLabel = MetroLabel.Create("txt_pauseTitle", null);
-		metroLabel.SetMass(0.2f);
-		metroLabel.SetStyle(MetroStyle.CenteredTitle);
-		metroLayout3.Add(metroLabel);
-		this.FillMiddleSection(ref metroLayout3);
-		MetroLayout metroLayout4 = MetroLayout.Create(Direction.horizontal);
-		metroLayout4.SetMass(0.15f);
-		metroLayout.Add(metroLayout4);
+		middle.SetMass(0.7f);
+		mainLayout.Add(middle);
+		MetroLabel title = MetroLabel.Create("txt_pauseTitle", null);
+		title.SetMass(0.2f);
+		title.SetStyle(MetroStyle.CenteredTitle);
+		middle.Add(title);
+		this.FillMiddleSection(ref middle);
+		MetroLayout bottom = MetroLayout.Create(Direction.horizontal);
+		bottom.SetMass(0.15f);
+		mainLayout.Add(bottom);
 		PersistenceManager pm = AutoSingleton<PersistenceManager>.Instance;
 		this._soundBtn = MetroButtonToggle.Create(pm.SoundsVolume == 1, delegate(bool on)
 		{
@@ -51,7 +51,7 @@ public abstract class MetroMenuPause : MetroMenuPage
 		}, null, null);
 		this._soundBtn.SetMass(0.15f);
 		this._soundBtn.SetStyle((pm.SoundsVolume == 1) ? MetroStyle.Default : MetroStyle.Locked);
-		metroLayout4.Add(this._soundBtn);
+		bottom.Add(this._soundBtn);
 		this._musicBtn = MetroButtonToggle.Create(pm.MusicVolume == 1, delegate(bool on)
 		{
 			pm.MusicVolume = (on ? 1 : 0);
@@ -64,23 +64,23 @@ public abstract class MetroMenuPause : MetroMenuPage
 		}, null, null);
 		this._musicBtn.SetMass(0.15f);
 		this._musicBtn.SetStyle((pm.MusicVolume == 1) ? MetroStyle.Default : MetroStyle.Locked);
-		metroLayout4.Add(this._musicBtn);
+		bottom.Add(this._musicBtn);
 		// Bike and retry buttons sit between the volume toggles and resume, in that order.
-		this.AddBikeButton(ref metroLayout4);
-		this.AddRetryButton(ref metroLayout4);
-		metroLayout4.Add(MetroSpacer.Create(0.025f));
-		MetroButton metroButton = MetroSkin.CreateMenuButton("txt_resume", MenuSpriteID.ICONPLAY, 1.7f, false);
-		metroButton.SetStyle(MetroStyle.Highlight);
-		metroButton.SetMass(0.3f);
+		this.AddBikeButton(ref bottom);
+		this.AddRetryButton(ref bottom);
+		bottom.Add(MetroSpacer.Create(0.025f));
+		MetroButton resume = MetroSkin.CreateMenuButton("txt_resume", MenuSpriteID.ICONPLAY, 1.7f, false);
+		resume.SetStyle(MetroStyle.Highlight);
+		resume.SetMass(0.3f);
 		// Shifts the resume label by 1 for French and leaves English unshifted.
-		metroButton.Label.AlignmentOffset = ((AutoSingleton<PersistenceManager>.Instance.Language != Language.french) ? 0f : 1f);
-		metroButton.OnButtonClicked += delegate
+		resume.Label.AlignmentOffset = ((AutoSingleton<PersistenceManager>.Instance.Language != Language.french) ? 0f : 1f);
+		resume.OnButtonClicked += delegate
 		{
 			// Pops the page before resuming so the game runs without the pause menu on screen.
 			AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.none);
 			AutoSingleton<PauseManager>.Instance.Resume();
 		};
-		metroLayout4.Add(metroButton);
+		bottom.Add(resume);
 		base.OnStart();
 	}
 

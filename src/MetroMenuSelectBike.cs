@@ -387,22 +387,22 @@ public class MetroMenuSelectBike : MetroMenuPage
 		return bikeLayout;
 	}
 
-	private void UpdatePaintJob(Bike bike, PaintJobConfig pjc, bool isUnlocked)
+	private void UpdatePaintJob(Bike bike, PaintJobConfig paintJob, bool isUnlocked)
 	{
         // Nothing is applied when the selected paint job is already on the bike, or while any of
         // these managers has not yet been created.
-        if (pjc.PaintJobID != bike.PaintJobConfig.PaintJobID && AutoSingleton<BikesManager>.IsCreated() &&
+        if (paintJob.PaintJobID != bike.PaintJobConfig.PaintJobID && AutoSingleton<BikesManager>.IsCreated() &&
             AutoSingleton<SkinsManager>.IsCreated() && AutoSingleton<Preference>.IsCreated() && AutoSingleton<PersistenceManager>.IsCreated()
             && AutoSingleton<IAPManager>.IsCreated() && AutoSingleton<BlackMarketManager>.IsCreated() && AutoSingleton<Rooflog>.IsCreated()
             && AutoSingleton<MissionManager>.IsCreated())
         {
-            bike.PaintJobConfig = pjc;
+            bike.PaintJobConfig = paintJob;
 
             // Paint jobs of a bike that is no longer the current one are stored but do not refresh
             // the visible widgets.
             if (bike == _currentBike)
             {
-                _bikeStats.UpdatePaintJob(pjc);
+                _bikeStats.UpdatePaintJob(paintJob);
                 UpdateBikeVisual();
                 // Only unlocked paint jobs are saved; a locked one stays a preview until it is
                 // bought.
@@ -504,7 +504,7 @@ public class MetroMenuSelectBike : MetroMenuPage
 				btn.Label.AlignmentOffset = 1.25f;
 				btn.OnButtonClicked += delegate
 				{
-					System.Action solveRequierementCallback = delegate
+					System.Action onRequirementSolved = delegate
 					{
 						// After a requirement is solved the license is read again so the next
 						// button rebuild can offer the purchase.
@@ -512,7 +512,7 @@ public class MetroMenuSelectBike : MetroMenuPage
 						_statusBar.LicenseWidget.SetNewValue(1f);
 					};
 
-					MetroPopupLicenseLocked popup = Create<MetroPopupLicenseLocked>().Setup(_currentBike, solveRequierementCallback);
+					MetroPopupLicenseLocked popup = Create<MetroPopupLicenseLocked>().Setup(_currentBike, onRequirementSolved);
 					AutoSingleton<MetroMenuStack>.Instance.Push(popup, MetroAnimation.popup);
 				};
 				btn.SetStyle(MetroStyle.Locked);

@@ -24,17 +24,17 @@ public class MetroMenuShop : MetroMenuPage
 		this._pauseOnFocus = pauseOnFocus;
 		this._onSuccess = onSuccess;
 		this._onFailure = onFailure;
-		MetroLayout metroLayout = MetroLayout.Create("center", Direction.vertical);
-		this.Add(metroLayout);
-		MetroLayout metroLayout2 = MetroLayout.Create(Direction.vertical).SetMass(9f);
-		metroLayout.Add(metroLayout2);
-		MetroLabel metroLabel = MetroLabel.Create("PURCHASE MORE".Localize() + " " + price.LootItem.ID, null);
-		metroLabel.SetFont(MetroSkin.FontVerySmall);
-		metroLayout2.Add(metroLabel);
-		MetroWidget metroWidget = MetroLayout.Create(Direction.vertical).SetMass(2f);
-		metroLayout2.Add(metroWidget);
-		MetroLayout metroLayout3 = MetroLayout.Create(Direction.horizontal);
-		metroWidget.Add(metroLayout3);
+		MetroLayout mainLayout = MetroLayout.Create("center", Direction.vertical);
+		this.Add(mainLayout);
+		MetroLayout contentLayout = MetroLayout.Create(Direction.vertical).SetMass(9f);
+		mainLayout.Add(contentLayout);
+		MetroLabel titleLabel = MetroLabel.Create("PURCHASE MORE".Localize() + " " + price.LootItem.ID, null);
+		titleLabel.SetFont(MetroSkin.FontVerySmall);
+		contentLayout.Add(titleLabel);
+		MetroWidget center = MetroLayout.Create(Direction.vertical).SetMass(2f);
+		contentLayout.Add(center);
+		MetroLayout buttonsRow = MetroLayout.Create(Direction.horizontal);
+		center.Add(buttonsRow);
 		this._messageLabel = MetroLabel.Create(string.Empty, null);
 		this._messageLabel.SetMass(3f);
 		// An item with no shop configs gets an empty button row and only the back button.
@@ -45,46 +45,46 @@ public class MetroMenuShop : MetroMenuPage
 			{
 				// Copied into a local declared inside the loop so each click handler captures its
 				// own config.
-				ShopConfig scCopy = enumerator.Current;
-				MetroButton metroButton = MetroButton.Create();
-				metroLayout3.Add(metroButton);
-				MetroLayout metroLayout4 = MetroLayout.Create(Direction.vertical);
-				metroButton.Add(metroLayout4);
-				MetroIcon metroIcon = MetroIcon.Create(scCopy.Icon, 1f);
-				metroIcon.SetMass(2f);
-				metroLayout4.Add(metroIcon);
-				MetroWidgetPrice metroWidgetPrice = MetroWidgetPrice.Create(price, true, 1f);
-				metroLayout4.Add(metroWidgetPrice);
-				metroLayout4.Add(MetroSpacer.Create(0.5f));
-				MetroWidgetPrice metroWidgetPrice2 = MetroWidgetPrice.Create(scCopy.Price, true, 1f);
-				metroLayout4.Add(metroWidgetPrice2);
-				metroButton.OnButtonClicked += delegate
+				ShopConfig config = enumerator.Current;
+				MetroButton button = MetroButton.Create();
+				buttonsRow.Add(button);
+				MetroLayout buttonLayout = MetroLayout.Create(Direction.vertical);
+				button.Add(buttonLayout);
+				MetroIcon icon = MetroIcon.Create(config.Icon, 1f);
+				icon.SetMass(2f);
+				buttonLayout.Add(icon);
+				MetroWidgetPrice itemPrice = MetroWidgetPrice.Create(price, true, 1f);
+				buttonLayout.Add(itemPrice);
+				buttonLayout.Add(MetroSpacer.Create(0.5f));
+				MetroWidgetPrice configPrice = MetroWidgetPrice.Create(config.Price, true, 1f);
+				buttonLayout.Add(configPrice);
+				button.OnButtonClicked += delegate
 				{
-					if (AutoSingleton<LootManager>.Instance.CanAfford(scCopy.Price))
+					if (AutoSingleton<LootManager>.Instance.CanAfford(config.Price))
 					{
 						// Rewards are handed out only from the expense callback, so nothing is
 						// redeemed if the expense does not complete.
-						AutoSingleton<LootManager>.Instance.Expense(scCopy.Price, delegate
+						AutoSingleton<LootManager>.Instance.Expense(config.Price, delegate
 						{
-							this.PurchaseSuccessful(scCopy.Rewards);
+							this.PurchaseSuccessful(config.Rewards);
 						}, null, true);
 					}
 					else
 					{
 						// When the player cannot afford it, the shared handler may still complete
 						// the purchase, and then rewards go through the same path.
-						MetroSkin.HandleCantAfford(scCopy.Price, delegate
+						MetroSkin.HandleCantAfford(config.Price, delegate
 						{
-							this.PurchaseSuccessful(scCopy.Rewards);
+							this.PurchaseSuccessful(config.Rewards);
 						}, onFailure, false);
 					}
 				};
 			}
 		}
-		MetroLayout metroLayout5 = MetroLayout.Create(Direction.horizontal);
-		metroLayout2.Add(metroLayout5);
-		MetroButton metroButton2 = MetroButton.Create("BACK", null);
-		metroButton2.OnButtonClicked += delegate
+		MetroLayout backRow = MetroLayout.Create(Direction.horizontal);
+		contentLayout.Add(backRow);
+		MetroButton back = MetroButton.Create("BACK", null);
+		back.OnButtonClicked += delegate
 		{
 			AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.slideUp);
 			// Undoes the pause taken in OnFocus before the caller's failure callback runs.
@@ -97,7 +97,7 @@ public class MetroMenuShop : MetroMenuPage
 				this._onFailure();
 			}
 		};
-		metroLayout5.Add(metroButton2);
+		backRow.Add(back);
 		return this;
 	}
 
@@ -111,10 +111,10 @@ public class MetroMenuShop : MetroMenuPage
 		base.OnFocus();
 	}
 
-	private void PurchaseSuccessful(RewardGroup rg)
+	private void PurchaseSuccessful(RewardGroup rewardGroup)
 	{
 		// The same list is redeemed and then shown, so the popup lists exactly what was granted.
-		List<Reward> rewards = rg.GetRewards();
+		List<Reward> rewards = rewardGroup.GetRewards();
 		rewards.ForEach(delegate(Reward r)
 		{
 			r.Redeem();

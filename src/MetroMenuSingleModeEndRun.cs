@@ -22,34 +22,34 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 
 	protected override void SetupMiddleLayout(MetroLayout middle)
 	{
-		MetroLayout metroLayout = MetroLayout.Create(Direction.vertical);
-		middle.Add(metroLayout);
-		MetroLayout metroLayout2 = MetroLayout.Create(Direction.horizontal);
-		metroLayout2.SetMass(0.4f);
-		metroLayout.Add(metroLayout2);
-		MetroLayout metroLayout3 = MetroLayout.Create(Direction.horizontal);
-		metroLayout3.SetMass(0.25f);
-		metroLayout2.Add(metroLayout3);
-		metroLayout3.Add(MetroSpacer.Create(0.3f));
-		MetroLayout metroLayout4 = MetroLayout.Create(Direction.vertical);
-		metroLayout4.SetMass(0.4f);
-		metroLayout3.Add(metroLayout4);
-		metroLayout4.Add(MetroSpacer.Create(0.15f));
+		MetroLayout column = MetroLayout.Create(Direction.vertical);
+		middle.Add(column);
+		MetroLayout resultsRow = MetroLayout.Create(Direction.horizontal);
+		resultsRow.SetMass(0.4f);
+		column.Add(resultsRow);
+		MetroLayout resultsLayout = MetroLayout.Create(Direction.horizontal);
+		resultsLayout.SetMass(0.25f);
+		resultsRow.Add(resultsLayout);
+		resultsLayout.Add(MetroSpacer.Create(0.3f));
+		MetroLayout scoreColumn = MetroLayout.Create(Direction.vertical);
+		scoreColumn.SetMass(0.4f);
+		resultsLayout.Add(scoreColumn);
+		scoreColumn.Add(MetroSpacer.Create(0.15f));
 		// The new-best banner also holds the distance label, so the distance stays visible while
 		// the banner is hidden; it is shown only on a new best.
 		this._newBestScoreBackground = MetroSpacer.Create(0.2f);
-		metroLayout4.Add(this._newBestScoreBackground);
-		MetroGlue metroGlue = MetroGlue.Create(Direction.horizontal);
-		MetroIcon metroIcon = MetroIcon.Create(GameSpriteID.BANNERRESULTS01, 1.5f);
-		metroIcon.SetOffset(new Vector3(-12f, 0f, 0f));
-		metroGlue.Add(metroIcon);
-		MetroIcon metroIcon2 = MetroIcon.Create(GameSpriteID.BANNERRESULTS02, 1.5f);
-		metroIcon2.SetOffset(new Vector3(-12f, 0f, 0f));
-		metroGlue.Add(metroIcon2);
-		this._newBestScoreBackground.Add(metroGlue);
-		MetroIcon metroIcon3 = MetroIcon.Create((AutoSingleton<PersistenceManager>.Instance.Language == UserLanguage.EN) ? GameSpriteID.ICONNEWHIGHSCOREEN : GameSpriteID.ICONNEWHIGHSCOREFR, 1.5f);
-		metroIcon3.SetOffset(new Vector3(-10f, 0f, 0f));
-		this._newBestScoreBackground.Add(metroIcon3);
+		scoreColumn.Add(this._newBestScoreBackground);
+		MetroGlue banner = MetroGlue.Create(Direction.horizontal);
+		MetroIcon bannerResults01 = MetroIcon.Create(GameSpriteID.BANNERRESULTS01, 1.5f);
+		bannerResults01.SetOffset(new Vector3(-12f, 0f, 0f));
+		banner.Add(bannerResults01);
+		MetroIcon bannerResults02 = MetroIcon.Create(GameSpriteID.BANNERRESULTS02, 1.5f);
+		bannerResults02.SetOffset(new Vector3(-12f, 0f, 0f));
+		banner.Add(bannerResults02);
+		this._newBestScoreBackground.Add(banner);
+		MetroIcon newHighScoreIcon = MetroIcon.Create((AutoSingleton<PersistenceManager>.Instance.Language == UserLanguage.EN) ? GameSpriteID.ICONNEWHIGHSCOREEN : GameSpriteID.ICONNEWHIGHSCOREFR, 1.5f);
+		newHighScoreIcon.SetOffset(new Vector3(-10f, 0f, 0f));
+		this._newBestScoreBackground.Add(newHighScoreIcon);
 		foreach (MetroWidget bannerPart in this._newBestScoreBackground.GetChilds())
 		{
 			bannerPart.SetActive(false);
@@ -60,37 +60,37 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 		this._distanceLbl.SetFont(MetroSkin.FontVeryBig);
 		this._distanceLbl.SetOffset(new Vector3(0f, 0f, -0.3f));
 		this._newBestScoreBackground.Add(this._distanceLbl);
-		MetroLayout metroLayout5 = MetroLayout.Create(Direction.vertical);
-		metroLayout5.SetMass(0.3f);
-		metroLayout3.Add(metroLayout5);
-		metroLayout5.Add(MetroSpacer.Create(0.25f));
-		this.ShowSocialButtons(metroLayout5);
-		metroLayout5.Add(MetroSpacer.Create(0.25f));
-		metroLayout4.Add(MetroSpacer.Create(0.05f));
-		MetroLayout metroLayout6 = MetroLayout.Create(Direction.horizontal);
-		metroLayout6.SetMass(0.3f);
-		metroLayout4.Add(metroLayout6);
+		MetroLayout socialColumn = MetroLayout.Create(Direction.vertical);
+		socialColumn.SetMass(0.3f);
+		resultsLayout.Add(socialColumn);
+		socialColumn.Add(MetroSpacer.Create(0.25f));
+		this.ShowSocialButtons(socialColumn);
+		socialColumn.Add(MetroSpacer.Create(0.25f));
+		scoreColumn.Add(MetroSpacer.Create(0.05f));
+		MetroLayout bestRow = MetroLayout.Create(Direction.horizontal);
+		bestRow.SetMass(0.3f);
+		scoreColumn.Add(bestRow);
 		this._best = MetroLabel.Create(string.Format("txt_endRunBest".Localize(), this._previousBest), null);
 		this._best.SetStyle(MetroStyle.SubTitle);
 		this._best.AddOutline();
 		this._best.SetMass(0.45f);
-		metroLayout6.Add(this._best);
+		bestRow.Add(this._best);
 		this._best.SetAlignment(MetroAlign.Right);
 		this._best.SetColor(Color.white);
-		metroLayout6.Add(MetroSpacer.Create(0.1f));
-		MetroLayout metroLayout7 = MetroLayout.Create(Direction.horizontal);
-		metroLayout7.SetMass(0.45f);
-		metroLayout6.Add(metroLayout7);
-		MetroIcon metroIcon4 = MetroIcon.Create(MenuSpriteID.ICONSTARS, 1.25f);
-		metroIcon4.SetMass(0.075f);
-		metroLayout7.Add(metroIcon4);
+		bestRow.Add(MetroSpacer.Create(0.1f));
+		MetroLayout starsRow = MetroLayout.Create(Direction.horizontal);
+		starsRow.SetMass(0.45f);
+		bestRow.Add(starsRow);
+		MetroIcon starsIcon = MetroIcon.Create(MenuSpriteID.ICONSTARS, 1.25f);
+		starsIcon.SetMass(0.075f);
+		starsRow.Add(starsIcon);
 		// Shows the undoubled count; the doubled value is written at the end of the doubler
 		// animation.
 		this._starsLbl = MetroLabel.Create(string.Format("{0}", this._stars.ToString()), null);
 		this._starsLbl.SetStyle(MetroStyle.SubTitle);
 		this._starsLbl.AddOutline();
 		this._starsLbl.SetMass(0.4f);
-		metroLayout7.Add(this._starsLbl);
+		starsRow.Add(this._starsLbl);
 		this._starsLbl.SetAlignment(MetroAlign.Left);
 		this._starsLbl.SetColor(Color.white);
 		this._starsLbl.AlignmentOffset = 0.5f;
@@ -98,7 +98,7 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 		{
 			this._starsDoublerIcon = MetroIcon.Create(GameSpriteID.X2, 1f);
 			this._starsDoublerIcon.SetMass(0.7f);
-			metroLayout7.Add(this._starsDoublerIcon);
+			starsRow.Add(this._starsDoublerIcon);
 			// Pushes the x2 icon further right once the count reaches 500, which takes one more
 			// digit.
 			this._starsDoublerIcon.AlignmentOffset = ((this._stars < 500) ? 1f : 1.5f);
@@ -108,15 +108,15 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 		else
 		{
 			// A spacer of the same mass keeps the star row aligned when the doubler is unknown.
-			metroLayout7.Add(MetroSpacer.Create(0.7f));
+			starsRow.Add(MetroSpacer.Create(0.7f));
 		}
-		MetroLayout metroLayout8 = MetroLayout.Create(Direction.horizontal);
-		metroLayout8.SetMass(0.6f);
-		metroLayout.Add(metroLayout8);
+		MetroLayout missionsRow = MetroLayout.Create(Direction.horizontal);
+		missionsRow.SetMass(0.6f);
+		column.Add(missionsRow);
 		this._missionWnd = MetroPanelMissions.Create(this._previousMissions, this._bike, this._previousStamps, true);
 		this._missionWnd.SetPadding(1.5f, 1f);
-		metroLayout8.Add(this._missionWnd);
-		metroLayout8.Add(MetroPanelLeaderboards.Create());
+		missionsRow.Add(this._missionWnd);
+		missionsRow.Add(MetroPanelLeaderboards.Create());
 	}
 
 	private void ShowSocialButtons(MetroLayout layout)
@@ -125,20 +125,20 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 		// holds just its spacers.
 		if (PlayGameServices.isSignedIn())
 		{
-			MetroButton metroButton = MetroSkin.CreateMenuButton("txt_googleAchievements", GameSpriteID.ICONGOOGLEPLAYWHITE, 1.25f, false);
-			metroButton.SetStyle(MetroStyle.GooglePlay);
-			metroButton.SetMass(2f);
-			metroButton.SetPadding(0.5f, 0.75f);
-			metroButton.Label.AlignmentOffset = 1.5f;
-			metroButton.OnButtonClicked += new Action(PlayGameServices.showAchievements);
-			layout.Add(metroButton);
-			MetroButton metroButton2 = MetroSkin.CreateMenuButton("txt_googleLeaderboards", GameSpriteID.ICONGOOGLEPLAYGREY, 1.25f, false);
-			metroButton2.SetStyle(MetroStyle.GooglePlay);
-			metroButton2.SetMass(2f);
-			metroButton2.SetPadding(0.5f, 0.75f);
-			metroButton2.Label.AlignmentOffset = 1.5f;
-			metroButton2.OnButtonClicked += new Action(PlayGameServices.showLeaderboards);
-			layout.Add(metroButton2);
+			MetroButton achievements = MetroSkin.CreateMenuButton("txt_googleAchievements", GameSpriteID.ICONGOOGLEPLAYWHITE, 1.25f, false);
+			achievements.SetStyle(MetroStyle.GooglePlay);
+			achievements.SetMass(2f);
+			achievements.SetPadding(0.5f, 0.75f);
+			achievements.Label.AlignmentOffset = 1.5f;
+			achievements.OnButtonClicked += new Action(PlayGameServices.showAchievements);
+			layout.Add(achievements);
+			MetroButton leaderboards = MetroSkin.CreateMenuButton("txt_googleLeaderboards", GameSpriteID.ICONGOOGLEPLAYGREY, 1.25f, false);
+			leaderboards.SetStyle(MetroStyle.GooglePlay);
+			leaderboards.SetMass(2f);
+			leaderboards.SetPadding(0.5f, 0.75f);
+			leaderboards.Label.AlignmentOffset = 1.5f;
+			leaderboards.OnButtonClicked += new Action(PlayGameServices.showLeaderboards);
+			layout.Add(leaderboards);
 		}
 	}
 
@@ -160,16 +160,16 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 					MetroPopupMessage page = MetroMenuPage.Create<MetroPopupMessage>().Setup("txt_multiplayerLockedTitle", "txt_multiplayerLockedMsg");
 					AutoSingleton<MetroMenuStack>.Instance.Push(page, MetroAnimation.popup);
 				};
-				MetroLayout metroLayout = MetroLayout.Create(Direction.horizontal);
-				this._mpBtn.Add(metroLayout);
-				metroLayout.Add(MetroSpacer.Create(0.75f));
-				MetroLayout metroLayout2 = MetroLayout.Create(Direction.vertical);
-				metroLayout2.SetMass(0.25f);
-				metroLayout.Add(metroLayout2);
+				MetroLayout lockRow = MetroLayout.Create(Direction.horizontal);
+				this._mpBtn.Add(lockRow);
+				lockRow.Add(MetroSpacer.Create(0.75f));
+				MetroLayout lockColumn = MetroLayout.Create(Direction.vertical);
+				lockColumn.SetMass(0.25f);
+				lockRow.Add(lockColumn);
 				this._lockIcon = MetroIcon.Create(MenuSpriteID.ICONLOCK, 1.5f);
 				this._lockIcon.SetMass(0.25f);
-				metroLayout2.Add(this._lockIcon);
-				metroLayout2.Add(MetroSpacer.Create(0.75f));
+				lockColumn.Add(this._lockIcon);
+				lockColumn.Add(MetroSpacer.Create(0.75f));
 			}
 			else
 			{
@@ -227,17 +227,17 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 		this._statusBar.XPWidget.OnLevelUp += new Action<int, Action<Level>>(this.OnLevelUp);
 		this._missionWnd.OnProgressFull += new Action(this.OnMissionProgressFull);
 		yield return new WaitForSeconds(0.4f);
-		Duration dur = new Duration(1f);
+		Duration duration = new Duration(1f);
 		PrefabSingleton<GameSoundManager>.Instance.StartLoopingSound(GameSoundManager.LoopingSound.Beep);
 		// Counts the distance up over one second with a looping beep; skip jumps straight to the
 		// final value.
-		while (!dur.IsDone())
+		while (!duration.IsDone())
 		{
 			if (this._skip)
 			{
 				break;
 			}
-			int currentDistance = Mathf.RoundToInt(Mathf.Lerp(0f, (float)this._distance, dur.Value01()));
+			int currentDistance = Mathf.RoundToInt(Mathf.Lerp(0f, (float)this._distance, duration.Value01()));
 			this._distanceLbl.SetText(currentDistance + " m", null);
 			yield return null;
 		}
@@ -344,19 +344,19 @@ public class MetroMenuSingleModeEndRun : MetroMenuEndRun
 	/// Marks a popup as shown only when the tutorial really appears; closing it clears the flag,
 	/// and closing the slamming tutorial goes on to bike selection.
 	/// </summary>
-	private void HandleTutorial(TutorialType tt)
+	private void HandleTutorial(TutorialType type)
 	{
-		if (AutoSingleton<TutorialManager>.Instance.IsTutorialActive(tt))
+		if (AutoSingleton<TutorialManager>.Instance.IsTutorialActive(type))
 		{
 			Action hideTutorialAction = delegate
 			{
 				this._isPopupShown = false;
-				if (tt == TutorialType.slamming)
+				if (type == TutorialType.slamming)
 				{
 					AutoSingleton<LoadingManager>.Instance.Load(new LoadConfigMenu(LoadConfigMenu.NextMenuPage.singlePlayerBikeSelection), false);
 				}
 			};
-			if (AutoSingleton<TutorialManager>.Instance.MaybeShowTutorial(tt, hideTutorialAction, true))
+			if (AutoSingleton<TutorialManager>.Instance.MaybeShowTutorial(type, hideTutorialAction, true))
 			{
 				this._isPopupShown = true;
 			}
