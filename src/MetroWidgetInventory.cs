@@ -58,8 +58,8 @@ public class MetroWidgetInventory : MetroWidget
 			_button.SetStyle(MetroStyle.Transparent);
 			_button.OnButtonClicked += () =>
 			{
-				MetroMenuPage stack = MetroMenuPage.Create<MetroMenuIAP>().Setup(new Price(inventory.LootItem, 0), null, null, false);
-				AutoSingleton<MetroMenuStack>.Instance.Push(stack, MetroAnimation.slideDown);
+				MetroMenuPage page = MetroMenuPage.Create<MetroMenuIAP>().Setup(new Price(inventory.LootItem, 0), null, null, false);
+				AutoSingleton<MetroMenuStack>.Instance.Push(page, MetroAnimation.slideDown);
 			};
 			
 			base.Add(_button);

@@ -73,9 +73,9 @@ public class MetroWidgetLicenseBar : MetroWidget
 		var width = _zone.width;
 		var halfWidth = width * 0.5f;
 
-		var w1 = RendererBounds.ComputeBounds(_icon.transform).size.x;
-		var pad1 = w1 * 0.5f;
-		_icon.transform.localPosition = new UnityEngine.Vector3(-halfWidth + pad1, 0, -0.2f);
+		var iconWidth = RendererBounds.ComputeBounds(_icon.transform).size.x;
+		var halfIconWidth = iconWidth * 0.5f;
+		_icon.transform.localPosition = new UnityEngine.Vector3(-halfWidth + halfIconWidth, 0, -0.2f);
 
 		_progressBar.Layout(_zone);
 		_progressBar.transform.localPosition = new UnityEngine.Vector3(0, 0, 0);

@@ -33,22 +33,22 @@ public class MetroWidgetMeter : MetroWidget
 	{
 		_transform = transform;
 		IsShown = true;
-		MetroLayout layout1 = MetroLayout.Create(Direction.horizontal);
-		Add(layout1);
+		MetroLayout row = MetroLayout.Create(Direction.horizontal);
+		Add(row);
 
-		layout1.Add(MetroSpacer.Create());
+		row.Add(MetroSpacer.Create());
 
-		MetroLayout layout2 = MetroLayout.Create(Direction.horizontal);
-		layout2.SetMass(4);
+		MetroLayout meterLayout = MetroLayout.Create(Direction.horizontal);
+		meterLayout.SetMass(4);
 
-		layout1.Add(layout2);
+		row.Add(meterLayout);
 
 		float screenFactor = (float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height;
 
 		if (!string.IsNullOrEmpty(iconName))
 		{
 			_icon = MetroIcon.Create(iconName, iconScale);
-			layout2.Add(_icon);
+			meterLayout.Add(_icon);
 
 			//adjust for different screen sizes
 			var adjustToScreen = screenFactor / BASE_SCREEN_RATIO;
@@ -61,14 +61,14 @@ public class MetroWidgetMeter : MetroWidget
 		}
 		else
 		{
-			layout2.Add(MetroSpacer.Create());
+			meterLayout.Add(MetroSpacer.Create());
 		}
 
 		_bar = MetroWidgetMeterBar.Create(slice9, barPaddingX, barPaddingY);
 		_bar.SetMass(4);
-		layout2.Add(_bar);
+		meterLayout.Add(_bar);
 
-		layout1.Add(MetroSpacer.Create());
+		row.Add(MetroSpacer.Create());
 
 		return this;
 	}

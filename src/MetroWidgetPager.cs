@@ -53,32 +53,32 @@ public class MetroWidgetPager : MetroWidget
 		_pages = pages;
 		_widgets = new List<MetroWidget>();
 		CreatePagesWidgets();
-		MetroLayout l = MetroLayout.Create(Direction.horizontal);
-		Add(l);
+		MetroLayout controls = MetroLayout.Create(Direction.horizontal);
+		Add(controls);
 	
-		MetroIcon i0 = MetroIcon.Create(MenuSpriteID.BUTTONLEFT, 1.5f);
+		MetroIcon leftIcon = MetroIcon.Create(MenuSpriteID.BUTTONLEFT, 1.5f);
 		_btnLeft = MetroButton.Create();
 		_btnLeft.SetStyle(MetroStyle.Transparent);
 		_btnLeft.SetMass(0.15f);
-		_btnLeft.Add(i0);
+		_btnLeft.Add(leftIcon);
 	_btnLeft.OnButtonClicked += () => ChangePage(false);
-		l.Add(_btnLeft);
+		controls.Add(_btnLeft);
 
-		MetroLayout lc = MetroLayout.Create(Direction.vertical);
-		lc.SetMass (0.7f);
-		l.Add(lc);
-		lc.Add(MetroSpacer.Create (0.8f));
+		MetroLayout indicatorColumn = MetroLayout.Create(Direction.vertical);
+		indicatorColumn.SetMass (0.7f);
+		controls.Add(indicatorColumn);
+		indicatorColumn.Add(MetroSpacer.Create (0.8f));
 		_pageIndicator = MetroPagerIndicator.Create(_pager);
 		_pageIndicator.SetMass (0.2f);
-		lc.Add(_pageIndicator);
+		indicatorColumn.Add(_pageIndicator);
 
-		MetroIcon i1 = MetroIcon.Create(MenuSpriteID.BUTTONRIGHT, 1.5f);
+		MetroIcon rightIcon = MetroIcon.Create(MenuSpriteID.BUTTONRIGHT, 1.5f);
 		_btnRight = MetroButton.Create();
 		_btnRight.SetStyle(MetroStyle.Transparent);
 		_btnRight.SetMass(0.15f);
-		_btnRight.Add(i1);
+		_btnRight.Add(rightIcon);
 		_btnRight.OnButtonClicked += () => ChangePage(true);
-		l.Add(_btnRight);
+		controls.Add(_btnRight);
 
 		return this;
 	}
@@ -165,9 +165,9 @@ public class MetroWidgetPager : MetroWidget
 	{
 		for (int i = 0; i < _pages.Count; i++)
 		{
-			MetroSpacer s = MetroSpacer.Create();
-			_widgets.Add(s);
-			_pager.Add(s);
+			MetroSpacer slot = MetroSpacer.Create();
+			_widgets.Add(slot);
+			_pager.Add(slot);
 		}
 		// The page list must not be empty, since the first fill reads the slot at the current
 		// page.

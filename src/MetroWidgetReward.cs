@@ -42,8 +42,8 @@ public class MetroWidgetReward : MetroGlue
 		GameObject go = new GameObject(typeof(MetroWidgetReward).ToString());
 		go.transform.position = Vector3.zero;
 
-		MetroWidgetReward w = go.AddComponent<MetroWidgetReward>();
-		w.Setup(reward);
-		return w;
+		MetroWidgetReward widget = go.AddComponent<MetroWidgetReward>();
+		widget.Setup(reward);
+		return widget;
 	}
 }

@@ -9,31 +9,31 @@ public class MetroWidgetStats : MetroWidget
 	{
 		GameObject go = new GameObject(typeof(MetroWidgetStats).ToString());
 		go.transform.position = Vector3.zero;
-		MetroWidgetStats w = go.AddComponent<MetroWidgetStats>();
-		w.Setup(onBack);
-		return w;
+		MetroWidgetStats stats = go.AddComponent<MetroWidgetStats>();
+		stats.Setup(onBack);
+		return stats;
 	}
 
 	private void Setup(Action onBack)
 	{
-		MetroLayout l0 = MetroLayout.Create(Direction.vertical);
-		Add(l0);
+		MetroLayout layout = MetroLayout.Create(Direction.vertical);
+		Add(layout);
 
 		_panel = MetroSpacer.Create("_panel");
 		_panel.SetMass(0.85f);
-		l0.Add(_panel);
+		layout.Add(_panel);
 
-		MetroLayout l1 = MetroLayout.Create(Direction.horizontal);
-		l1.SetMass(0.15f);
-		l0.Add(l1);
+		MetroLayout bottomRow = MetroLayout.Create(Direction.horizontal);
+		bottomRow.SetMass(0.15f);
+		layout.Add(bottomRow);
 
-		l1.Add(MetroSpacer.Create(0.7f));
-		MetroButton b = MetroButton.Create("txt_back");
+		bottomRow.Add(MetroSpacer.Create(0.7f));
+		MetroButton back = MetroButton.Create("txt_back");
 		// Escape triggers the same back action.
-		b.AddSpecialKey(KeyCode.Escape);
-		b.SetMass(0.3f);
-		b.OnButtonClicked += onBack;
-		l1.Add(b);
+		back.AddSpecialKey(KeyCode.Escape);
+		back.SetMass(0.3f);
+		back.OnButtonClicked += onBack;
+		bottomRow.Add(back);
 	}
 
 	public void RefreshPanel(MetroButton selectedButton)
