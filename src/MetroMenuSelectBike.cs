@@ -482,16 +482,16 @@ public class MetroMenuSelectBike : MetroMenuPage
                 Price price = _blackMarketOffer != null && _currentBike.BikeConfig.BikeID == _blackMarketOffer.Bike.BikeConfig.BikeID ? _blackMarketOffer.Price : _currentBike.BikeConfig.Price;
 
                 // Calculate if we have enough room to show the star icon at the end
-                float ar = (float)Screen.width / Screen.height;
-                // Despite the name, this is true for aspect ratios up to 1.75, the narrower
-                // screens where the buy text may not fit.
-                bool isWidescreen = ar <= 1.75f;
+                float aspectRatio = (float)Screen.width / Screen.height;
+                // True for aspect ratios up to 1.75, the narrower screens where the buy text may
+                // not fit.
+                bool isNarrowScreen = aspectRatio <= 1.75f;
                 int totalChars = buyTxt.Length + price.Amount.ToString().Length;
                 bool starDoublerAvail = AutoSingleton<IAPManager>.Instance.IsStarDoublerUpgradeAvailable();
                 // Character limits: tablets allow 10, or 6 when the star doubler button takes
                 // space; other devices allow 12, or 7. At or past the limit the star icon is
                 // hidden.
-                bool hideStarIcon = isWidescreen && totalChars >= (Device.IsTablet() ? starDoublerAvail ? 6 : 10 : starDoublerAvail ? 7 : 12);
+                bool hideStarIcon = isNarrowScreen && totalChars >= (Device.IsTablet() ? starDoublerAvail ? 6 : 10 : starDoublerAvail ? 7 : 12);
 
 				btn = MetroButtonBuy.Create(buyTxt, price, () => { BuyCurrentBike(); } , true, !hideStarIcon);
 			}
