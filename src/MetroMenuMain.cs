@@ -77,12 +77,10 @@ public class MetroMenuMain : MetroMenuPage
             });
             popup.OnButtonNo(() =>
             {
-                MetroMenuStack stack = AutoSingleton<MetroMenuStack>.Instance;
-                stack.Pop(MetroAnimation.popup);
+                AutoSingleton<MetroMenuStack>.Instance.Pop(MetroAnimation.popup);
                 _popupQuitDisplayed = false;
             });
-            MetroMenuStack stack2 = AutoSingleton<MetroMenuStack>.Instance;
-            stack2.Push(popup, MetroAnimation.popup);
+            AutoSingleton<MetroMenuStack>.Instance.Push(popup, MetroAnimation.popup);
         }
     }
 
@@ -181,8 +179,7 @@ public class MetroMenuMain : MetroMenuPage
             {
                 MetroMenuSelectBike selectBikeMetro = Create<MetroMenuSelectBike>();
                 selectBikeMetro.Setup(GameMode.single);
-                MetroMenuStack stack2 = AutoSingleton<MetroMenuStack>.Instance;
-                stack2.Push(selectBikeMetro, MetroAnimation.fade);
+                AutoSingleton<MetroMenuStack>.Instance.Push(selectBikeMetro, MetroAnimation.fade);
             });
         };
         // A stored flag can turn multiplayer off entirely, leaving _multi null; later code checks
@@ -201,8 +198,7 @@ public class MetroMenuMain : MetroMenuPage
                 _multi.OnButtonClicked += () =>
                 {
                     MetroPopupMessage popup = Create<MetroPopupMessage>().Setup("txt_multiplayerLockedTitle", "txt_multiplayerLockedMsg");
-                    MetroMenuStack stack2 = AutoSingleton<MetroMenuStack>.Instance;
-                    stack2.Push(popup, MetroAnimation.popup);
+                    AutoSingleton<MetroMenuStack>.Instance.Push(popup, MetroAnimation.popup);
                 };
 
                 MetroLayout hLayoutMultiDisabled = MetroLayout.Create(Direction.horizontal);
@@ -223,8 +219,7 @@ public class MetroMenuMain : MetroMenuPage
             {
                 _multi.OnButtonClicked += () =>
                 {
-                    MetroMenuStack stack2 = AutoSingleton<MetroMenuStack>.Instance;
-                    stack2.Push(Create<MetroMenuLobby>().Setup(), MetroAnimation.fade);
+                    AutoSingleton<MetroMenuStack>.Instance.Push(Create<MetroMenuLobby>().Setup(), MetroAnimation.fade);
                 };
                 // The match fetch waits one second and needs an internet connection and valid
                 // credentials; the results arrive through OnMatchesReceived and drive the badge.
@@ -304,8 +299,7 @@ public class MetroMenuMain : MetroMenuPage
         vRightOptsLayout.Add(optionsBtn);
         optionsBtn.OnButtonClicked += () =>
         {
-            MetroMenuStack stack = AutoSingleton<MetroMenuStack>.Instance;
-            stack.Push(Create<MetroMenuOptions>(), MetroAnimation.fade);
+            AutoSingleton<MetroMenuStack>.Instance.Push(Create<MetroMenuOptions>(), MetroAnimation.fade);
         };
         MetroIcon optsIcon = MetroIcon.Create(MenuSpriteID.BUTTONOPTIONS, 2f);
         optsIcon.SetAlignment(MetroAlign.Right);

@@ -593,8 +593,7 @@ public class MetroMenuSelectBike : MetroMenuPage
 	{
 		GameEvents.OnBikePurchased(_currentBike.BikeConfig);
         AutoSingleton<Rooflog>.Instance.LogFlurryEvent("bikePurchase");
-		BikesManager bm = AutoSingleton<BikesManager>.Instance;
-        bm.UnlockBike(_currentBike);
+        AutoSingleton<BikesManager>.Instance.UnlockBike(_currentBike);
 
         // A fresh paint job panel is built because the existing one was created while the bike was
         // still locked.

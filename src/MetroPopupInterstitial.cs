@@ -29,9 +29,8 @@ public class MetroPopupInterstitial : MetroPopupPage
         MetroLabel titleLabel = MetroLabel.Create(title);
         layout.Add(titleLabel);
 
-        string messageKey = message;
         // message is a localization key, wrapped at 30 characters.
-        string wrappedMessage = messageKey.Localize().Wrap(30);
+        string wrappedMessage = message.Localize().Wrap(30);
         MetroWidget messageLabel = MetroLabel.Create(wrappedMessage).SetStyle(MetroStyle.PopupMsg);
         messageLabel.SetMass(2.0f);
         layout.Add(messageLabel);
@@ -62,8 +61,7 @@ public class MetroPopupInterstitial : MetroPopupPage
     /// </summary>
     protected override Rect ViewRect()
     {
-        Rect r = new Rect(-Camera.HalfScreenWidth * 0.9f, -Camera.HalfScreenHeight * 0.9f, 
+        return new Rect(-Camera.HalfScreenWidth * 0.9f, -Camera.HalfScreenHeight * 0.9f, 
                            Camera.ScreenWidth * 0.9f, Camera.ScreenHeight * 0.9f);
-        return r;
     }
 }

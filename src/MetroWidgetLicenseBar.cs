@@ -43,12 +43,10 @@ public class MetroWidgetLicenseBar : MetroWidget
 
 	public static MetroWidgetLicenseBar Create(int stamps, float scale = 1.5f)
 	{
-		MetroWidgetLicenseBar metroWidgetLicenseBar = new UnityEngine.GameObject(typeof(MetroWidgetLicenseBar).ToString())
+		return new UnityEngine.GameObject(typeof(MetroWidgetLicenseBar).ToString())
 		{
 			transform = {position = UnityEngine.Vector3.zero}
 		}.AddComponent<MetroWidgetLicenseBar>().Setup(stamps, scale);
-
-		return metroWidgetLicenseBar;
 	}
 
 	protected MetroWidgetLicenseBar Setup(int stamps, float scale)

@@ -9,11 +9,10 @@ public class MetroWidgetLocationCheckbox : MetroWidgetCheckboxListItem
 	
 	public static MetroWidgetLocationCheckbox Create(Location location, int index, Color evenRowColor, Color oddRowColor, bool isSelected)
 	{
-		MetroWidgetLocationCheckbox toggle = new GameObject(typeof(MetroWidgetLocationCheckbox).ToString())
+		return new GameObject(typeof(MetroWidgetLocationCheckbox).ToString())
 		{
 			transform = {localPosition = Vector3.zero}
 		}.AddComponent<MetroWidgetLocationCheckbox>().Setup(location, index, isSelected);
-		return toggle;
 	}
 
 	public MetroWidgetLocationCheckbox Setup(Location location, int index, bool isSelected)

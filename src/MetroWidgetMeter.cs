@@ -20,12 +20,10 @@ public class MetroWidgetMeter : MetroWidget
 	public static MetroWidgetMeter Create(string iconName, MetroSlice9Texture slice9,
 		float iconScale = 1, float offsetX = 0, float barPaddingX = 0, float barPaddingY = 3)
 	{
-		MetroWidgetMeter widgetMeter = new UnityEngine.GameObject(typeof(MetroWidgetMeter).ToString())
+		return new UnityEngine.GameObject(typeof(MetroWidgetMeter).ToString())
 		{
 			transform = {position = UnityEngine.Vector3.zero}
 		}.AddComponent<MetroWidgetMeter>().Setup(iconName, slice9, iconScale, offsetX, barPaddingX, barPaddingY);
-
-		return widgetMeter;
 	}
 
 	private MetroWidgetMeter Setup(string iconName, MetroSlice9Texture slice9,

@@ -32,14 +32,12 @@ public class MetroWidgetXPBar : MetroWidget
 	//-----------------------------------------------------------
 	public static MetroWidgetXPBar Create( Level lvl)
 	{
-		var widget = new GameObject( typeof(MetroWidgetXPBar).ToString())
+		return new GameObject( typeof(MetroWidgetXPBar).ToString())
 		{
 			transform = { 
 				position = Vector3.zero
 			}
 		}.AddComponent<MetroWidgetXPBar>().Setup( lvl);
-		
-		return widget;
 	}
 	
 	protected MetroWidgetXPBar Setup( Level lvl)
