@@ -124,7 +124,7 @@ public class MetroWidgetLicenseBar : MetroWidget
 		{
 			// Stops at License5. A full bar at that rank stores the handle but raises no event, so
 			// nothing here invokes it.
-			_currentLicense = (LicenseID) (_currentLicense + 1);
+			_currentLicense = _currentLicense + 1;
 			RefreshLicenseIcon();
 			if (OnLicenseUnlocked != null)
 			{

@@ -41,7 +41,7 @@ public class MetroWidgetMeter : MetroWidget
 
 		row.Add(meterLayout);
 
-		float screenFactor = (float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height;
+		float screenFactor = (float)UnityEngine.Screen.width / UnityEngine.Screen.height;
 
 		if (!string.IsNullOrEmpty(iconName))
 		{
