@@ -58,7 +58,7 @@ public class MetroWidgetLicenseBar : MetroWidget
 		_icon = MetroIcon.Create(MissionManager.GetLicenseIconName(_currentLicense), scale);
 		_icon.transform.parent = transform;
 
-		_progressBar = MetroWidgetStatBar.Create(MissionManager.GetLicenseProgress(stamps), 3, 1, 1);
+		_progressBar = MetroWidgetStatBar.Create(MissionManager.GetLicenseProgress(stamps), 3, _height, 1);
 		_progressBar.transform.parent = transform;
 		_progressBar.OnBarFull += OnLicenseBarFull;
 		return this;

@@ -27,8 +27,8 @@ public class SlamTutorialHud : Hud
 		base.OnStart();
 
 		// Force Negative display
-		_meters[1].Hide(true);
-		_meters[2].Hide(true);
+		_meters[(int)Meters.nitro].Hide(true);
+		_meters[(int)Meters.megaBoost].Hide(true);
 	}
 
 	// Implementation
