@@ -184,13 +184,12 @@ public class SinglePlayerGameManager : AutoSingleton<SinglePlayerGameManager>
         var rawStars = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUp);
         // Owning the star doubler doubles the stars credited, for example 15 picked up gives 30.
         // The end screen and events still receive the raw count.
-        var koeff = lootManager.KnowsItem(LootItemFactory.Create("starDoubler")) ? 2 : 1;
-        AutoSingleton<LootManager>.Instance.Add(new Inventory(LootItemFactory.Create("star"), rawStars * koeff));
+        var starMultiplier = lootManager.KnowsItem(LootItemFactory.Create("starDoubler")) ? 2 : 1;
+        AutoSingleton<LootManager>.Instance.Add(new Inventory(LootItemFactory.Create("star"), rawStars * starMultiplier));
 
-        // Despite the variable's name, this value is the bucks picked up, and it is credited as
-        // bucks.
-        var starsPickeUp = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.bucksPickedUp);
-        AutoSingleton<LootManager>.Instance.Add(new Inventory(LootItemFactory.Create("buck"), starsPickeUp));
+        // This value is the bucks picked up, and it is credited as bucks.
+        var bucksPickedUp = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.bucksPickedUp);
+        AutoSingleton<LootManager>.Instance.Add(new Inventory(LootItemFactory.Create("buck"), bucksPickedUp));
 
         var previousBest = statsManager.Overall.GetMax(GameStats.BikeStats.Type.maxDistance);
 
@@ -220,7 +219,7 @@ public class SinglePlayerGameManager : AutoSingleton<SinglePlayerGameManager>
 
         // The count returned here, together with the stamp count after completion, determines
         // which mission rewards are unlocked.
-        var missionCountBeforeCompletion = missionManager.AchieveCompletedMissions(this.Bike);
+        var stampsBeforeCompletion = missionManager.AchieveCompletedMissions(this.Bike);
 
         var afterLicenseID = MissionManager.GetCurrentLicenseID();
         if (previousLicenseID != afterLicenseID) {
@@ -243,15 +242,15 @@ public class SinglePlayerGameManager : AutoSingleton<SinglePlayerGameManager>
         }
 
         List<Reward> missionUnlocks = missionManager.GetReward(MissionManager.GetStampCount(),
-            missionCountBeforeCompletion);
+            stampsBeforeCompletion);
 
         if (missionUnlocks != null) {
             missionUnlocks.ForEach(r => r.Redeem());
         }
 
-        var starsPickeUpSingleJump = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUpSingleJump);
+        var starsPickedUpSingleJump = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUpSingleJump);
         var totalStars = statsManager.Overall.GetValue(this.Bike, GameStats.BikeStats.Type.totalStars);
-        GameEvents.OnGameEnded(score, rawStars, starsPickeUpSingleJump, 
+        GameEvents.OnGameEnded(score, rawStars, starsPickedUpSingleJump, 
             Mathf.RoundToInt(ragdollDistance), LevelsManager.Instance.Current.Value, totalStars, this.Bike.BikeConfig.BikeID);
 
         GameEvents.OnGameRecordEnd(this.Bike, score);
