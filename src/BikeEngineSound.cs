@@ -58,7 +58,7 @@ public class BikeEngineSound : MonoBehaviour
 	private void Start()
 	{
 		_setupVolume = 0.1f;
-		_invMaxSpeed = 1f / (float) _bike.Bike.BikeConfig.MaxSpeed;
+		_invMaxSpeed = 1f / _bike.Bike.BikeConfig.MaxSpeed;
 		StartCoroutine (PlayCR());
 	}
 	

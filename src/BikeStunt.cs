@@ -174,6 +174,6 @@ public class BikeStunt : MonoBehaviour
 			_instances.Enqueue(item);
 		}
 		
-		AutoSingleton<GameStatsManager>.Instance.CurrentRun.RecordStarsMadeByBikeSingleJump(_bike.Bike, Mathf.RoundToInt(numberOfCollectiblesToSpawn));
+		AutoSingleton<GameStatsManager>.Instance.CurrentRun.RecordStarsMadeByBikeSingleJump(_bike.Bike, numberOfCollectiblesToSpawn);
 	}
 }

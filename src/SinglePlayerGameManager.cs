@@ -251,7 +251,7 @@ public class SinglePlayerGameManager : AutoSingleton<SinglePlayerGameManager>
         var starsPickedUpSingleJump = statsManager.CurrentRun.GetValue(this.Bike, GameStats.BikeStats.Type.starsPickedUpSingleJump);
         var totalStars = statsManager.Overall.GetValue(this.Bike, GameStats.BikeStats.Type.totalStars);
         GameEvents.OnGameEnded(score, rawStars, starsPickedUpSingleJump, 
-            Mathf.RoundToInt(ragdollDistance), LevelsManager.Instance.Current.Value, totalStars, this.Bike.BikeConfig.BikeID);
+            ragdollDistance, LevelsManager.Instance.Current.Value, totalStars, this.Bike.BikeConfig.BikeID);
 
         GameEvents.OnGameRecordEnd(this.Bike, score);
 
