@@ -222,8 +222,7 @@ public class BikeController : MonoBehaviour
 
 	private BikeWheel SetupWheel(Transform t)
 	{
-		var wheel = t.GetComponent<BikeWheel>();
-		return wheel;
+		return t.GetComponent<BikeWheel>();
 	}
 
 	void FixedUpdate() 

@@ -89,10 +89,8 @@ public class BikesManager : AutoSingleton<BikesManager>
 	{
 		// Copies the owned paint job onto the matching catalogue entry, matched by BikeID. An owned
 		// bike left out of the catalogue, its prefabs missing, has no entry to copy onto.
-		foreach (Bike inventoryBike in _profile.GetBikeInventory())
+		foreach (Bike bike in _profile.GetBikeInventory())
 		{
-			Bike bike = inventoryBike;
-
 			Bike inBike = _allBikes.Find(b => { return b.BikeConfig.BikeID == bike.BikeConfig.BikeID; });
 
 			if (inBike != null)

@@ -101,7 +101,7 @@ public class GameSpecialFXManager : ValnevexSpecialFXManager<GameSpecialFXManage
             t.position = position;
             ParticleSystem p = t.GetComponent<ParticleSystem>();
             if (p != null) {
-                t.GetComponent<ParticleSystem>().Play();
+                p.Play();
             }
         }
     }

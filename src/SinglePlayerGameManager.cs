@@ -62,13 +62,9 @@ public class SinglePlayerGameManager : AutoSingleton<SinglePlayerGameManager>
             this.Bike = BikesManager.Instance.GetRandomUnlockedBike();
         }
 
-        BikeController bikeController = null;
-        if (bikeController == null) {
-
-            var go = this.Bike.GameInstance;
-            bikeController = go.GetComponent<BikeController>() ??
-                             go.GetComponentInChildren<BikeController>();
-        }
+        var go = this.Bike.GameInstance;
+        BikeController bikeController = go.GetComponent<BikeController>() ??
+                                        go.GetComponentInChildren<BikeController>();
 
         bikeController.Setup(this.Bike);
         return bikeController;
