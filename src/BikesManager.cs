@@ -151,7 +151,7 @@ public class BikesManager : AutoSingleton<BikesManager>
 			if (!_profile.HasBike(bike))
 			{
 				// Unowned bikes with a licence ID above 5 are never listed as locked.
-				if ((int)bike.BikeConfig.LicenseID > 5) continue;
+				if (bike.BikeConfig.LicenseID > LicenseID.LicenseMax) continue;
 
 				locked.Add(bike);
 			}
