@@ -8,18 +8,18 @@ public static class RewardFactory
 	/// Entries whose "Type" is missing or unknown are skipped. Fixed entries are all granted, while
 	/// each random entry becomes one weighted list that yields one pick.
 	/// </summary>
-	public static RewardGroup FromArrayList(ArrayList al)
+	public static RewardGroup FromArrayList(ArrayList groups)
 	{
 		RewardGroup result = new RewardGroup();
 
-		foreach (object item in al)
+		foreach (object item in groups)
 		{
-			Hashtable type = item as Hashtable;
-			RewardGroup.RewardsType rType = EnumUtil.Parse<RewardGroup.RewardsType>(JsonUtil.ExtractString(type, "Type", string.Empty, true), RewardGroup.RewardsType.invalid);
-			if (rType != RewardGroup.RewardsType.invalid)
+			Hashtable groupData = item as Hashtable;
+			RewardGroup.RewardsType groupType = EnumUtil.Parse<RewardGroup.RewardsType>(JsonUtil.ExtractString(groupData, "Type", string.Empty, true), RewardGroup.RewardsType.invalid);
+			if (groupType != RewardGroup.RewardsType.invalid)
 			{
-				List<Reward> _group = new List<Reward>();
-				ArrayList rewards = JsonUtil.ExtractArrayList(type, "Rewards", null, true);
+				List<Reward> group = new List<Reward>();
+				ArrayList rewards = JsonUtil.ExtractArrayList(groupData, "Rewards", null, true);
 				Hashtable[] jsonData = rewards.ToArray(typeof (Hashtable)) as Hashtable[];
 				for (int i = 0; i < jsonData.Length; i++)
 				{
@@ -27,21 +27,21 @@ public static class RewardFactory
 					Reward reward = Create(jsonData[i]);
 					if (reward != null)
 					{
-						_group.Add(reward);
+						group.Add(reward);
 					}
 				}
 
-				if (_group != null)
+				if (group != null)
 				{
-					switch (rType)
+					switch (groupType)
 					{
 						case RewardGroup.RewardsType.fix:
-							result.AddFixRewards(_group);
+							result.AddFixRewards(group);
 							break;
 						case RewardGroup.RewardsType.random:
 							// Each random group gets its own seed, so picks differ between loads.
 							WeightedList<Reward> weightedRewards = new WeightedList<Reward>(SeedUtil.GetRandomSeed());
-							_group.ForEach(r => weightedRewards.Add(r, r.Weight));
+							group.ForEach(r => weightedRewards.Add(r, r.Weight));
 
 							result.AddWeightedRewards(weightedRewards);
 							break;

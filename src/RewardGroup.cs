@@ -55,9 +55,9 @@ public class RewardGroup
 			fixedRewards["Type"] = RewardsType.fix.ToString();
 			ArrayList fixes = new ArrayList();
 
-			foreach (Reward _reward in _fixedRewards)
+			foreach (Reward reward in _fixedRewards)
 			{
-				fixes.Add(_reward.ToJson());
+				fixes.Add(reward.ToJson());
 			}
 			fixedRewards["Rewards"] = fixes;
 			rewards.Add(fixedRewards);
@@ -66,14 +66,14 @@ public class RewardGroup
 		// Each random list is its own "random" entry, so each still gives one pick once reloaded.
 		if (_randomRewards != null && _randomRewards.Count > 0)
 		{
-			foreach (WeightedList<Reward> _randomList in _randomRewards)
+			foreach (WeightedList<Reward> randomList in _randomRewards)
 			{
 				Hashtable randomRewards = new Hashtable();
 				randomRewards["Type"] = RewardsType.random.ToString();
 
 				ArrayList randomRewardList = new ArrayList();
-				List<WeightedList<Reward>.ListElement<Reward>> _list = _randomList.GetList();
-				foreach(WeightedList<Reward>.ListElement<Reward> item in _list)
+				List<WeightedList<Reward>.ListElement<Reward>> list = randomList.GetList();
+				foreach(WeightedList<Reward>.ListElement<Reward> item in list)
 				{
 					randomRewardList.Add(item.obj.ToJson());
 				}
