@@ -7,7 +7,7 @@ namespace Missions
 		/// <summary>
 		/// Metres travelled after crashes, summed over runs and carried through the custom data.
 		/// </summary>
-		private float m_traveled;
+		private float _traveled;
 
 		public AfterCrashTravelMission(MissionConfig config) : base(config)
 		{
@@ -26,8 +26,8 @@ namespace Missions
 
 		public void OnAfterCrashDistanceRecorded(float distance)
 		{
-			m_traveled += distance;
-			if (!Completed && m_traveled >= Objective)
+			_traveled += distance;
+			if (!Completed && _traveled >= Objective)
 			{
 				OnMissionCompleted();
 			}
@@ -35,19 +35,19 @@ namespace Missions
 
 		public override void OnSetCurrent(Bike currentBike)
 		{
-			m_traveled = 0;
+			_traveled = 0;
 		}
 
 		public override Hashtable GetCustomData()
 		{
 			Hashtable result = new Hashtable();
-			result["Traveled"] = m_traveled;
+			result["Traveled"] = _traveled;
 			return result;
 		}
 
 		public override void SetCustomData(Hashtable customData)
 		{
-			m_traveled = JsonUtil.ExtractFloat(customData, "Traveled", 0, true);
+			_traveled = JsonUtil.ExtractFloat(customData, "Traveled", 0, true);
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace Missions
 		/// This counts down from Objective across runs. It is reset only in OnSetCurrent and is
 		/// carried between sessions through GetCustomData and SetCustomData.
 		/// </summary>
-		private float m_remainingStarsToPick;
+		private float _remainingStarsToPick;
 
 		public StarsMission(MissionConfig config) : base(config)
 		{
@@ -18,7 +18,7 @@ namespace Missions
 
 		public override void RegisterEvents(Bike bike)
 		{
-			Debug.Log("StarsMission._remainingStarsToPick = " + m_remainingStarsToPick);
+			Debug.Log("StarsMission._remainingStarsToPick = " + _remainingStarsToPick);
 			AutoSingleton<GameStatsManager>.Instance.CurrentRun.OnStarsPickedup += OnStarsPickedup;
 		}
 
@@ -29,9 +29,9 @@ namespace Missions
 
 		public void OnStarsPickedup(int starsPickedup)
 		{
-			m_remainingStarsToPick -= starsPickedup;
+			_remainingStarsToPick -= starsPickedup;
 			// The check uses <= 0 because one pickup can take the count below zero.
-			if (!Completed && m_remainingStarsToPick <= 0)
+			if (!Completed && _remainingStarsToPick <= 0)
 			{
 				OnMissionCompleted();
 			}
@@ -39,14 +39,14 @@ namespace Missions
 
 		public override void OnSetCurrent(Bike currentBike)
 		{
-			m_remainingStarsToPick = Objective;
+			_remainingStarsToPick = Objective;
 		}
 
 		public override Hashtable GetCustomData()
 		{
 			Hashtable result = new Hashtable();
 
-			result["Remaining"] = m_remainingStarsToPick;
+			result["Remaining"] = _remainingStarsToPick;
 
 			return result;
 		}
@@ -54,7 +54,7 @@ namespace Missions
 		public override void SetCustomData(Hashtable customData)
 		{
 			// Restores the count saved by GetCustomData under the same key.
-			m_remainingStarsToPick = JsonUtil.ExtractFloat(customData, "Remaining", 0, true);
+			_remainingStarsToPick = JsonUtil.ExtractFloat(customData, "Remaining", 0, true);
 		}
 
 		public override string GetRemainingValueBeforeCompletion()
@@ -63,7 +63,7 @@ namespace Missions
 			if (Completed)
 				return string.Empty;
 
-			return string.Format(StringLocalizationExtension.Localize("txt_missionStarsRemaining"), m_remainingStarsToPick);
+			return string.Format(StringLocalizationExtension.Localize("txt_missionStarsRemaining"), _remainingStarsToPick);
 		}
 	}
 }

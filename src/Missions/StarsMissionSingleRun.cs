@@ -2,7 +2,7 @@ namespace Missions
 {
 	public class StarsMissionSingleRun : Mission
 	{
-		private int m_starsPickedUp = 0;
+		private int _starsPickedUp = 0;
 		
 		public StarsMissionSingleRun(MissionConfig config) : base(config)
 		{
@@ -13,7 +13,7 @@ namespace Missions
 		{	
 			// The count restarts at zero on each registration, so stars from earlier runs are not
 			// counted.
-			m_starsPickedUp = 0;
+			_starsPickedUp = 0;
 			AutoSingleton<GameStatsManager>.Instance.CurrentRun.OnStarsPickedup += OnStarsPickedup;
 		}
 		
@@ -26,8 +26,8 @@ namespace Missions
 		{
 			// Pickups add up across the run, so several small pickups can reach Objective
 			// together.
-			m_starsPickedUp += starsPickedup;
-			if (!Completed && m_starsPickedUp >= Objective)
+			_starsPickedUp += starsPickedup;
+			if (!Completed && _starsPickedUp >= Objective)
 			{
 				OnMissionCompleted();
 			}

@@ -7,8 +7,8 @@ namespace Missions
 		/// <summary>
 		/// Metres travelled in earlier runs, carried between sessions through the custom data.
 		/// </summary>
-		private float m_traveledBeforeRun;
-		private float m_runDistance;
+		private float _traveledBeforeRun;
+		private float _runDistance;
 
 		public TravelMission(MissionConfig config) : base(config)
 		{
@@ -17,15 +17,15 @@ namespace Missions
 
 		public override void RegisterEvents(Bike bike)
 		{
-			m_runDistance = 0;
+			_runDistance = 0;
 			AutoSingleton<GameStatsManager>.Instance.CurrentRun.OnCurrentRunDistanceRecorded += OnCurrentRunDistanceRecorded;
 		}
 
 		public override void UnRegisterEvents()
 		{
 			AutoSingleton<GameStatsManager>.Instance.CurrentRun.OnCurrentRunDistanceRecorded -= OnCurrentRunDistanceRecorded;
-			m_traveledBeforeRun += m_runDistance;
-			m_runDistance = 0;
+			_traveledBeforeRun += _runDistance;
+			_runDistance = 0;
 		}
 
 		/// <summary>
@@ -33,8 +33,8 @@ namespace Missions
 		/// </summary>
 		public void OnCurrentRunDistanceRecorded(float currentRunDistance)
 		{
-			m_runDistance = currentRunDistance;
-			if (!Completed && m_traveledBeforeRun + m_runDistance >= Objective)
+			_runDistance = currentRunDistance;
+			if (!Completed && _traveledBeforeRun + _runDistance >= Objective)
 			{
 				OnMissionCompleted();
 			}
@@ -42,19 +42,19 @@ namespace Missions
 
 		public override void OnSetCurrent(Bike currentBike)
 		{
-			m_traveledBeforeRun = 0;
+			_traveledBeforeRun = 0;
 		}
 
 		public override Hashtable GetCustomData()
 		{
 			Hashtable result = new Hashtable();
-			result["Traveled"] = m_traveledBeforeRun;
+			result["Traveled"] = _traveledBeforeRun;
 			return result;
 		}
 
 		public override void SetCustomData(Hashtable customData)
 		{
-			m_traveledBeforeRun = JsonUtil.ExtractFloat(customData, "Traveled", 0, true);
+			_traveledBeforeRun = JsonUtil.ExtractFloat(customData, "Traveled", 0, true);
 		}
 	}
 }
