@@ -13,11 +13,11 @@ public class CollectibleManager : AutoSingleton<CollectibleManager>
 	{
 		_collectibles = new Dictionary<CollectibleType, Collectible>();
 
-		CollectiblesDatabase collectablesDatabase = Database.CollectiblesDB;
+		CollectiblesDatabase collectiblesDatabase = Database.CollectiblesDB;
 		// Every enum value gets an entry, and Add throws if two enum names share one value.
 		foreach (CollectibleType type in Enum.GetValues(typeof(CollectibleType)))
 		{
-			_collectibles.Add(type, new Collectible(collectablesDatabase.GetCollectibleConfig(type)));
+			_collectibles.Add(type, new Collectible(collectiblesDatabase.GetCollectibleConfig(type)));
 		}
 
 		// Runs only after the table is filled.

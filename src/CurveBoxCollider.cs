@@ -20,7 +20,7 @@ public class CurveBoxCollider : MonoBehaviour
     private const float _colliderDepth = 5.0f;
 
     // Colliders are merged together until the segment gets angled enough or too long.
-    static void GenerateBox(Curve c, Vector3 va, Vector3 vb)
+    static void GenerateBox(Curve curve, Vector3 va, Vector3 vb)
     {
         GameObject boxArea = new GameObject("c");
 
@@ -28,7 +28,7 @@ public class CurveBoxCollider : MonoBehaviour
         Vector3 diff = (vb - va);
 
         boxArea.layer = 10; //Ground
-        boxArea.transform.parent = c.transform;
+        boxArea.transform.parent = curve.transform;
         boxArea.tag = "GroundCollider";
         // The box is centred on the segment midpoint, with its local x axis turned along va to vb.
         boxArea.transform.localPosition = Vector3.Lerp(va, vb, 0.5f);

@@ -36,12 +36,12 @@ public class GameSpecialFXManager : ValnevexSpecialFXManager<GameSpecialFXManage
         _crateBreakFX.EmitWithVelocity(position, Vector3.zero);
     }
 
-    public ParticleSystem AddBikeMegaBoostFX(Transform car) {
+    public ParticleSystem AddBikeMegaBoostFX(Transform bike) {
         Transform t = Instantiate(_megaBoostFX, Vector3.zero, Quaternion.identity) as Transform;
         if (t != null) {
-            t.parent = car;
+            t.parent = bike;
             // Puts the flame at the bike's rear: for a bike 3 units wide, x = 3 * -0.5 + 0.5 = -1.
-            t.localPosition = new Vector3((RendererBounds.ComputeBounds(car).size.x * -0.5f) + 0.5f, 0, 1);
+            t.localPosition = new Vector3((RendererBounds.ComputeBounds(bike).size.x * -0.5f) + 0.5f, 0, 1);
             // Turns the emitter -90 degrees about y so it points back along the bike.
             t.localRotation = Quaternion.Euler(new Vector3(0, -90, 0));
             return t.GetComponent<ParticleSystem>();

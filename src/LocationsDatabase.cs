@@ -74,10 +74,10 @@ public class LocationsDatabase : BackedDatabase
 
 		foreach (var location in AutoSingleton<PersistenceManager>.Instance.RemovedLocations)
 		{
-			string l = location as string;
-			if (l != null && keys.Contains(l))
+			string locationID = location as string;
+			if (locationID != null && keys.Contains(locationID))
 			{
-				keys.Remove(l);
+				keys.Remove(locationID);
 			}
 
 		}

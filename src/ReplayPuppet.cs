@@ -171,7 +171,7 @@ public class ReplayPuppet : MonoBehaviour
 		ParticleSystem slammingFX = PrefabSingleton<GameSpecialFXManager>.Instance.AddSlamLinesFX(_target);
 		ParticleSystem forceItemFX = null;
 
-		bool _crashed = false;
+		bool crashed = false;
 
 		while (i < len)
 		{
@@ -199,7 +199,7 @@ public class ReplayPuppet : MonoBehaviour
 						break;
 					case ReplayEvent.Type.forceItemStart:
 						// After a crash the effects follow the detached rider instead of the bike.
-						forceItemFX = PrefabSingleton<GameSpecialFXManager>.Instance.AddAccelLinesFX(_crashed ? _target : _bikeTransform);
+						forceItemFX = PrefabSingleton<GameSpecialFXManager>.Instance.AddAccelLinesFX(crashed ? _target : _bikeTransform);
 						forceItemFX.Play();
 						PrefabSingleton<GameSoundManager>.Instance.PlayAccelSound();
 						break;
@@ -211,12 +211,12 @@ public class ReplayPuppet : MonoBehaviour
 						}
 						break;
 					case ReplayEvent.Type.mineItem:
-						Vector3 pos = _crashed ? _target.position : _bikeTransform.position;
+						Vector3 pos = crashed ? _target.position : _bikeTransform.position;
 						pos += new Vector3(1f, -0.5f, 0f);
 						AutoSingleton<ExplosionManager>.Instance.Explode(pos, true, true, true);
 						break;
 					case ReplayEvent.Type.crash:
-						_crashed = true;
+						crashed = true;
 						megaBoostFX.Stop();
 						PrefabSingleton<GameSoundManager>.Instance.StopOverdriveSound();
 						AutoSingleton<ExplosionManager>.Instance.Explode(_bikeTransform.position, true, true, false);
@@ -247,7 +247,7 @@ public class ReplayPuppet : MonoBehaviour
 
 				// This is read before the samples move the bike, so dx is this step's horizontal
 				// travel, which turns the wheels.
-				float prevTXPos = _bikeTransform.position.x;
+				float prevBikeX = _bikeTransform.position.x;
 				foreach (Transform trans in _samples.Keys)
 				{
 					List<ReplayFrame> samples = _samples[trans];
@@ -268,7 +268,7 @@ public class ReplayPuppet : MonoBehaviour
 				}
 				if (_wheels.Count > 0)
 				{
-					float dx = _bikeTransform.position.x - prevTXPos;
+					float dx = _bikeTransform.position.x - prevBikeX;
 					foreach (Transform wheel in _wheels)
 					{
 						// Distance over circumference gives turns; multiplying by -360 gives

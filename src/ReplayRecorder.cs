@@ -104,9 +104,9 @@ public class ReplayRecorder : MonoBehaviour
 		Dictionary<Transform, string> transforms = new Dictionary<Transform, string>();
 
 		Rigidbody[] rigidBodies = GetComponentsInChildren<Rigidbody>();
-		for (int rb = 0; rb < rigidBodies.Length; ++rb)
+		for (int i = 0; i < rigidBodies.Length; ++i)
 		{
-			Rigidbody rigidBody = rigidBodies[rb];
+			Rigidbody rigidBody = rigidBodies[i];
 			Transform trans = rigidBody.transform;
 
 			// The path is the key playback uses to find the matching transform on the ghost.
