@@ -190,7 +190,7 @@ public abstract class MetroMenuEndRun : MetroMenuPage
 		yield return null;
 
 		// For example, from 1 to 1.5 gives scaleAmount = 0.5, so the scale is 1 + 0.5 * x.
-		float scaleAmount = to - from; // scale amount
+		float scaleAmount = to - from;
 
 		RealtimeDuration delay = new RealtimeDuration(MetroSkin.MetroAnimationDuration);
 		while (!delay.IsDone())
