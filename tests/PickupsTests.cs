@@ -51,7 +51,7 @@ public class PickupsTests : GameTest
 	{
 		Play();
 		Slide(0f, 3000f, () => RunStat(GameStats.BikeStats.Type.gasCansPickedUp) > 0);
-		Assert.True(Bike.Position.x > 150f);
+		Assert.True(Bike.Position.x > 150f - Bike.Settings._magnetReach);
 		int stars = RunStat(GameStats.BikeStats.Type.starsPickedUp);
 		Assert.True(stars >= 5 && stars % 5 == 0, stars + " stars");
 	}
